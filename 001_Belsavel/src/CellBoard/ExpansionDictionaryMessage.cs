@@ -1,0 +1,14 @@
+using System;
+using Belsavel.Core.Protobuf;
+
+namespace Belsavel.CellBoard
+{
+    /// <summary>
+    /// Values are typed dynamically, so entries can be different message classes.
+    /// </summary>
+    [Serializable]
+    [ProtoContractTemplate(canBeDynamic:true)]
+    public class ExpansionDictionaryMessage : ProtobufDictionary<int, object>
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Belsavel.Core;
+using Belsavel.Core.AppController;
+using Belsavel.Core.GameContext;
+using Belsavel.Items;
+
+namespace Belsavel.CellBoard
+{
+    /// <summary>
+    /// Board model for the shared cell board; read through the singleton when items are counted.
+    /// </summary>
+    public class SharedBoard : Board<ICellMessage, SharedBoard>
+    {
+    }
+}

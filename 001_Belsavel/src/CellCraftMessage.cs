@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour. Start and Update are empty.
+/// </summary>
+public class CellCraftMessage : MonoBehaviour {
+    void Start () {}
+	
+    // Update is called once per frame
+    void Update () {}
+}

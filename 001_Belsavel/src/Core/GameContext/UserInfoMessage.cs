@@ -1,0 +1,91 @@
+using Belsavel.Core.Protobuf;
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+using UnityEngine;
+
+namespace Belsavel.Core.GameContext
+{
+  /// <summary>
+  /// The player's state as the server sends it. Tags 100 and 101 are far from the rest, so new
+  /// fields below 100 stay clear of them.
+  /// </summary>
+  [Serializable]
+  [ProtoContract]
+  public class UserInfoMessage : ProtobufMessage
+  {
+    [ProtoMember(1)]
+    public int id;
+
+    [ProtoMember(2)]
+    public string mobId;
+
+    [ProtoMember(3)]
+    public string name;
+
+    [ProtoMember(4)]
+    public string accountName;
+
+    [ProtoMember(5)]
+    public int level;
+
+    [ProtoMember(6)]
+    public int experience;
+
+    [ProtoMember(7)]
+    public int energy;
+
+    [ProtoMember(8)]
+    public int maxEnergy;
+
+    [ProtoMember(9)]
+    public int cash;
+
+    [ProtoMember(10)]
+    public int cash2;
+
+    [ProtoMember(11)]
+    public int favorAmount;
+
+    [ProtoMember(12)]
+    public string facebookId;
+
+    [ProtoMember(13)]
+    public string avatar;
+
+    [ProtoMember(14)]
+    [SerializeField]
+    public UserProgressMessage progress;
+
+    [ProtoMember(15)]
+    [SerializeField]
+    public UserSettingsMessage settings;
+
+    [ProtoMember(16)]
+    public int serverTime;
+
+    [ProtoMember(17)]
+    public int energyLastCheckpoint;
+
+    [ProtoMember(18)]
+    public int happiness;
+
+    [ProtoMember(19)]
+    public List<String> unlockedItemIds;
+
+    [ProtoMember(20)]
+    public long cashLastCheckpoint;
+
+    [ProtoMember(21)]
+    public bool isPayer;
+
+    [ProtoMember(22)]
+    public int source;
+
+    [ProtoMember(100)]
+    public bool receivedFbInitialLoginBonus;
+
+    [ProtoMember(101)]
+    public bool loggedInToFbAtLeastOnce;
+  }
+}

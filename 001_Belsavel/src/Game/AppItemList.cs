@@ -1,0 +1,13 @@
+using Belsavel.Items;
+
+using S8Debug = Belsavel.StormDebug;
+
+namespace Belsavel.Game
+{
+	/// <summary>
+	/// Item list typed to AppItemMessage; lookups come from the base list.
+	/// </summary>
+	public class AppItemList : BaseItemList<AppItemMessage, AppItemList>
+	{
+	}
+}

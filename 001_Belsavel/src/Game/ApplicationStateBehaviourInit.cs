@@ -1,0 +1,10 @@
+using UnityEngine;
+using Belsavel.Core;
+
+namespace Belsavel.Game
+{
+	public class ApplicationStateBehaviourInit : ApplicationStateBehaviour
+	{	
+		public static readonly string stateName = "Init";
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+using Belsavel.Core;
+using Belsavel.UI;
+
+namespace Belsavel.Game {
+public class FBConnectSuccessView : MonoBehaviour {
+  [SerializeField] private GameObject _rewardView;
+  [SerializeField] private FontController _rewardText;
+
+  private FBConnectSuccessViewController _controller;
+
+  public void Configure(FBConnectSuccessViewController controller) {
+    _controller = controller;
+    if(_controller.showRewards) {
+      _rewardView.SetActive(true);
+      // Shows the bonus as "+" and rewardAmount, so 20 gives "+20". Otherwise the reward view is
+      // hidden.
+      _rewardText.text = "+" + _controller.rewardAmount;
+    } else {
+      _rewardView.SetActive(false);
+    }
+  }
+}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it adds no behaviour to its GameObject.
+/// </summary>
+public class NavmeshController : MonoBehaviour
+{
+}

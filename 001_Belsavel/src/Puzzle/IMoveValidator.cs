@@ -1,0 +1,10 @@
+namespace Belsavel.Puzzle
+{
+	/// <summary>
+	/// Takes a variable number of slots, usually the two being swapped.
+	/// </summary>
+	public interface IMoveValidator
+	{
+		bool IsValidMove(IPuzzleBoard board, params ITileSlot[] slots);
+	}
+}
