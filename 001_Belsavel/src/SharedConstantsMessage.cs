@@ -74,7 +74,7 @@ public class SharedConstantsMessage : global::Belsavel.Core.Protobuf.ProtobufMes
   /// Tags 100 and 101 leave a gap after 29; new shared settings can take numbers in that gap
   /// without clashing.
   /// </summary>
-  [ProtoBuf.ProtoMember(100), global::S8ServerDefaultValueAttribute(43200)]
+  [ProtoBuf.ProtoMember(100), Belsavel.Core.S8ServerDefaultValueAttribute(43200)]
   public int fbInvitableFriendRefreshDelay;
   [ProtoBuf.ProtoMember(101)]
   public bool facebookInitialLoginBonusEnabled;

@@ -838,19 +838,14 @@ namespace Belsavel.Core.Protobuf
             // Enum members map to fixed wire numbers 0, 1 and 2. The numbers, not the C# enum
             // values, are the contract, so reordering the enum members does not change the output,
             // but changing these numbers breaks data already stored.
-            if (a == global::Belsavel.CellBoard.WallOrientation.NoWall)
+            if (a == global::Belsavel.CellBoard.WallOrientation.X)
             {
                 global::ProtoBuf.ProtoWriter.WriteInt32(0, b);
                 return;
             }
-            if (a == global::Belsavel.CellBoard.WallOrientation.DotSymbol)
+            if (a == global::Belsavel.CellBoard.WallOrientation.Y)
             {
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, b);
-                return;
-            }
-            if (a == global::Belsavel.CellBoard.WallOrientation.VerticleLine)
-            {
-                global::ProtoBuf.ProtoWriter.WriteInt32(2, b);
                 return;
             }
             // Any value outside NoWall, DotSymbol and VerticleLine reaches here after the field
@@ -867,15 +862,11 @@ namespace Belsavel.Core.Protobuf
             int num = b.ReadInt32();
             if (num == 0)
             {
-                return global::Belsavel.CellBoard.WallOrientation.NoWall;
+                return global::Belsavel.CellBoard.WallOrientation.X;
             }
             if (num == 1)
             {
-                return global::Belsavel.CellBoard.WallOrientation.DotSymbol;
-            }
-            if (num == 2)
-            {
-                return global::Belsavel.CellBoard.WallOrientation.VerticleLine;
+                return global::Belsavel.CellBoard.WallOrientation.Y;
             }
             // An unknown wire number is rejected rather than kept. A stream written with a newer
             // member that this reader does not know fails here instead of silently becoming

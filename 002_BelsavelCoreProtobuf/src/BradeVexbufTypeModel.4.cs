@@ -758,7 +758,7 @@ namespace Belsavel.Core.Protobuf
                 Write(tileSlot, protoWriter);
                 ProtoWriter.EndSubItem(token, protoWriter);
             }
-            int num = instance.type;
+            int num = (int)instance.type;
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, protoWriter);
             ProtoWriter.WriteInt32(num, protoWriter);
             bool dontFill = instance.dontFill;

@@ -22,7 +22,7 @@ namespace Belsavel.Core.Protobuf
             // NoteObject runs right after creation so protobuf-net can resolve references to this
             // object while its fields are still being read.
             if (instance == null) { instance = new TilePrimaryPropertyMessage(); ProtoReader.NoteObject(instance, reader); }
-            instance.type = reader.ReadInt32();
+            instance.type = (TilePrimaryPropertyType)reader.ReadInt32();
             break;
           case 2:
             if (instance == null) { instance = new TilePrimaryPropertyMessage(); ProtoReader.NoteObject(instance, reader); }
@@ -166,10 +166,10 @@ namespace Belsavel.Core.Protobuf
       if (type != typeof (TilePrimaryPropertyPinataMessage))
         TypeModel.ThrowUnexpectedSubtype(typeof (TilePrimaryPropertyPinataMessage), type);
       int color = instance.color;
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
       ProtoWriter.WriteInt32(color, writer);
       int stage = instance.stage;
-      ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
       ProtoWriter.WriteInt32(stage, writer);
     }
     /// <summary>
@@ -208,10 +208,10 @@ namespace Belsavel.Core.Protobuf
       if (type != typeof (TilePrimaryPropertySpecialMessage))
         TypeModel.ThrowUnexpectedSubtype(typeof (TilePrimaryPropertySpecialMessage), type);
       int tileColor = instance.tileColor;
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
       ProtoWriter.WriteInt32(tileColor, writer);
       int specialType = instance.specialType;
-      ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
       ProtoWriter.WriteInt32(specialType, writer);
     }
     /// <summary>
@@ -250,7 +250,7 @@ namespace Belsavel.Core.Protobuf
       if (type != typeof (TilePrimaryPropertySplitterMessage))
         TypeModel.ThrowUnexpectedSubtype(typeof (TilePrimaryPropertySplitterMessage), type);
       int hitpoints = instance.hitpoints;
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
       ProtoWriter.WriteInt32(hitpoints, writer);
     }
     /// <summary>
@@ -308,7 +308,7 @@ namespace Belsavel.Core.Protobuf
       if (type != typeof (TilePrimaryPropertySpreadablePlusMessage))
         TypeModel.ThrowUnexpectedSubtype(typeof (TilePrimaryPropertySpreadablePlusMessage), type);
       int layer = instance.layer;
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
       ProtoWriter.WriteInt32(layer, writer);
     }
     /// <summary>
@@ -352,7 +352,7 @@ namespace Belsavel.Core.Protobuf
           while (enumerator.MoveNext())
           {
             int current = enumerator.Current;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(current, writer);
           }
         }
@@ -427,7 +427,7 @@ namespace Belsavel.Core.Protobuf
             if (reader.WireType == WireType.String)
             {
               SubItemToken token95 = ProtoReader.StartSubItem(reader);
-              while (ProtoReader.HasSubValue(WireType.Varint, reader))
+              while (ProtoReader.HasSubValue(WireType.Variant, reader))
                 types95.Add(reader.ReadInt32());
               ProtoReader.EndSubItem(token95, reader);
             }
@@ -523,7 +523,7 @@ namespace Belsavel.Core.Protobuf
         while (enumerator.MoveNext())
         {
           int current = enumerator.Current;
-          ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+          ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
           ProtoWriter.WriteInt32(current, writer);
         }
       }
@@ -548,7 +548,7 @@ namespace Belsavel.Core.Protobuf
             if (reader.WireType == WireType.String)
             {
               SubItemToken token = ProtoReader.StartSubItem(reader);
-              while (ProtoReader.HasSubValue(WireType.Varint, reader))
+              while (ProtoReader.HasSubValue(WireType.Variant, reader))
                 regions.Add(reader.ReadInt32());
               ProtoReader.EndSubItem(token, reader);
             }

@@ -20,31 +20,31 @@ namespace Belsavel.Core.Protobuf
 				TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.Game.TileSlotPropertyGlassMessage), instance.GetType());
 			}
 			int count = instance.count;
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			ProtoWriter.WriteInt32(count, writer);
 			int groupId = instance.groupId;
-			ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 			ProtoWriter.WriteInt32(groupId, writer);
 			// The enum is mapped case by case to fixed wire values 0 to 4 instead of casting, so
 			// renumbering the C# enum does not change the wire form, but a new member needs a case
 			// here and in Read.
 			global::Belsavel.Game.GlassType glassType = instance.glassType;
-			ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 			switch (glassType)
 			{
-			case global::Belsavel.Game.GlassType.GlassType0:
+			case global::Belsavel.Game.GlassType.None:
 				ProtoWriter.WriteInt32(0, writer);
 				break;
-			case global::Belsavel.Game.GlassType.GlassType1:
+			case global::Belsavel.Game.GlassType.Blank:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
-			case global::Belsavel.Game.GlassType.GlassType2:
+			case global::Belsavel.Game.GlassType.Square:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
-			case global::Belsavel.Game.GlassType.GlassType3:
+			case global::Belsavel.Game.GlassType.Rectangle:
 				ProtoWriter.WriteInt32(3, writer);
 				break;
-			case global::Belsavel.Game.GlassType.GlassType4:
+			case global::Belsavel.Game.GlassType.Special:
 				ProtoWriter.WriteInt32(4, writer);
 				break;
 			// Any value outside the five known members, for example a cast integer such as 7,
@@ -54,19 +54,19 @@ namespace Belsavel.Core.Protobuf
 				break;
 			}
 			bool isAnchor = instance.isAnchor;
-			ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
 			ProtoWriter.WriteBoolean(isAnchor, writer);
 			int rotation = instance.rotation;
-			ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
 			ProtoWriter.WriteInt32(rotation, writer);
 			int width = instance.width;
-			ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
 			ProtoWriter.WriteInt32(width, writer);
 			int height = instance.height;
-			ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, writer);
 			ProtoWriter.WriteInt32(height, writer);
 			bool cantHaveCollectible = instance.cantHaveCollectible;
-			ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
 			ProtoWriter.WriteBoolean(cantHaveCollectible, writer);
 		}
 		/// <summary>
@@ -193,19 +193,19 @@ namespace Belsavel.Core.Protobuf
 							switch (num2)
 							{
 							case 0:
-								glassType = global::Belsavel.Game.GlassType.GlassType0;
+								glassType = global::Belsavel.Game.GlassType.None;
 								break;
 							case 1:
-								glassType = global::Belsavel.Game.GlassType.GlassType1;
+								glassType = global::Belsavel.Game.GlassType.Blank;
 								break;
 							case 2:
-								glassType = global::Belsavel.Game.GlassType.GlassType2;
+								glassType = global::Belsavel.Game.GlassType.Square;
 								break;
 							case 3:
-								glassType = global::Belsavel.Game.GlassType.GlassType3;
+								glassType = global::Belsavel.Game.GlassType.Rectangle;
 								break;
 							case 4:
-								glassType = global::Belsavel.Game.GlassType.GlassType4;
+								glassType = global::Belsavel.Game.GlassType.Special;
 								break;
 							default:
 								reader.ThrowEnumException(typeof(global::Belsavel.Game.GlassType), num2);
@@ -258,7 +258,7 @@ namespace Belsavel.Core.Protobuf
 				TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.Game.TileSlotPropertyTrappedMessage), instance.GetType());
 			}
 			int count = instance.count;
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			ProtoWriter.WriteInt32(count, writer);
 		}
 		/// <summary>
@@ -311,13 +311,13 @@ namespace Belsavel.Core.Protobuf
 				TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.Game.TileSlotPropertyWallMessage), instance.GetType());
 			}
 			int type = instance.type;
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			ProtoWriter.WriteInt32(type, writer);
 			bool permanent = instance.permanent;
-			ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 			ProtoWriter.WriteBoolean(permanent, writer);
 			int count = instance.count;
-			ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 			ProtoWriter.WriteInt32(count, writer);
 		}
 		/// <summary>
@@ -667,7 +667,7 @@ namespace Belsavel.Core.Protobuf
 				TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.Game.TutorialActionMessage), instance.GetType());
 			}
 			int actionType = instance.actionType;
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			ProtoWriter.WriteInt32(actionType, writer);
 			// Each nested action goes through its own Write inside a length-delimited sub-item,
 			// field numbers 2 to 4.
@@ -813,41 +813,32 @@ namespace Belsavel.Core.Protobuf
 			// Wire values are fixed per member, Coins as 0 through Booster8 as 10; adding a member
 			// means adding matching cases here and in Read.
 			global::Belsavel.Game.BonusType bonusType = instance.bonusType;
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (bonusType)
 			{
-			case global::Belsavel.Game.BonusType.Coins:
+			case global::Belsavel.Game.BonusType.BonusTypeNone:
 				ProtoWriter.WriteInt32(0, writer);
 				break;
-			case global::Belsavel.Game.BonusType.Stars:
+			case global::Belsavel.Game.BonusType.BonusTypeCrossBlaster:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
-			case global::Belsavel.Game.BonusType.Extraflips:
+			case global::Belsavel.Game.BonusType.BonusTypeExtraMoves:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
-			case global::Belsavel.Game.BonusType.Booster1:
+			case global::Belsavel.Game.BonusType.BonusTypeTypeDestroyer:
 				ProtoWriter.WriteInt32(3, writer);
 				break;
-			case global::Belsavel.Game.BonusType.Booster2:
+			case global::Belsavel.Game.BonusType.BonusTypeEnergy:
 				ProtoWriter.WriteInt32(4, writer);
 				break;
-			case global::Belsavel.Game.BonusType.Booster3:
+			case global::Belsavel.Game.BonusType.BonusTypeTileRemover:
 				ProtoWriter.WriteInt32(5, writer);
 				break;
-			case global::Belsavel.Game.BonusType.Booster4:
+			case global::Belsavel.Game.BonusType.BonusTypeGemKey:
 				ProtoWriter.WriteInt32(6, writer);
 				break;
-			case global::Belsavel.Game.BonusType.Booster5:
+			case global::Belsavel.Game.BonusType.BonusTypeGems:
 				ProtoWriter.WriteInt32(7, writer);
-				break;
-			case global::Belsavel.Game.BonusType.Booster6:
-				ProtoWriter.WriteInt32(8, writer);
-				break;
-			case global::Belsavel.Game.BonusType.Booster7:
-				ProtoWriter.WriteInt32(9, writer);
-				break;
-			case global::Belsavel.Game.BonusType.Booster8:
-				ProtoWriter.WriteInt32(10, writer);
 				break;
 			default:
 				ProtoWriter.ThrowEnumException(writer, bonusType);
@@ -886,37 +877,28 @@ namespace Belsavel.Core.Protobuf
 					switch (num2)
 					{
 					case 0:
-						bonusType = global::Belsavel.Game.BonusType.Coins;
+						bonusType = global::Belsavel.Game.BonusType.BonusTypeNone;
 						break;
 					case 1:
-						bonusType = global::Belsavel.Game.BonusType.Stars;
+						bonusType = global::Belsavel.Game.BonusType.BonusTypeCrossBlaster;
 						break;
 					case 2:
-						bonusType = global::Belsavel.Game.BonusType.Extraflips;
+						bonusType = global::Belsavel.Game.BonusType.BonusTypeExtraMoves;
 						break;
 					case 3:
-						bonusType = global::Belsavel.Game.BonusType.Booster1;
+						bonusType = global::Belsavel.Game.BonusType.BonusTypeTypeDestroyer;
 						break;
 					case 4:
-						bonusType = global::Belsavel.Game.BonusType.Booster2;
+						bonusType = global::Belsavel.Game.BonusType.BonusTypeEnergy;
 						break;
 					case 5:
-						bonusType = global::Belsavel.Game.BonusType.Booster3;
+						bonusType = global::Belsavel.Game.BonusType.BonusTypeTileRemover;
 						break;
 					case 6:
-						bonusType = global::Belsavel.Game.BonusType.Booster4;
+						bonusType = global::Belsavel.Game.BonusType.BonusTypeGemKey;
 						break;
 					case 7:
-						bonusType = global::Belsavel.Game.BonusType.Booster5;
-						break;
-					case 8:
-						bonusType = global::Belsavel.Game.BonusType.Booster6;
-						break;
-					case 9:
-						bonusType = global::Belsavel.Game.BonusType.Booster7;
-						break;
-					case 10:
-						bonusType = global::Belsavel.Game.BonusType.Booster8;
+						bonusType = global::Belsavel.Game.BonusType.BonusTypeGems;
 						break;
 					default:
 						reader.ThrowEnumException(typeof(global::Belsavel.Game.BonusType), num2);

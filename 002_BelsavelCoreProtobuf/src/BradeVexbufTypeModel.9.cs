@@ -610,20 +610,17 @@ namespace Belsavel.Core.Protobuf
                         // the numbers here must match the Read switch.
                         switch(val2)
                         {
-                            case Belsavel.Game.TutorialComponentType.TCT_ARROW:
+                            case Belsavel.Game.TutorialComponentType.None:
                                 ProtoWriter.WriteInt32(0, writer);
                                 break;
-                            case Belsavel.Game.TutorialComponentType.TCT_DIALOG:
+                            case Belsavel.Game.TutorialComponentType.Arrow:
                                 ProtoWriter.WriteInt32(1, writer);
                                 break;
-                            case Belsavel.Game.TutorialComponentType.TCT_SPOTLIGHT:
+                            case Belsavel.Game.TutorialComponentType.Dialog:
                                 ProtoWriter.WriteInt32(2, writer);
                                 break;
-                            case Belsavel.Game.TutorialComponentType.TCT_LARGE_DIALOG_COMIC:
+                            case Belsavel.Game.TutorialComponentType.Spotlight:
                                 ProtoWriter.WriteInt32(3, writer);
-                                break;
-                            case Belsavel.Game.TutorialComponentType.TCT_LARGE_DIALOG_VIDEO:
-                                ProtoWriter.WriteInt32(4, writer);
                                 break;
                             default:
                                 // An enum value with no case here throws, so a new member needs a
@@ -719,19 +716,16 @@ namespace Belsavel.Core.Protobuf
                                     switch(tmpItm)
                                     {
                                         case 0:
-                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.TCT_ARROW);
+                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.None);
                                             break;
                                         case 1:
-                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.TCT_DIALOG);
+                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.Arrow);
                                             break;
                                         case 2:
-                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.TCT_SPOTLIGHT);
+                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.Dialog);
                                             break;
                                         case 3:
-                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.TCT_LARGE_DIALOG_COMIC);
-                                            break;
-                                        case 4:
-                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.TCT_LARGE_DIALOG_VIDEO);
+                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.Spotlight);
                                             break;
                                         default:
                                             // Any value outside 0 to 4 throws rather than being
@@ -754,19 +748,16 @@ namespace Belsavel.Core.Protobuf
                                     switch(tmpItm)
                                     {
                                         case 0:
-                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.TCT_ARROW);
+                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.None);
                                             break;
                                         case 1:
-                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.TCT_DIALOG);
+                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.Arrow);
                                             break;
                                         case 2:
-                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.TCT_SPOTLIGHT);
+                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.Dialog);
                                             break;
                                         case 3:
-                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.TCT_LARGE_DIALOG_COMIC);
-                                            break;
-                                        case 4:
-                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.TCT_LARGE_DIALOG_VIDEO);
+                                            tmpVal.Add(Belsavel.Game.TutorialComponentType.Spotlight);
                                             break;
                                         default:
                                             // Same rule as the unpacked branch: an unknown number

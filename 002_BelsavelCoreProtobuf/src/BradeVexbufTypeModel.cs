@@ -402,7 +402,7 @@ namespace Belsavel.Core.Protobuf
             knownTypes.Add(typeof(Belsavel.Test.PerformanceTestResultsMessage), 323);
             knownTypes.Add(typeof(Belsavel.Test.ObjectLoggerResultsMessage), 324);
             knownTypes.Add(typeof(Belsavel.PerformanceTracking.ChangeEvents.PerformanceTrackingChangeEventMessage), 325);
-            knownTypes.Add(typeof(Belsavel.Core.ChangeEvents.PlaceGroundTileChangeEventMessage), 326);
+            knownTypes.Add(typeof(Belsavel.Game.ChangeEvents.PlaceGroundTileChangeEventMessage), 326);
             knownTypes.Add(typeof(Belsavel.Game.ChangeEvents.PlaceWallTileChangeEventMessage), 327);
             knownTypes.Add(typeof(Belsavel.MysteryBox.ChangeEvents.PlayMysteryBoxChangeEventMessage), 328);
             knownTypes.Add(typeof(Belsavel.Core.Initialization.PrefabPreloadInfoMessage), 329);
@@ -664,7 +664,7 @@ namespace Belsavel.Core.Protobuf
             // BuildEnvironment comes from Belsavel.Core.Initialization, the same namespace as the
             // preload messages at 7, 117, 329 and 330. It is registered here as an enum rather
             // than among those messages.
-            knownTypes.Add(typeof(Belsavel.Core.Initialization.BuildEnvironment), 560);
+            knownTypes.Add(typeof(Belsavel.Core.Initialization.AppConfig.BuildEnvironment), 560);
             // ErrorType is nested inside Belsavel.Core.API.ErrorMessage, which itself holds key 195.
             // The nested enum is a separate Type with its own key, 561. Registering the outer
             // class does not cover the nested enum, and the reverse is also true.
@@ -673,7 +673,7 @@ namespace Belsavel.Core.Protobuf
             // with ErrorType, the enum needs its own entry and key, 562, separate from its
             // containing class.
             knownTypes.Add(typeof(Belsavel.Items.RewardItemMessage.ItemRewardType), 562);
-            knownTypes.Add(typeof(Belsavel.Core.AssetQuality), 563);
+            knownTypes.Add(typeof(Belsavel.Core.AppConstants.AssetQuality), 563);
             // Direction (564) and Anchor (565) are registered as top-level enums in Belsavel.Core,
             // separate from ConveyorBeltDirection (568) in Belsavel.Game. Enums with similar names
             // still need distinct keys.

@@ -26,38 +26,29 @@ namespace Belsavel.Core.Protobuf {
       // Reordering or adding BonusType members must leave these numbers unchanged, and the read
       // switch must stay in step with this one.
       switch(bonusType) {
-      case Belsavel.Game.BonusType.Boost:
+      case Belsavel.Game.BonusType.BonusTypeNone:
         ProtoWriter.WriteInt32(0, writer);
         break;
-      case Belsavel.Game.BonusType.Coins:
+      case Belsavel.Game.BonusType.BonusTypeCrossBlaster:
         ProtoWriter.WriteInt32(1, writer);
         break;
-      case Belsavel.Game.BonusType.Costume:
+      case Belsavel.Game.BonusType.BonusTypeExtraMoves:
         ProtoWriter.WriteInt32(2, writer);
         break;
-      case Belsavel.Game.BonusType.Energy:
+      case Belsavel.Game.BonusType.BonusTypeTypeDestroyer:
         ProtoWriter.WriteInt32(3, writer);
         break;
-      case Belsavel.Game.BonusType.Ingredient:
+      case Belsavel.Game.BonusType.BonusTypeEnergy:
         ProtoWriter.WriteInt32(4, writer);
         break;
-      case Belsavel.Game.BonusType.Item:
+      case Belsavel.Game.BonusType.BonusTypeTileRemover:
         ProtoWriter.WriteInt32(5, writer);
         break;
-      case Belsavel.Game.BonusType.Points:
+      case Belsavel.Game.BonusType.BonusTypeGemKey:
         ProtoWriter.WriteInt32(6, writer);
         break;
-      case Belsavel.Game.BonusType.Resources:
+      case Belsavel.Game.BonusType.BonusTypeGems:
         ProtoWriter.WriteInt32(7, writer);
-        break;
-      case Belsavel.Game.BonusType.RoastTime:
-        ProtoWriter.WriteInt32(8, writer);
-        break;
-      case Belsavel.Game.BonusType.Scoops:
-        ProtoWriter.WriteInt32(9, writer);
-        break;
-      case Belsavel.Game.BonusType.Trail:
-        ProtoWriter.WriteInt32(10, writer);
         break;
       default:
         // A BonusType value outside the listed cases, such as one cast from an int, makes the
@@ -120,37 +111,28 @@ namespace Belsavel.Core.Protobuf {
           int raw = reader.ReadInt32();
           switch(raw) {
           case 0:
-            bonusType = Belsavel.Game.BonusType.Boost;
+            bonusType = Belsavel.Game.BonusType.BonusTypeNone;
             break;
           case 1:
-            bonusType = Belsavel.Game.BonusType.Coins;
+            bonusType = Belsavel.Game.BonusType.BonusTypeCrossBlaster;
             break;
           case 2:
-            bonusType = Belsavel.Game.BonusType.Costume;
+            bonusType = Belsavel.Game.BonusType.BonusTypeExtraMoves;
             break;
           case 3:
-            bonusType = Belsavel.Game.BonusType.Energy;
+            bonusType = Belsavel.Game.BonusType.BonusTypeTypeDestroyer;
             break;
           case 4:
-            bonusType = Belsavel.Game.BonusType.Ingredient;
+            bonusType = Belsavel.Game.BonusType.BonusTypeEnergy;
             break;
           case 5:
-            bonusType = Belsavel.Game.BonusType.Item;
+            bonusType = Belsavel.Game.BonusType.BonusTypeTileRemover;
             break;
           case 6:
-            bonusType = Belsavel.Game.BonusType.Points;
+            bonusType = Belsavel.Game.BonusType.BonusTypeGemKey;
             break;
           case 7:
-            bonusType = Belsavel.Game.BonusType.Resources;
-            break;
-          case 8:
-            bonusType = Belsavel.Game.BonusType.RoastTime;
-            break;
-          case 9:
-            bonusType = Belsavel.Game.BonusType.Scoops;
-            break;
-          case 10:
-            bonusType = Belsavel.Game.BonusType.Trail;
+            bonusType = Belsavel.Game.BonusType.BonusTypeGems;
             break;
           default:
             // A wire value above 10 or below 0 throws, so data carrying an unknown bonus type

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Belsavel.InputHandling;
-using Belsavel.Utils;
 
 namespace Belsavel.Actions
 {

@@ -1,5 +1,4 @@
 using Belsavel.Core;
-using Belsavel.Core.Framework;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.Protobuf;
 using ProtoBuf;

@@ -154,9 +154,7 @@ namespace Belsavel.Audio
         {
             _masterVolumeMusic = Mathf.Max ( 0f, newVolume );
 
-            // The raw value is passed on, so a negative input reaches the node even though the
-            // stored master is clamped to 0.
-            _sourceMusic.ChangeMasterVolume ( newVolume );
+            _sourceMusic.ChangeMasterVolume ( _masterVolumeMusic );
 
             PlayerPrefs.SetFloat( MASTER_VOLUME_MUSIC, _masterVolumeMusic );
         }

@@ -28,12 +28,12 @@ namespace Belsavel.CellBoard
         {
             // Any game context update may change the board or owned expansions, so the cached
             // bounds are dropped on every update.
-            GameContext.GameContextController.OnGameContextUpdated += HandleOnGameContextUpdated;
+            Core.GameContext.GameContextController.OnGameContextUpdated += HandleOnGameContextUpdated;
         }
 
         protected override void OnDestroy()
         {
-            GameContext.GameContextController.OnGameContextUpdated -= HandleOnGameContextUpdated;
+            Core.GameContext.GameContextController.OnGameContextUpdated -= HandleOnGameContextUpdated;
         }
 
         #endregion

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using Belsavel.Products.Items;
 using Belsavel.Core.Protobuf;
 using Belsavel.Core;
 using Belsavel.Core.Initialization;
@@ -13,7 +12,6 @@ using Belsavel.Items;
 using Belsavel.Events;
 using Belsavel.Currency;
 
-using Belsavel.Accounting.ClientEvents;
 
 namespace Belsavel.CellBoard {
 	/// <summary>

@@ -6,7 +6,6 @@ using Belsavel.Currency;
 using Belsavel.Events;
 using Belsavel.InputHandling;
 using Belsavel.Items;
-using Belsavel.Ship;
 using UnityEngine;
 using Belsavel.Core.ChangeEvents;
 

@@ -1,4 +1,3 @@
-using Belsavel.Products.Items;
 using Belsavel.Core.Protobuf;
 using Belsavel.Core;
 using Belsavel.Items;

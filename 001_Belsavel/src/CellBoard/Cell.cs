@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Belsavel.InputHandling;
 using Belsavel.Items;
-using Belsavel.Debug;
 using Belsavel.Core;
 using Belsavel.Currency;
 using Belsavel.Events;

@@ -34,7 +34,7 @@ namespace Belsavel.CellBoard {
 		/// </summary>
 		/// <returns>The distance to client distance.</returns>
 		/// <param name="serverDistance">Server distance.</param>
-		public static int ServerToClientDistance(int serverDistance) {
+		public static int ServerToClientDistance(this int serverDistance) {
 			// Rounds to the nearest whole client unit, so 250 server units give 2.
 			return Mathf.RoundToInt(serverDistance * SERVER_TO_CLIENT_SCALE_RATIO);
 		}
@@ -55,7 +55,7 @@ namespace Belsavel.CellBoard {
 		/// </summary>
 		/// <returns>The to server vector.</returns>
 		/// <param name="vector">Vector.</param>
-		public static Vector3 ClientToServerVector(Vector3 vector) {
+		public static Vector3 ClientToServerVector(this Vector3 vector) {
 			return
 				ClientToServerVector(vector.x, vector.y, vector.z);
 		}
@@ -65,7 +65,7 @@ namespace Belsavel.CellBoard {
 			return new Vector3(z, 0, x) / SERVER_TO_CLIENT_SCALE_RATIO + (Vector3.up * y);
 		}
 		
-		public static int ClientToServerRotation(Quaternion rotation) {
+		public static int ClientToServerRotation(this Quaternion rotation) {
 			float angleX = rotation.eulerAngles.y;
 			// Only the yaw is kept. Rounding 359.6 gives 360, which the modulo folds to 0.
 			return Mathf.RoundToInt(angleX) % 360;

@@ -11,8 +11,10 @@ namespace Belsavel.CellBoard
     /// </summary>
     [ProtoContract]
     [Serializable]
-    public class CellMessage : ProtobufMessage
+    public class CellMessage : ProtobufMessage, ICellMessage
     {
+        public CellMessage BaseCell { get { return this; } }
+
         [ProtoMember(1, IsRequired=true)]
         public ulong cellId;
 

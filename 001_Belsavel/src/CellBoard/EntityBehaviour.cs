@@ -1,11 +1,7 @@
 using UnityEngine;
 using Belsavel.CellBoard;
 using Belsavel.Core;
-using Belsavel.Data;
-using Belsavel.Framework;
-using Belsavel.GameObjectStateMachine;
 using Belsavel.Items;
-using Belsavel.Items.StateMachine;
 
 namespace Belsavel.CellBoard {
 /// <summary>

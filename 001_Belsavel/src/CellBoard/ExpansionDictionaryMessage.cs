@@ -7,7 +7,7 @@ namespace Belsavel.CellBoard
     /// Values are typed dynamically, so entries can be different message classes.
     /// </summary>
     [Serializable]
-    [ProtoContractTemplate(canBeDynamic:true)]
+    [ProtoContractTemplate(isDynamic:true)]
     public class ExpansionDictionaryMessage : ProtobufDictionary<int, object>
     {
     }

@@ -3,7 +3,6 @@ namespace Belsavel.CellBoard
 using System.Collections;
 
 using Belsavel.Core;
-using Belsavel.Networking;
 
 public abstract class ExpansionList<TExpansionMessage, TSingleton>
     : GameContextModel<ExpansionDictionaryMessage, TSingleton>

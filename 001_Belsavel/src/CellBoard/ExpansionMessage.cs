@@ -10,8 +10,10 @@ namespace Belsavel.CellBoard
     /// </summary>
     [ProtoContract]
     [Serializable]
-    public class ExpansionMessage : Belsavel.Core.Protobuf.ProtobufMessage
+    public class ExpansionMessage : Belsavel.Core.Protobuf.ProtobufMessage, IExpansionMessage
     {
+        public ExpansionMessage BaseExpansion { get { return this; } }
+
         [ProtoMember(1)]
         public int expansionId;
 

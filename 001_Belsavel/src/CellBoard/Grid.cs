@@ -8,7 +8,7 @@ namespace Belsavel.CellBoard {
 	/// slots.
 	/// </summary>
 	public interface IGridObject {
-		IntVector2 GridPosition { get; set; }  
+		IntVector2 GridPosition { get; }  
 		IntVector2 Size { get; }
 	}
 	

@@ -1,5 +1,4 @@
 using Belsavel.Core;
-using Belsavel.Core.AppController;
 using Belsavel.Core.GameContext;
 using Belsavel.Items;
 

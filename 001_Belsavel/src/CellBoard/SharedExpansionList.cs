@@ -3,7 +3,6 @@ namespace Belsavel.CellBoard
 using UnityEngine;
 
 using Belsavel.Core;
-using Belsavel.Networking;
 
 /// <summary>
 /// Shared list with a single instance that ExpansionBehaviour uses to look up expansion messages by

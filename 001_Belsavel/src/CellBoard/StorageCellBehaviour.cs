@@ -1,5 +1,4 @@
 using System;
-using Belsavel.Accounting.ClientEvents.Storage;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Currency;
 using Belsavel.Events;
@@ -7,7 +6,6 @@ using Belsavel.Game.ChangeEvents;
 using Belsavel.Items;
 using UnityEngine;
 using Belsavel.Core;
-using Belsavel.Products.Items;
 
 namespace Belsavel.CellBoard {
 	/// <summary>

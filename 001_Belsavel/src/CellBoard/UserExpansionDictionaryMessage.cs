@@ -7,7 +7,7 @@ namespace Belsavel.CellBoard
     /// Values are always UserExpansionMessage, so no dynamic typing is needed.
     /// </summary>
     [Serializable]
-    [ProtoContractTemplate(canBeDynamic:false)]
+    [ProtoContractTemplate(isDynamic:false)]
     public class UserExpansionDictionaryMessage : ProtobufDictionary<int, UserExpansionMessage>
     {
     }

@@ -1,11 +1,10 @@
 using UnityEngine;
 using Belsavel.Core;
-using Belsavel.Core.AppController;
-using Belsavel.MessageHandling;
 using Belsavel.Items;
 using Belsavel.Currency;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Events;
+using Belsavel.InputHandling;
 
 namespace Belsavel.CellBoard
 {

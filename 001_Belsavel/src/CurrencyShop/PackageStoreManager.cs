@@ -7,7 +7,6 @@ using Belsavel.Core;
 using Belsavel.CurrencyShop;
 using Belsavel.Core.Protobuf;
 using Belsavel.Game;
-using Belsavel.Game.Store;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Belsavel;

@@ -2,7 +2,6 @@ using ProtoBuf;
 using Belsavel.Core;
 using Belsavel.Core.API;
 using Belsavel.Core.GameContext;
-using Belsavel.Core.UI;
 using Belsavel.Shop;
 
 using System;

@@ -1,5 +1,4 @@
 using Belsavel.Core;
-using Belsavel.GameData;
 
 namespace Belsavel.Events
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using Belsavel.Core;
-using Belsavel.Core.Singleton;
-using Belsavel.Core.ResourceManagement;
-using Belsavel.Core.EventManagement;
 
 namespace Belsavel.Game
 {

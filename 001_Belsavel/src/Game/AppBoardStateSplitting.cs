@@ -161,7 +161,7 @@ namespace Belsavel.Game
         /// </summary>
         private void ApplyAnimation(TileSlot splittingSlot, TilePrimaryPropertySplitter splitter, TileSlot destinationSlot)
         {
-            PrefabLoader.InstantiateOnObject(splittingSlot.gameObject, AssetRegistry.Instance.GetAssetName("SPLITTER_POP"));
+            PrefabLoader.InstantiateOnObject(splittingSlot.gameObject, AssetRegistry.Instance.GetAssetName("SPLITTER_POP"), null);
             
             // The jump height grows with distance; for example, a target 5 units away gives a
             // height of 0.5.

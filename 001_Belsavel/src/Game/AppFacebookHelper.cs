@@ -11,7 +11,6 @@ using Belsavel.Core.GameContext;
 using System.Linq;
 using System.Collections.Generic;
 
-using Player = Belsavel.Core.GameContext.Player;
 
 using Belsavel.Levels;
 using Belsavel.Puzzle;

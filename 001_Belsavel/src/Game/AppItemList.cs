@@ -1,6 +1,5 @@
 using Belsavel.Items;
 
-using S8Debug = Belsavel.StormDebug;
 
 namespace Belsavel.Game
 {

@@ -1,7 +1,6 @@
 using Belsavel.Levels;
 using Belsavel.Core;
 
-using S8Debug = Belsavel.StormDebug;
 
 namespace Belsavel.Game
 {

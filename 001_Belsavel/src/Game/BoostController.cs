@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Belsavel.Core;
-using Belsavel.Core.Analytics;
 using Belsavel.Game.Boosts;
 using Belsavel.InputHandling;
 using Belsavel.Puzzle;

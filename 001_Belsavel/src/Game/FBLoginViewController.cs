@@ -6,7 +6,7 @@ namespace Belsavel.Game {
 /// Connect prompt dialog. Closing it by button counts a decline toward the login incentive
 /// threshold.
 /// </summary>
-public class FBLoginViewController : IViewEventSubscriber, IViewDismissSubscriber  {
+public class FBLoginViewController : IViewEventSubscriber, IViewDismissSubscriber, Belsavel.DisplayNotice.INoticeViewController  {
   public bool showRewards;
   public int rewardAmount;
 
@@ -17,6 +17,16 @@ public class FBLoginViewController : IViewEventSubscriber, IViewDismissSubscribe
 
   public static void Present(FBLoginViewController controller, ViewPresentation type) {
     ViewPresentationManager.Instance.Push(controller.ShowView, type);
+  }
+
+  /// <summary>
+  /// As a display notice (FBLoginNoticeMessage), which carries no reward, so none is shown.
+  /// </summary>
+  public void Present(ViewPresentation type) {
+    Present(this, type);
+  }
+
+  public void SetNoticeMessage(Belsavel.DisplayNotice.INoticeMessage inputMessage) {
   }
 
   private void ShowView() {

@@ -5,7 +5,6 @@ using Belsavel.Core;
 using Belsavel.Core.API;
 using Belsavel.Core.GameContext;
 using Belsavel.Energy;
-using Belsavel.Ld;
 using Belsavel.Social;
 using Belsavel.UI;
 

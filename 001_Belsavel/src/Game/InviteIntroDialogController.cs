@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
+using Belsavel.Core;
 using Belsavel.Core.API;
 using Belsavel.Core.GameContext;
 using Belsavel.Social;

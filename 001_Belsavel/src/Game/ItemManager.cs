@@ -3,7 +3,6 @@ using Belsavel.Core.ChangeEvents;
 using Belsavel.Game.ChangeEvents;
 using Belsavel.Currency;
 
-using S8Debug = Belsavel.StormDebug;
 
 namespace Belsavel.Game
 {

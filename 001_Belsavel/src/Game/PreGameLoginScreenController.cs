@@ -1,7 +1,6 @@
 using UnityEngine;
 using Belsavel.UI;
 using Belsavel.Core;
-using Belsavel.Game.Social;
 using Belsavel.Puzzle;
 
 namespace Belsavel.Game

@@ -5,7 +5,6 @@ using Belsavel.Game;
 using Belsavel.Core;
 using Belsavel.InputHandling;
 using UnityEngine.UI;
-using Belsavel.Game.Social;
 using Belsavel.Social;
 using Soomla.Profile;
 

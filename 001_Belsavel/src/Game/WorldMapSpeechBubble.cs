@@ -48,7 +48,7 @@ namespace Belsavel.Game
         {
             _rectTransform = (RectTransform)gameObject.transform;
             
-            if (Singleton<AppConstants.SharedConstants>.Instance.IsFontsDowngradeRequired)
+            if (Singleton<Belsavel.Core.AppConstants.SharedConstants>.Instance.IsFontsDowngradeRequired)
             {
                 _rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal,
                                                          _rectTransform.rect.width * 1.5f);

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Belsavel.CellBoard;
-using Belsavel.CellBoard.MissionsLogic;
 using Belsavel.Core;
 using Belsavel.Events;
 using Belsavel.Currency;
@@ -292,7 +291,7 @@ namespace Belsavel.Items {
 			}
 		}
 		
-		public Core.ChangeEvents.BuyAllItemsChangeEventMessage CreateBuyAllItemsChangeEventMessage(CellBoardItemChangeEvent.ChangeSource source = CellBoardItemChangeEvent.ChangeSource.UNKNOWN) {
+		public Core.ChangeEvents.BuyAllItemsChangeEventMessage CreateBuyAllItemsChangeEventMessage(Core.ChangeEvents.BuyAllItemsChangeEventSource source = Core.ChangeEvents.BuyAllItemsChangeEventSource.UNKNOWN) {
 			var ret = new Core.ChangeEvents.BuyAllItemsChangeEventMessage(source);
 			ret.itemIds = new List<int>();
 			ret.quantities = new List<int>();

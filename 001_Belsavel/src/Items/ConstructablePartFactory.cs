@@ -1,6 +1,5 @@
 using UnityEngine;
 using Belsavel.CellBoard;
-using Belsavel.CellBoard.MissionsLogic;
 using Belsavel.Core;
 using Belsavel.Events;
 using Belsavel.Currency;

@@ -13,7 +13,7 @@ namespace Belsavel.Items
     /// Grants each schedule's threshold items at most up to their configured quantity, tracking
     /// what was already granted so repeated context updates do not grant twice.
     /// </summary>
-    public abstract class ScheduledItemGrantsManager<S> : Belsavel.Core.Singleton<S> where S : UnityEngine.MonoBehaviour
+    public abstract class ScheduledItemGrantsManager<S> : Singleton<S> where S : UnityEngine.MonoBehaviour
     {
         public delegate void ItemGrantedCallback(int itemId, int quantity);
         public static event ItemGrantedCallback OnItemGranted = delegate {};

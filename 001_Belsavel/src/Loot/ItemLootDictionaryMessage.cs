@@ -5,7 +5,7 @@ using ProtoBuf;
 namespace Belsavel.Loot
 {
 [Serializable]
-[ProtoContractTemplateAttribute]
+[ProtoContractTemplate]
 public class ItemLootDictionaryMessage : ProtobufDictionary<int, ItemLootMessage>
 {
 }

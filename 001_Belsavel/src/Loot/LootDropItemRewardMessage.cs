@@ -27,7 +27,7 @@ public class LootDropItemRewardMessage : ProtobufMessage, ILootDropRewardMessage
 
 		reward.ItemId = itemId;
 		reward.ItemQuantity = itemQuantity;
-		reward.CheckStorageCapacity = Singleton<AppConstants.SharedConstants>.Instance.CheckStorageCapacityForLoot;
+		reward.CheckStorageCapacity = Singleton<Core.AppConstants.SharedConstants>.Instance.CheckStorageCapacityForLoot;
 
 		return reward;
 	}

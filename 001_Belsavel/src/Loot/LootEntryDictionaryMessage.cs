@@ -5,7 +5,7 @@ using ProtoBuf;
 namespace Belsavel.Loot
 {
 [Serializable]
-[ProtoContractTemplateAttribute]
+[ProtoContractTemplate]
 public class LootEntryDictionaryMessage : ProtobufDictionary<string, LootEntryMessage>
 {
 }

@@ -7,7 +7,7 @@ using ProtoBuf;
 namespace Belsavel.Loot
 {
 [Serializable]
-[ProtoContractTemplateAttribute]
+[ProtoContractTemplate]
 public class LootPoolDictionaryMessage : ProtobufDictionary<string, LootPoolMessage>
 {
 }

@@ -6,7 +6,7 @@ using ProtoBuf;
 namespace Belsavel.Market
 {
 [Serializable]
-[ProtoContractTemplateAttribute(true)]
+[ProtoContractTemplate(true)]
 public class CategorySlotDictionaryMessage : ProtobufDictionary<int, object>
 {
 }

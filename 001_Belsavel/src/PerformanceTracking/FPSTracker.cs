@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Belsavel.PerformanceTracking.ChangeEvents;
-using Belsavel.Core.DataAccess;
 
 namespace Belsavel.PerformanceTracking 
 {

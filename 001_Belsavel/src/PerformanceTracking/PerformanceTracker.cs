@@ -4,7 +4,6 @@ using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.AppConstants;
 using Belsavel.PerformanceTracking.ChangeEvents;
-using Belsavel.Core.Singleton;
 using UnityEngine;
 
 

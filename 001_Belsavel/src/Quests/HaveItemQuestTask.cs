@@ -67,7 +67,7 @@ namespace Belsavel.Quests
         /// </summary>
         public override bool UpdateProgress()
         {
-            int oldProgress = GetProgress();
+            int oldProgress = (int)GetProgress();
             int newProgress = CountRelevantItems();
 
             // Returning false when the count is unchanged lets callers skip progress notifications

@@ -9,13 +9,6 @@ using Belsavel.Currency;
 
 namespace Belsavel.Quests
 {
-    public enum SendQTChangeEventMode
-    {
-        NeverSend,
-        SendOnCompletion,
-        AlwaysSend
-    };
-
     public class QuestTaskType
     {
         public static readonly QuestTaskType QuestTaskNone = new QuestTaskType(0);

@@ -247,7 +247,7 @@ namespace Belsavel.Rewards {
 				BoardStorageManager.Instance.StoreBoardItem(_itemId, _itemQuantity, _checkStorageCapacity);
                 
                 // broadcast event for receiving items
-                EventManager.BroadcastEvent(new GainItemEvent(_itemId, 1));
+                EventManager.BroadcastEvent(new GainItemEvent(_itemId, _itemQuantity));
 			}
 		}
 

@@ -2,7 +2,6 @@ using System;
 using Prime31;
 
 using Belsavel.Core;
-using Belsavel.Core.Science;
 
 namespace Belsavel.Social
 {

@@ -3,7 +3,6 @@ using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 
 using Belsavel.Core;
-using Belsavel.Core.Science;
 
 using UnityEngine;
 

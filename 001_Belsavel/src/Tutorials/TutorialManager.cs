@@ -100,17 +100,15 @@ namespace Belsavel.Tutorials
 		private void HandleTutorialSkipped(ITutorial tutorial)
 		{
 			_userProgressMapModel.SetTutorialSkipped (tutorial.TutorialId);
-			// The current tutorial is replaced before RemoveListeners runs, so the handlers are
-			// removed from the new null tutorial, not from this one.
-			_currentTutorial = new NullTutorial ();
 			RemoveListeners ();
+			_currentTutorial = new NullTutorial ();
 		}
 
 		private void HandleTutorialComplete(ITutorial tutorial)
 		{
 			_userProgressMapModel.SetTutorialComplete (tutorial.TutorialId);
-			_currentTutorial = new NullTutorial ();
 			RemoveListeners ();
+			_currentTutorial = new NullTutorial ();
             // Listeners are removed before the static event fires, so a handler can start another
             // tutorial right away.
             TutorialComplete(tutorial.TutorialId);
@@ -133,17 +131,15 @@ namespace Belsavel.Tutorials
 			this._tutorialListModel = tutorialProgressMap.AddComponent<TutorialListModel> ();
 			_tutorialListModel.propertyName = "Tutorials";
 			_tutorialListModel.optional = true;
-			_tutorialListModel.InitGameContextModel (gcController);
-			// cacheType is set after InitGameContextModel. Moving it changes which value
-			// initialisation sees.
 			_tutorialListModel.cacheType = CacheDataType.System;
+			_tutorialListModel.InitGameContextModel (gcController);
 
 			GameObject tutorialListMap = transform.AddChild ("TutorialUserProgress");
 			_userProgressMapModel = tutorialListMap.AddComponent<UserProgressMapModel> ();
 			_userProgressMapModel.propertyName = "TutorialProgress";
 			_userProgressMapModel.optional = true;
-			_userProgressMapModel.InitGameContextModel (gcController);
 			_userProgressMapModel.cacheType = CacheDataType.System;
+			_userProgressMapModel.InitGameContextModel (gcController);
 		}
 
 		/// <summary>
@@ -293,13 +289,13 @@ namespace Belsavel.Tutorials
 			}
 			
 			/// <summary>
-			/// Stores state Started with the skipped event. HasUserCompletedTutorial reads
+			/// Stores state Skipped with the skipped event. HasUserCompletedTutorial reads
 			/// completed-or-skipped from the same message.
 			/// </summary>
 			public void SetTutorialSkipped(int tutorialId)
 			{
 				UserTutorialProgressMessage tutMessage = LoadById(tutorialId);
-				tutMessage.State = TutorialProgressState.Started;
+				tutMessage.State = TutorialProgressState.Skipped;
 				SaveProgress(tutMessage);
 				
 				TutorialSkippedChangeEventMessage changeEvent = new TutorialSkippedChangeEventMessage(tutorialId);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Belsavel.Core.Protobuf;
-using Belsavel.Core.PatchOps;
 using Belsavel.Core.GameContext;
 using ProtoBuf;
 

@@ -1,6 +1,5 @@
 using Belsavel.CellBoard;
 using Belsavel.Core.Protobuf;
-using Belsavel.StormData.Archive;
 using Belsavel.Loot;
 using ProtoBuf;
 using UnityEngine;

@@ -3,9 +3,7 @@ using Belsavel.Core.Protobuf;
 using Belsavel.UI;
 using Belsavel.Core.GameContext;
 using Belsavel.Currency;
-using Belsavel.Game.Events;
 using Belsavel.Items;
-using Belsavel.Puzzle.Events;
 using UnityEngine;
 using UnityEngine.UI;
 

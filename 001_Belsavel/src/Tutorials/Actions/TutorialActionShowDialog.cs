@@ -8,7 +8,7 @@ namespace Belsavel.Tutorials.Actions
 	/// Shows a modal dialog prefab and reports shown and dismissed state to the dialog info, which
 	/// decides when the step exits.
 	/// </summary>
-	public class TutorialActionShowDialog : TutorialAction, ITutorialActionDialogDataSource, IViewEventSubscriber
+	public class TutorialActionShowDialog : TutorialAction, ITutorialActionDialogDataSource, IViewEventSubscriber, IViewShowBeginSubscriber, IViewShowEndSubscriber, IViewDismissSubscriber
 	{
 		private Dialog _dialog;
 		private bool _dialogDismissed;

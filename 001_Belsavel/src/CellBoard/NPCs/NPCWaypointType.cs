@@ -1,0 +1,10 @@
+namespace Belsavel.CellBoard.NPCs
+{
+    /// <summary>
+    /// The kind of a waypoint. The code names no kinds of its own: waypoints and the states that
+    /// look for them are given their kind in the inspector, and it only groups waypoints.
+    /// </summary>
+    public enum NPCWaypointType
+    {
+    }
+}

@@ -1,0 +1,40 @@
+using Belsavel.Core.Protobuf;
+using ProtoBuf;
+
+namespace Belsavel.Core.ChangeEvents
+{
+    /// <summary>
+    /// Skips one quest task for its skip cost.
+    /// </summary>
+    [ProtoContract]
+    public class SkipQuestTaskChangeEventMessage : ProtobufMessage, IChangeEvent
+    {
+        public SkipQuestTaskChangeEventMessage()
+        {
+            this.ChangeEventMessage = new ChangeEventMessage();
+        }
+
+        public SkipQuestTaskChangeEventMessage(int questId, int taskIndex, int skipCost) : this()
+        {
+            this.questId = questId;
+            this.taskIndex = taskIndex;
+            this.skipCost = skipCost;
+        }
+
+        [ProtoMember(1, Name = "changeEventMessage", IsRequired = true)]
+        public ChangeEventMessage ChangeEventMessage
+        {
+            get;
+            private set;
+        }
+
+        [ProtoMember(2)]
+        public int questId;
+
+        [ProtoMember(3)]
+        public int taskIndex;
+
+        [ProtoMember(4)]
+        public int skipCost;
+    }
+}

@@ -1,0 +1,18 @@
+// Message types that only the protobuf type model (BradeVexbufTypeModel) names; fields are
+// those its Write/Read bodies show, and none where it holds no body.
+using System;
+using ProtoBuf;
+using Belsavel.Core.Protobuf;
+
+namespace Belsavel.CurrencyShop
+{
+	[Serializable, ProtoContract]
+	public class CoinPackageDictionaryMessage : ProtobufMessage
+	{
+	}
+
+	[Serializable, ProtoContract]
+	public class GrantsItemForIapMessage : ProtobufMessage
+	{
+	}
+}

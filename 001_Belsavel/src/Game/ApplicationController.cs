@@ -1,0 +1,340 @@
+using System.Collections;
+using UnityEngine;
+using Belsavel.Core;
+using Belsavel.Core.API;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.GameContext;
+using Belsavel.Core.Initialization;
+using Belsavel.Core.Protobuf;
+using Belsavel.Core.AppConstants;
+using Belsavel.Puzzle;
+using Belsavel.PerformanceTracking;
+using Belsavel.S8Log;
+
+namespace Belsavel.Game
+{
+	/// <summary>
+	/// Starts the app and switches it between the world map and a puzzle level. Its Animator has the
+	/// states Init, Map and Game, run by the ApplicationStateBehaviours. In Init it sets up
+	/// serialization, the settings, the API, the game-context models and the cached change events,
+	/// then logs in; after the first login it enters the Map, or a new player's first level.
+	/// </summary>
+	public class ApplicationController : Singleton<ApplicationController>
+	{
+		/// <summary>
+		/// Prefab of the world map, holding the WorldMapRegionsController.
+		/// </summary>
+		public string worldMapPrefabName = "WorldMap";
+
+		/// <summary>
+		/// Prefab of the puzzle level's scenery, holding the AppBackgroundController.
+		/// </summary>
+		public string gamePrefabName = "PuzzleGame";
+
+		/// <summary>
+		/// Seconds before a failed first login is tried again.
+		/// </summary>
+		public float firstLoginRetryDelay = 5f;
+
+		/// <summary>
+		/// True until the first Map or Game state has been entered; the states read and clear it.
+		/// </summary>
+		public bool _firstLoad = true;
+
+		[SerializeField]
+		private WorldMapRegionsController _worldMapRegions;
+
+		[SerializeField]
+		private AppBackgroundController _background;
+
+		private static bool _serializationInitialized;
+
+		private Animator _animator;
+		private GameContextController _gameContextController;
+		private ChangeEventController _changeEventController;
+		private bool _hasAdvancedToGame;
+		private bool _firstLoginFailed;
+		private bool _gameActive;
+		private bool _mapSetUp;
+		private bool _gameSetUp;
+
+		/// <summary>
+		/// The level to play, or to select on the map (0 selects none).
+		/// </summary>
+		private int _levelId;
+		private int _regionId;
+
+		#region MonoBehaviour
+
+		private void Awake()
+		{
+			_animator = GetComponent<Animator>();
+			foreach (ApplicationStateBehaviour state in _animator.GetBehaviours<ApplicationStateBehaviour>()) {
+				state.applicationController = this;
+			}
+		}
+
+		private void Start()
+		{
+			// Dictionary and list templates get their serializers here, before any message is read;
+			// once a process, since the serializers are added to the shared type model.
+			if (!_serializationInitialized) {
+				ProtobufTemplateManager.InitSerialization();
+				_serializationInitialized = true;
+			}
+
+			InitAPI();
+			InitGameContextModels();
+			_changeEventController.RestoreCachedChangeEvents();
+
+			LoginController.OnLoginSuccess += HandleOnLoginSuccess;
+			LoginController.OnLoginError += HandleOnLoginError;
+			StartCoroutine(LogIn());
+
+			// Set up while the login is on its way; the push notifications hear its success.
+			InitServices();
+		}
+
+		protected override void OnDestroy()
+		{
+			LoginController.OnLoginSuccess -= HandleOnLoginSuccess;
+			LoginController.OnLoginError -= HandleOnLoginError;
+			base.OnDestroy();
+		}
+
+		#endregion
+
+		#region Start-up
+
+		/// <summary>
+		/// The game context and change event controllers are built inactive, so that they are
+		/// wired to each other before their Awake runs, as scene objects are.
+		/// </summary>
+		private void InitAPI()
+		{
+			Debug.Log("Server: " + AppConfig.Instance.ApiConnectUrl + " (host " + AppConfig.Instance.Host + "), client " + AppConfig.Instance.Version);
+
+			GameObject gameContextObject = new GameObject("GameContext");
+			gameContextObject.SetActive(false);
+			DontDestroyOnLoad(gameContextObject);
+			_gameContextController = gameContextObject.AddComponent<GameContextController>();
+			_changeEventController = gameContextObject.AddComponent<ChangeEventController>();
+			_changeEventController.gameContext = _gameContextController;
+			gameContextObject.AddComponent<SyncErrorHandler>();
+			gameContextObject.SetActive(true);
+
+			StormAPI api = Singleton<StormAPI>.Instance;
+			api.ceController = _changeEventController;
+			api.Init();
+
+			// Created now, so that it hears the first login's outcome.
+			Singleton<ConnectionErrorHandler>.Instance.enabled = true;
+		}
+
+		/// <summary>
+		/// Every model is registered under its game-context key, then the offline cache fills them.
+		/// </summary>
+		private void InitGameContextModels()
+		{
+			InitModel(Singleton<SharedConstants>.Instance, "AppConstants", CacheDataType.System);
+			InitModel(Singleton<AppConstants>.Instance, "AppConstants", CacheDataType.System);
+			InitModel(Singleton<AppStrings>.Instance, "AppStrings", CacheDataType.System);
+			InitModel(Singleton<ContentPackages>.Instance, "ContentPackages", CacheDataType.System);
+			InitModel(Singleton<AppLevelDataDictionary>.Instance, "LevelDatas", CacheDataType.SDV);
+			InitModel(Singleton<PuzzleLevelDataDictionary>.Instance, "LevelDatas", CacheDataType.SDV);
+			InitModel(Singleton<WorldMapVignettes>.Instance, "WorldMapVignettes", CacheDataType.SDV);
+			InitModel(Singleton<UserInfo>.Instance, "UserInfo", CacheDataType.User);
+			InitModel(Singleton<AppUserInfo>.Instance, "UserInfo", CacheDataType.User);
+			InitModel(Singleton<AppLevelProgress>.Instance, "UserInfo", CacheDataType.User);
+			InitModel(Singleton<Belsavel.Energy.EnergyManager>.Instance, "UserInfo", CacheDataType.User);
+			InitModel(Singleton<PuzzleLevelProgressDictionary>.Instance, "UserInfo", CacheDataType.User);
+			InitModel(Singleton<AppItemList>.Instance, "Items", CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.DisplayNotice.DisplayNotices>.Instance, "DisplayNotices", CacheDataType.None);
+			InitModel(Singleton<Belsavel.Levels.LevelsLeaderboard>.Instance, "Leaderboard", CacheDataType.None);
+			Singleton<Belsavel.CurrencyShop.StoreProductManager>.Instance.InitGameContextModel(_gameContextController);
+			Singleton<Belsavel.Tutorials.TutorialManager>.Instance.InitGameContextModel(_gameContextController);
+
+			_gameContextController.LoadOfflineCache();
+		}
+
+		private void InitModel<TData, TSelf>(GameContextModel<TData, TSelf> model, string propertyName, CacheDataType cacheType)
+			where TData : class
+			where TSelf : MonoBehaviour
+		{
+			model.propertyName = propertyName;
+			model.cacheType = cacheType;
+			model.InitGameContextModel(_gameContextController);
+		}
+
+		/// <summary>
+		/// Logging, performance tracking and push notifications, which nothing else sets up.
+		/// </summary>
+		private void InitServices()
+		{
+			switch (AppConfig.Instance.Environment) {
+				case AppConfig.BuildEnvironment.QA:
+					Singleton<S8Logger>.Instance.SetupWithEnvironment(S8LogEnv.S8LogEnvQA);
+					break;
+				case AppConfig.BuildEnvironment.PROD:
+					Singleton<S8Logger>.Instance.SetupWithEnvironment(S8LogEnv.S8LogEnvProd);
+					break;
+			}
+			Singleton<S8Logger>.Instance.RegisterTracker(new S8LogIAPTracker(), S8Logger.CAT_IAP);
+
+			if (PerformanceTracker.PerfTracker == null) {
+				new GameObject("PerformanceTracker").AddComponent<PerformanceTracker>();
+			}
+			PerformanceTracker.PerfTracker.StartTrackingKey(SharedTrackingKeys.kStartupTrackingKey);
+
+			Singleton<PushNotificationManager>.Instance.Initialize();
+		}
+
+		private void HandleOnLoginSuccess(IAPIRequest request, ResponseMessage response)
+		{
+			if (_hasAdvancedToGame) {
+				return;
+			}
+			_hasAdvancedToGame = true;
+
+			Singleton<PackageManager>.Instance.RegisterPackageReporter(new AppPackageReporter());
+			Singleton<PackageManager>.Instance.StartDownloading();
+
+			SharedInit.AdvanceToGame();
+
+			// A player with no progress on level 1 goes straight into it.
+			if (new PreGameLoginScreenController().ShouldGoDirectlyIntoGame()) {
+				TransitionToGame(1);
+			}
+			else {
+				TransitionToMap(0);
+			}
+		}
+
+		private void HandleOnLoginError(IAPIRequest request, ResponseMessage response)
+		{
+			_firstLoginFailed = true;
+		}
+
+		/// <summary>
+		/// Until the first login succeeds there is nothing to show, so it is tried again. Login
+		/// refuses to start during the first second after launch and while one is in flight, so it
+		/// is asked every second, and again a while after a failure.
+		/// </summary>
+		private IEnumerator LogIn()
+		{
+			while (!_hasAdvancedToGame) {
+				Singleton<LoginController>.Instance.Login();
+				yield return new WaitForSeconds(1f);
+				if (_firstLoginFailed) {
+					_firstLoginFailed = false;
+					yield return new WaitForSeconds(firstLoginRetryDelay);
+				}
+			}
+		}
+
+		#endregion
+
+		#region States
+
+		public void TransitionToMap(int levelId)
+		{
+			_levelId = levelId;
+			_gameActive = false;
+			_mapSetUp = false;
+			Singleton<BoostController>.Instance.ClearAllBoosts();
+			_animator.Play(ApplicationStateBehaviourMap.stateName);
+		}
+
+		/// <summary>
+		/// A regionId of 0 keeps the region of the last level played.
+		/// </summary>
+		public void TransitionToGame(int levelId, int regionId = 0)
+		{
+			_levelId = levelId;
+			if (regionId != 0) {
+				_regionId = regionId;
+			}
+			_gameActive = true;
+			_gameSetUp = false;
+			_animator.Play(ApplicationStateBehaviourGame.stateName);
+		}
+
+		public bool IsGameActive()
+		{
+			return _gameActive;
+		}
+
+		/// <summary>
+		/// Shown once the loading screen covers the screen: the map replaces the level.
+		/// </summary>
+		public void SetupMap()
+		{
+			if (_background != null) {
+				_background.gameObject.SetActive(false);
+			}
+			if (_worldMapRegions == null) {
+				_worldMapRegions = Instantiate(Resources.Load<GameObject>(worldMapPrefabName)).GetComponent<WorldMapRegionsController>();
+			}
+			_worldMapRegions.gameObject.SetActive(true);
+			_worldMapRegions.MapIsActive = true;
+
+			WorldMapViewController.Present(new WorldMapViewController());
+			_worldMapRegions.LoadLevel(_levelId);
+			_mapSetUp = true;
+		}
+
+		/// <summary>
+		/// Runs while the loading screen shows; it ends when the map's regions are loaded.
+		/// </summary>
+		public IEnumerator WorldMapLoadCompletionCoroutine()
+		{
+			while (!_mapSetUp) {
+				yield return null;
+			}
+			yield return _worldMapRegions.StartCoroutine(_worldMapRegions.LoadingCompleted());
+			PerformanceTracker.PerfTracker.EndTrackingKey(SharedTrackingKeys.kStartupTrackingKey);
+		}
+
+		/// <summary>
+		/// Called when the loading screen is gone: centres the map on the level to select.
+		/// </summary>
+		public void OpenLevelOnMap(bool openDialog)
+		{
+			if (_levelId > 0) {
+				_worldMapRegions.OpenLevel(_levelId, openDialog);
+			}
+		}
+
+		/// <summary>
+		/// Sets the puzzle up for the level given to TransitionToGame.
+		/// </summary>
+		public void SetupGame()
+		{
+			if (_worldMapRegions != null) {
+				_worldMapRegions.MapIsActive = false;
+				_worldMapRegions.gameObject.SetActive(false);
+			}
+			if (_background == null) {
+				_background = Instantiate(Resources.Load<GameObject>(gamePrefabName)).GetComponent<AppBackgroundController>();
+			}
+			_background.gameObject.SetActive(true);
+			_background.SetupForRegion(_regionId);
+
+			Singleton<AppGameController>.Instance.SetupForLevel(Singleton<AppLevelDataDictionary>.Instance[_levelId]);
+			Singleton<BoostController>.Instance.ApplyPreGameBoosts();
+			_gameSetUp = true;
+		}
+
+		/// <summary>
+		/// Runs while the loading screen shows; it ends once the level is set up.
+		/// </summary>
+		public IEnumerator GameLoadCompletionCoroutine()
+		{
+			while (!_gameSetUp) {
+				yield return null;
+			}
+		}
+
+		#endregion
+	}
+}

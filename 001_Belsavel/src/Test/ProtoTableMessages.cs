@@ -1,0 +1,23 @@
+// Message types that only the protobuf type model (BradeVexbufTypeModel) names; fields are
+// those its Write/Read bodies show, and none where it holds no body.
+using System;
+using ProtoBuf;
+using Belsavel.Core.Protobuf;
+
+namespace Belsavel.Test
+{
+	[Serializable, ProtoContract]
+	public class ObjectLoggerResultsMessage : ProtobufMessage
+	{
+	}
+
+	[Serializable, ProtoContract]
+	public class PerformanceTestMessage : ProtobufMessage
+	{
+	}
+
+	[Serializable, ProtoContract]
+	public class PerformanceTestResultsMessage : ProtobufMessage
+	{
+	}
+}

@@ -1,0 +1,23 @@
+// Message types that only the protobuf type model (BradeVexbufTypeModel) names; fields are
+// those its Write/Read bodies show, and none where it holds no body.
+using System;
+using ProtoBuf;
+using Belsavel.Core.Protobuf;
+
+namespace Belsavel.WorldEvent
+{
+	[Serializable, ProtoContract]
+	public class UserWorldEventMessage : ProtobufMessage
+	{
+	}
+
+	[Serializable, ProtoContract]
+	public class WorldEventItemRewardMessage : ProtobufMessage
+	{
+	}
+
+	[Serializable, ProtoContract]
+	public class WorldEventMessage : ProtobufMessage
+	{
+	}
+}
