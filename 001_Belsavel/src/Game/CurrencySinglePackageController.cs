@@ -1,6 +1,7 @@
 using System;
 using Belsavel.UI.Snapshotter;
 using Belsavel.CurrencyShop;
+using Belsavel.Shop;
 using Belsavel.Core;
 using Belsavel.Currency;
 using Belsavel.UI;

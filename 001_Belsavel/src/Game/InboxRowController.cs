@@ -31,7 +31,7 @@ namespace Belsavel.Game
 			{
 				MessageViewController.Present(new MessageViewController(
 					AppStrings.Instance.StringForKey("DIALOG:HEADER_FAILURE"),
-					AppStrings.Instance.StringForKey("INBOX:ALREADY_AT_MAX_ENERGY")));
+					AppStrings.Instance.StringForKey("INBOX:ALREADY_AT_MAX_ENERGY")), ViewPresentation.Immediate);
 				return;
 			}
 			
@@ -39,7 +39,7 @@ namespace Belsavel.Game
 			{
 				MessageViewController.Present(new MessageViewController(
 					AppStrings.Instance.StringForKey("DIALOG:HEADER_FAILURE"),
-					AppStrings.Instance.StringForKey("INBOX:REACHED_GIFT_REDEMPTION_LIMIT")));
+					AppStrings.Instance.StringForKey("INBOX:REACHED_GIFT_REDEMPTION_LIMIT")), ViewPresentation.Immediate);
 				return;
 			}
 

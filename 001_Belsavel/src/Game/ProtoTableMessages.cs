@@ -53,6 +53,13 @@ namespace Belsavel.Game
 	[Serializable, ProtoContract]
 	public class FacebookDialogConstantsMessage : ProtobufMessage
 	{
+		[ProtoMember(1)] public int maxInboxMessages;
+		[ProtoMember(2)] public int incentivizationThreshold;
+		[ProtoMember(3)] public int connectDialogInterval;
+		[ProtoMember(4)] public int appStartPopupInterval;
+		[ProtoMember(5)] public int appStartPopupTime;
+		[ProtoMember(6)] public int appStartInboxInterval;
+		[ProtoMember(7)] public int appStartInboxMinMessages;
 	}
 
 	[Serializable, ProtoContract]
@@ -327,8 +334,8 @@ namespace Belsavel.Game
 		[ProtoMember(8)] public bool highlightTargeting;
 	}
 
-	[Serializable, ProtoContract]
-	public class WorldMapVignetteDictionaryMessage : ProtobufMessage
+	[Serializable, ProtoContractTemplate]
+	public class WorldMapVignetteDictionaryMessage : ProtobufDictionary<int, WorldMapVignetteMessage>
 	{
 	}
 }

@@ -127,7 +127,7 @@ namespace Belsavel.Game
 	        }
 	        else
 	        {
-	            ProcessingViewController.Present(new ProcessingViewController("ProcessingViewDialog"));
+	            ProcessingViewController.Present(new ProcessingViewController("ProcessingViewDialog"), ViewPresentation.Immediate);
 					
 	            // The processing dialog shown above is dismissed first in every outcome, before
 	            // success or failure is handled.
@@ -147,7 +147,7 @@ namespace Belsavel.Game
 	                    errorMessage = AppStrings.Instance.StringForKey("GOOGLE_PLAY:LOGIN_ERROR");
 	                    MessageViewController.Present(new MessageViewController(
 	                        AppStrings.Instance.StringForKey("DIALOG:HEADER_FAILURE"),
-	                        errorMessage));
+	                        errorMessage), ViewPresentation.Immediate);
 	                }		
 	            });
 	        }

@@ -10,5 +10,6 @@ namespace Belsavel.Game
 		SendLives = 2,
 		AskForLives = 3,
 		Invite = 4,
+		Dailies = 5,
 	}
 }

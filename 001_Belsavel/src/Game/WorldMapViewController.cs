@@ -123,7 +123,7 @@ namespace Belsavel.Game
             }
             CurrencySinglePackageController currencyPackageController = new CurrencySinglePackageController(favorPackage);
             currencyPackageController.prefabName = "SaleDialog";
-            CurrencySinglePackageController.Present (currencyPackageController);
+            CurrencySinglePackageController.Present (currencyPackageController, ViewPresentation.Immediate);
         }
 
         public void ShowCurrencyStore()
@@ -133,7 +133,7 @@ namespace Belsavel.Game
             currencyShop.normalItemViewPrefabName = "CurrencyItemView";
             currencyShop.saleItemViewPrefabName = "CurrencySaleItemView";
             currencyShop.productType = StoreProductType.FavorPackage;
-            CurrencyShopViewController.Present(currencyShop);
+            CurrencyShopViewController.Present(currencyShop, ViewPresentation.Immediate);
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace Belsavel.Game
 
         public void PressedInboxButton() 
         {
-            SocialDialogHelper.ShowDialogWithType(SocialDialogType.Inbox);
+            SocialDialogHelper.ShowDialogWithType(SocialDialogType.Inbox, ViewPresentation.Immediate);
         }
 
         /// <summary>

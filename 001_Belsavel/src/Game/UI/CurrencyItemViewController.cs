@@ -1,4 +1,5 @@
 using System;
+using Belsavel.Core;
 using Belsavel.CurrencyShop;
 using Belsavel.UI;
 

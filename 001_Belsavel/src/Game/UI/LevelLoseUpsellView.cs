@@ -69,7 +69,7 @@ namespace Belsavel.Game.UI
 			AudioController.Instance.PlaySFX("sfx_wind_heavy.wav", 1.0f, 0f);
 
 			string assetKey = AssetRegistry.Instance.GetAssetName("PENGUIN_LOSE_SNOW");
-			PrefabLoader.InstantiateOnObject(_particles, assetKey);
+			PrefabLoader.InstantiateOnObject(_particles, assetKey, null);
 		}
 
 		public void BoostButtonPressed() {

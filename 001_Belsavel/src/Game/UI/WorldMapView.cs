@@ -150,8 +150,7 @@ namespace Belsavel.Game.UI
                             }
                         }
                     }
-                }
-                );
+                }, null);
             }
         }
 
