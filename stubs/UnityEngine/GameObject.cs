@@ -17,6 +17,8 @@ namespace UnityEngine
 		internal bool m_ActiveSelf = true;
 		internal bool m_IsTemplate;        // root of a prefab template: kept out of the scene
 		internal bool m_IsPlaceholder;     // blank placeholder prefab (or a clone of one): hands out asked-for components
+		internal bool m_WasActive;         // has been active in the scene (a clone: instantiated active)
+		internal bool m_Destroying;        // OnDestroy messages running: no more components handed out
 		internal bool m_DontDestroyOnLoad;
 
 		public GameObject() : this("New Game Object") { }
@@ -110,7 +112,12 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			Component c = GetComponentNoPlaceholder(type);
-			if (c == null && m_IsPlaceholder && !m_Destroyed && Placeholders.CanAutoAdd(type)) c = AddComponent(type);
+			if (c == null && m_IsPlaceholder && !m_Destroying && !m_Destroyed && Placeholders.CanAutoAdd(type)) {
+				c = AddComponent(type);
+				// As a prefab's own component it would have woken when its object was instantiated active.
+				Behaviour b = c as Behaviour;
+				if (b != null && !b.m_Awoken && m_WasActive) { b.m_Awoken = true; PlayerLoop.Send(b, "Awake"); }
+			}
 			return c;
 		}
 
@@ -256,11 +263,11 @@ namespace UnityEngine
 		void DestroyTree()
 		{
 			foreach (Transform child in m_Transform.m_Children.ToArray()) child.gameObject.DestroyTree();
-			foreach (Component c in m_Components.ToArray()) {
-				if (c.m_Destroyed) continue;
-				PlayerLoop.ComponentDestroyed(c);
-				c.m_Destroyed = true;
-			}
+			// Every component gets its OnDisable/OnDestroy while its siblings are still there, as in the engine.
+			m_Destroying = true;
+			Component[] components = m_Components.ToArray();
+			foreach (Component c in components) if (!c.m_Destroyed) PlayerLoop.ComponentDestroyed(c);
+			foreach (Component c in components) c.m_Destroyed = true;
 			m_Destroyed = true;
 			RemoveRef(PlayerLoop.s_GameObjects, this);
 		}

@@ -42,6 +42,8 @@ namespace UnityEngine
 
 		public static void RunFrame()
 		{
+			// A host command runs between frames, as part of the last one: what it destroyed goes before this frame starts.
+			ProcessDestroys();
 			Time.BeginFrame(1f / FrameRate);
 			Input.BeginFrame();
 
@@ -184,6 +186,7 @@ namespace UnityEngine
 		internal static void Activate(GameObject go)
 		{
 			if (!go.activeInHierarchy) return;
+			go.m_WasActive = true;
 			foreach (Component c in go.m_Components.ToArray()) {
 				if (c is Behaviour) Refresh((Behaviour)c, false);
 			}

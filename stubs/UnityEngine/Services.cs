@@ -337,6 +337,7 @@ namespace UnityEngine
 					if (depth >= kMaxDepth) continue;
 					GameObject child = new GameObject(f.Name, true, false);
 					child.m_IsPlaceholder = true;
+					child.m_WasActive = c.gameObject.m_WasActive;
 					child.transform.SetParentInternal(c.transform, false);
 					if (ft == typeof(GameObject)) value = child;
 					else value = child.GetComponent(ft);

@@ -15,7 +15,7 @@ namespace Belsavel.Tests
 	{
 		static ProtobufTests()
 		{
-			ProtobufTemplateManager.InitSerialization();
+			TestStart.InitSerialization();
 		}
 
 		[Fact]

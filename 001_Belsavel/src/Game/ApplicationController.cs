@@ -279,7 +279,6 @@ namespace Belsavel.Game
 			_worldMapRegions.MapIsActive = true;
 
 			WorldMapViewController.Present(new WorldMapViewController());
-			_worldMapRegions.LoadLevel(_levelId);
 			_mapSetUp = true;
 		}
 
@@ -291,6 +290,9 @@ namespace Belsavel.Game
 			while (!_mapSetUp) {
 				yield return null;
 			}
+			// A map made by SetupMap reads the level hierarchy in its Start, at the next frame.
+			yield return null;
+			_worldMapRegions.LoadLevel(_levelId);
 			yield return _worldMapRegions.StartCoroutine(_worldMapRegions.LoadingCompleted());
 			PerformanceTracker.PerfTracker.EndTrackingKey(SharedTrackingKeys.kStartupTrackingKey);
 		}

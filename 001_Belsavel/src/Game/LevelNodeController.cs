@@ -30,11 +30,11 @@ namespace Belsavel.Game
 		}
 
 		/// <summary>
-		/// A level is unlocked once it has a progress record.
+		/// A level is unlocked once it or one of its parents has a progress record, or it has no parents.
 		/// </summary>
 		public bool IsUnlocked()
 		{
-			return Singleton<PuzzleLevelProgressDictionary>.Instance.HasProgress(_levelId);
+			return Singleton<PuzzleLevelDataDictionary>.Instance.IsUnlocked(_levelId, Singleton<PuzzleLevelProgressDictionary>.Instance);
 		}
 
 		private void ShowView()
