@@ -21,6 +21,14 @@ namespace Belsavel.Tests
 		internal static void RegisterResources()
 		{
 			Program.RegisterResources(Path.Combine(AppContext.BaseDirectory, "Resources"));
+			// The settings file's server, on a free port of this machine, so that a test run and a
+			// Player can run side by side.
+			var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			string settings = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "AppConfig.json"));
+			Resources.Register("AppConfig", new TextAsset(System.Text.Encoding.UTF8.GetBytes(settings.Replace(":8642/", ":" + port + "/"))));
 		}
 
 		/// <summary>

@@ -76,6 +76,11 @@ namespace Belsavel.Game
 
 		private void Start()
 		{
+			// A scene object in the app: it is there, with its load timer, before the cache is read.
+			if (PerformanceTracker.PerfTracker == null) {
+				new GameObject("PerformanceTracker").AddComponent<PerformanceTracker>();
+			}
+
 			// Dictionary and list templates get their serializers here, before any message is read;
 			// once a process, since the serializers are added to the shared type model.
 			if (!_serializationInitialized) {
@@ -181,9 +186,6 @@ namespace Belsavel.Game
 			}
 			Singleton<S8Logger>.Instance.RegisterTracker(new S8LogIAPTracker(), S8Logger.CAT_IAP);
 
-			if (PerformanceTracker.PerfTracker == null) {
-				new GameObject("PerformanceTracker").AddComponent<PerformanceTracker>();
-			}
 			PerformanceTracker.PerfTracker.StartTrackingKey(SharedTrackingKeys.kStartupTrackingKey);
 
 			Singleton<PushNotificationManager>.Instance.Initialize();
