@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player: it does the player's part and no more. It ships the game's
 // Resources, starts the game-server stand-in in this process unless the settings name another
 // server, creates the first scene's GameObjects (the Animator with the app's states Init, Map and
-// Game, and the game's ApplicationController; the scene's NoticeManager), runs frames, and reads commands that stand for the
+// Game, and the game's ApplicationController), runs frames, and reads commands that stand for the
 // player's screen and fingers from standard input or a script file.
 using System;
 using System.Collections.Generic;
@@ -11,7 +11,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using Belsavel.Core.Initialization;
-using Belsavel.DisplayNotice;
 using Belsavel.Game;
 using GameServerStandIn;
 using UnityEngine;
@@ -110,8 +109,7 @@ namespace PlayerStandIn
 
 		/// <summary>
 		/// The first scene: one GameObject with the app's Animator (its controller asset is not in
-		/// the project, so its states are declared here) and the ApplicationController, and the
-		/// scene's NoticeManager, which shows the server's display notices.
+		/// the project, so its states are declared here) and the ApplicationController.
 		/// </summary>
 		public static ApplicationController CreateFirstScene()
 		{
@@ -120,7 +118,6 @@ namespace PlayerStandIn
 			animator.AddState(ApplicationStateBehaviourInit.stateName, ScriptableObject.CreateInstance<ApplicationStateBehaviourInit>());
 			animator.AddState(ApplicationStateBehaviourMap.stateName, ScriptableObject.CreateInstance<ApplicationStateBehaviourMap>());
 			animator.AddState(ApplicationStateBehaviourGame.stateName, ScriptableObject.CreateInstance<ApplicationStateBehaviourGame>());
-			new GameObject("NoticeManager").AddComponent<NoticeManager>();
 			return go.AddComponent<ApplicationController>();
 		}
 

@@ -276,6 +276,8 @@ namespace Belsavel.Game
 			}
 			if (_worldMapRegions == null) {
 				_worldMapRegions = Instantiate(Resources.Load<GameObject>(worldMapPrefabName)).GetComponent<WorldMapRegionsController>();
+				// The map's NoticeManager shows the server's display notices over the map.
+				_worldMapRegions.gameObject.AddComponent<Belsavel.DisplayNotice.NoticeManager>();
 			}
 			_worldMapRegions.gameObject.SetActive(true);
 			_worldMapRegions.MapIsActive = true;
