@@ -7,12 +7,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using Belsavel.Core;
 using Belsavel.Core.API;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.Protobuf;
+using Belsavel.Social.ChangeEvents;
 
 namespace GameServerStandIn
 {
@@ -25,11 +27,27 @@ namespace GameServerStandIn
 	/// - a logical error is answered with callResult.error.errorType 2 (CallResultError) and the
 	///   game context, so the client can resynchronise; refused change events also set
 	///   clearLocalData and resend the models;
-	/// - any other call: a plain success.
+	/// - Facebook: facebookProtobufLogin links the account it names (fbuid and access token
+	///   needed) and answers the player's Facebook models (GameData.FacebookModels), which login
+	///   also sends while an account is linked; facebookLogout unlinks it and answers those models
+	///   empty; updateFacebookGameFriendsProtobuf and getGroupDataProtobuf answer the friends who
+	///   play (FacebookFriendsPlayingGame), getLeaderboardProtobuf the "Leaderboard" and getNews2
+	///   the "News", each empty while no account is linked. The social change events update them:
+	///   accepted requests and collected gifts leave the news, friends sent a gift or a request are
+	///   marked so;
+	/// - setDeviceToken keeps the device's push token;
+	/// - processProtobufAndroidMarketTransactions credits a good Google Play receipt (see
+	///   GooglePlayReceipts) and answers the "UserInfo", else a logical error;
+	/// - any other call: a plain success;
+	/// - GET /content/NAME: the file content/NAME of the data folder (the content server).
 	/// </summary>
 	public class GameServer : IDisposable
 	{
 		public const string DefaultUrl = "http://127.0.0.1:8642/api";
+
+		public const string FriendsKey = "FacebookFriendsPlayingGame";
+		public const string NewsKey = "News";
+		public const string LeaderboardKey = "Leaderboard";
 
 		/// <summary>
 		/// The data folder shipped beside the program.
@@ -146,6 +164,11 @@ namespace GameServerStandIn
 		{
 			HttpListenerContext context = (HttpListenerContext)state;
 			try {
+				if (context.Request.HttpMethod == "GET") {
+					ServeContent(context);
+					return;
+				}
+
 				byte[] body;
 				using (var buffer = new MemoryStream()) {
 					context.Request.InputStream.CopyTo(buffer);
@@ -176,6 +199,28 @@ namespace GameServerStandIn
 			}
 		}
 
+		/// <summary>
+		/// The content server's part: GET /content/NAME answers the file content/NAME of the data
+		/// folder, else 404.
+		/// </summary>
+		private void ServeContent(HttpListenerContext context)
+		{
+			string path = context.Request.Url.AbsolutePath;
+			string file = Path.Combine(DataFolder, "content", Path.GetFileName(Uri.UnescapeDataString(path)));
+			if (!path.StartsWith("/content/", StringComparison.Ordinal) || !File.Exists(file)) {
+				Log("GET " + path + ": not found");
+				context.Response.StatusCode = 404;
+				context.Response.OutputStream.Close();
+				return;
+			}
+			byte[] bytes = File.ReadAllBytes(file);
+			context.Response.StatusCode = 200;
+			context.Response.ContentLength64 = bytes.Length;
+			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+			context.Response.OutputStream.Close();
+			Log("GET " + path + ": " + bytes.Length + " bytes");
+		}
+
 		private ResponseMessage Answer(string messageType, byte[] body)
 		{
 			Type type = messageType == null ? null : typeof(ProtobufMessage).Assembly.GetType(messageType);
@@ -184,7 +229,8 @@ namespace GameServerStandIn
 				return LogicalError("Unknown message type " + messageType);
 			}
 
-			IAPIRequest request = (IAPIRequest)Activator.CreateInstance(type);
+			// Some requests have only a constructor with arguments: their fields come from the body.
+			IAPIRequest request = (IAPIRequest)(type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : RuntimeHelpers.GetUninitializedObject(type));
 			request.Deserialize(body);
 			RequestMessage header = request.RequestMessage;
 			string method = header.method;
@@ -209,33 +255,123 @@ namespace GameServerStandIn
 			}
 
 			ResponseMessage response = Success();
-			if (method == "login") {
-				SessionToken = Guid.NewGuid().ToString("N");
-				response.callResult.session = new SessionMessage();
-				response.callResult.session.token = SessionToken;
-				response.gameContext = GameContextBytes();
-				AddModels(response);
-				Log("login: session " + SessionToken + ", " + response.modelKeys.Length + " models, change event version " + Data.ChangeEventVersion);
-			}
-			else {
-				if (carriesEvents || method == "applyChanges") {
+			switch (method) {
+				case "login":
+					SessionToken = Guid.NewGuid().ToString("N");
+					response.callResult.session = new SessionMessage();
+					response.callResult.session.token = SessionToken;
 					response.gameContext = GameContextBytes();
-				}
-				Log(method + ": ok" + (carriesEvents ? ", change event version " + Data.ChangeEventVersion : ""));
+					AddModels(response);
+					Log("login: session " + SessionToken + ", " + response.modelKeys.Length + " models, change event version " + Data.ChangeEventVersion);
+					return response;
+
+				case "facebookProtobufLogin":
+					FacebookLoginMessage login = (FacebookLoginMessage)request;
+					if (string.IsNullOrEmpty(login.fbuid) || string.IsNullOrEmpty(login.accessToken)) {
+						Log(method + ": refused: no Facebook account or session");
+						return LogicalError("Facebook login needs an account and its access token");
+					}
+					Data.Fbuid = login.fbuid;
+					AddFacebookModels(response, Data.FacebookModels.Keys);
+					break;
+
+				case "facebookLogout":
+					Data.Fbuid = "";
+					AddFacebookModels(response, Data.FacebookModels.Keys);
+					break;
+
+				case "updateFacebookGameFriendsProtobuf":
+				case "getGroupDataProtobuf":
+					AddFacebookModels(response, new[] { FriendsKey });
+					break;
+
+				case "getLeaderboardProtobuf":
+					AddFacebookModels(response, new[] { LeaderboardKey });
+					break;
+
+				case "getNews2":
+					AddFacebookModels(response, new[] { NewsKey });
+					break;
+
+				case "setDeviceToken":
+					Data.DeviceToken = ((SetDeviceTokenMessage)request).deviceToken;
+					break;
+
+				case "processProtobufAndroidMarketTransactions":
+					// The receipt is checked (GooglePlayReceipts); a good one is credited, and the
+					// player's user info goes back with the answer.
+					string receiptRefusal = GooglePlayReceipts.Credit(Data, (Belsavel.Shop.GooglePlayTransactionMessage)request);
+					if (receiptRefusal != null) {
+						Log(method + ": refused: " + receiptRefusal);
+						return LogicalError(receiptRefusal);
+					}
+					AddModels(response, new[] { new KeyValuePair<string, ProtobufMessage>("UserInfo", Data.Models["UserInfo"]) });
+					break;
 			}
+
+			if (carriesEvents || method == "applyChanges") {
+				response.gameContext = GameContextBytes();
+			}
+			Log(method + ": ok" + (carriesEvents ? ", change event version " + Data.ChangeEventVersion : "")
+				+ (response.modelKeys != null ? ", " + string.Join(", ", response.modelKeys) : ""));
 			return response;
 		}
 
 		/// <summary>
-		/// Every model of the data folder, each as a SelfDescribingProtobufMessage.
+		/// True while a Facebook account is linked to the player.
+		/// </summary>
+		public bool IsFacebookLinked
+		{
+			get { return !string.IsNullOrEmpty(Data.Fbuid); }
+		}
+
+		/// <summary>
+		/// Every model of the data folder, and the Facebook models while an account is linked,
+		/// each as a SelfDescribingProtobufMessage.
 		/// </summary>
 		private void AddModels(ResponseMessage response)
 		{
-			var keys = new List<string>();
-			var values = new List<byte[]>();
-			foreach (KeyValuePair<string, ProtobufMessage> model in Data.Models) {
+			AddModels(response, Data.Models);
+			if (IsFacebookLinked) {
+				AddModels(response, Data.FacebookModels);
+			}
+		}
+
+		/// <summary>
+		/// The Facebook models under these keys: the player's while an account is linked, else
+		/// empty ones (no friends, no news).
+		/// </summary>
+		private void AddFacebookModels(ResponseMessage response, IEnumerable<string> keys)
+		{
+			var models = new List<KeyValuePair<string, ProtobufMessage>>();
+			foreach (string key in keys) {
+				ProtobufMessage model;
+				if (!Data.FacebookModels.TryGetValue(key, out model)) {
+					continue;
+				}
+				if (!IsFacebookLinked) {
+					model = (ProtobufMessage)Activator.CreateInstance(model.GetType());
+				}
+				models.Add(new KeyValuePair<string, ProtobufMessage>(key, model));
+			}
+			AddModels(response, models);
+		}
+
+		/// <summary>
+		/// Adds the models to the response's, each as a SelfDescribingProtobufMessage.
+		/// </summary>
+		private void AddModels(ResponseMessage response, IEnumerable<KeyValuePair<string, ProtobufMessage>> models)
+		{
+			var keys = new List<string>(response.modelKeys ?? new string[0]);
+			var values = new List<byte[]>(response.modelValues ?? new byte[0][]);
+			foreach (KeyValuePair<string, ProtobufMessage> model in models) {
 				keys.Add(model.Key);
-				values.Add(new SelfDescribingProtobufMessage(model.Value).Serialize());
+				try {
+					values.Add(new SelfDescribingProtobufMessage(model.Value).Serialize());
+				}
+				catch (Exception e) {
+					throw new InvalidOperationException("Model " + model.Key + " cannot be sent: " + e.Message, e);
+				}
 			}
 			response.modelKeys = keys.ToArray();
 			response.modelValues = values.ToArray();
@@ -265,9 +401,53 @@ namespace GameServerStandIn
 				}
 				ChangeEvents.Add(new ReceivedChangeEvent { version = version, messageType = wrapped.messageType, message = changeEvent });
 				Data.ChangeEventVersion = version;
+				ApplyToFacebookModels(changeEvent);
 				Log(method + ": change event v" + version + " " + wrapped.messageType);
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The social change events: accepted requests and collected gifts leave the news; the
+		/// friends a gift or a request went to (a gift sent back too) cannot be sent another.
+		/// </summary>
+		private void ApplyToFacebookModels(IChangeEvent changeEvent)
+		{
+			ProtobufMessage model;
+			NewsMessage news = Data.FacebookModels.TryGetValue(NewsKey, out model) ? model as NewsMessage : null;
+			var accepted = changeEvent as AcceptRequestChangeEventMessage;
+			if (accepted != null && news != null && news.receivedRequests != null && accepted.requestIds != null) {
+				news.receivedRequests.RemoveAll(received => accepted.requestIds.Contains(received.requestId));
+			}
+			var collected = changeEvent as CollectAndResendGiftChangeEventMessage;
+			if (collected != null) {
+				if (news != null && news.receivedGifts != null && collected.giftIds != null) {
+					news.receivedGifts.RemoveAll(gift => collected.giftIds.Contains(gift.giftId));
+				}
+				MarkFriends(collected.profileIds, friend => friend.cantSendGift = true);
+			}
+			var sentGift = changeEvent as SendGiftChangeEventMessage;
+			if (sentGift != null) {
+				MarkFriends(sentGift.toProfileIds, friend => friend.cantSendGift = true);
+			}
+			var sentRequest = changeEvent as SendRequestChangeEventMessage;
+			if (sentRequest != null) {
+				MarkFriends(sentRequest.toProfileIds, friend => friend.cantSendRequest = true);
+			}
+		}
+
+		private void MarkFriends(List<string> profileIds, Action<FacebookFriendPlayingGameMessage> mark)
+		{
+			ProtobufMessage model;
+			var friends = Data.FacebookModels.TryGetValue(FriendsKey, out model) ? model as FacebookFriendPlayingGameDictionaryMessage : null;
+			if (friends == null || profileIds == null) {
+				return;
+			}
+			foreach (FacebookFriendPlayingGameMessage friend in friends.data.Values) {
+				if (profileIds.Contains(friend.profileId)) {
+					mark(friend);
+				}
+			}
 		}
 
 		private byte[] GameContextBytes()

@@ -47,6 +47,7 @@ namespace PlayerStandIn
 				}
 			}
 
+			RegisterResources(Path.Combine(AppContext.BaseDirectory, "Resources"));
 			GameServer server = StartGame();
 			try {
 				string line;
@@ -72,11 +73,12 @@ namespace PlayerStandIn
 		}
 
 		/// <summary>
-		/// Everything up to the first frame: Resources, the server stand-in and the first scene.
+		/// Everything up to the first frame once the Resources are registered: the server stand-in
+		/// and the first scene.
 		/// </summary>
 		public static GameServer StartGame()
 		{
-			RegisterResources(Path.Combine(AppContext.BaseDirectory, "Resources"));
+			Resources.Register(AppGameController.BOARD_CONTROLLER_TAG, new RuntimeAnimatorController(AppGameController.BOARD_CONTROLLER_TAG, DeclareBoardStates));
 
 			GameServer server = null;
 			string apiUrl = AppConfig.Instance.ApiConnectUrl;
@@ -108,17 +110,111 @@ namespace PlayerStandIn
 		}
 
 		/// <summary>
-		/// The first scene: one GameObject with the app's Animator (its controller asset is not in
-		/// the project, so its states are declared here) and the ApplicationController.
+		/// The first scene: the main camera, and one GameObject with the app's Animator (its
+		/// controller asset is not in the project, so its states are declared here) and the
+		/// ApplicationController.
 		/// </summary>
 		public static ApplicationController CreateFirstScene()
 		{
+			// The scene's camera, through which touches on the screen reach the world (the board).
+			GameObject camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			// Its rig over the board: the raycaster whose mask the board's edit modes swap, and the
+			// state machine that the ground's touches pan and zoom, starting in free locomotion.
+			camera.AddComponent<PhysicsRaycaster>();
+			Belsavel.CameraTools.CameraController cameraController = camera.AddComponent<Belsavel.CameraTools.CameraController>();
+			cameraController.StartingState = camera.AddComponent<Belsavel.CameraTools.CameraStatePlaneLocomotion>();
+			camera.AddComponent<Belsavel.CameraTools.CameraStateCenter>();
+			camera.AddComponent<Belsavel.CameraTools.CameraStateAnimateTo>();
+			GameObject ground = new GameObject("Ground");
+			ground.AddComponent<BoxCollider>().size = new Vector3(1000f, 0f, 1000f);
+			ground.AddComponent<Belsavel.CameraTools.CameraInputHandler>()._cameraController = cameraController;
+			// The screen's touches, as events for the ground and the views.
+			new GameObject("TouchInput").AddComponent<Belsavel.InputHandling.TouchInput>();
+
+			// The scene's DownloadManager, whose base URL setting replaces ContentUrl (https on the
+			// settings' Host): with the server on this machine, the server stand-in's content files.
+			string apiUrl = AppConfig.Instance.ApiConnectUrl;
+			if (!string.IsNullOrEmpty(apiUrl) && new Uri(apiUrl).IsLoopback) {
+				new GameObject("DownloadManager").AddComponent<Belsavel.Core.DownloadManager>().BaseUrl = new Uri(new Uri(apiUrl), "content").ToString();
+			}
+
 			GameObject go = new GameObject("ApplicationController");
 			Animator animator = go.AddComponent<Animator>();
 			animator.AddState(ApplicationStateBehaviourInit.stateName, ScriptableObject.CreateInstance<ApplicationStateBehaviourInit>());
 			animator.AddState(ApplicationStateBehaviourMap.stateName, ScriptableObject.CreateInstance<ApplicationStateBehaviourMap>());
 			animator.AddState(ApplicationStateBehaviourGame.stateName, ScriptableObject.CreateInstance<ApplicationStateBehaviourGame>());
-			return go.AddComponent<ApplicationController>();
+			ApplicationController app = go.AddComponent<ApplicationController>();
+			CreateBoardScene();
+			return app;
+		}
+
+		/// <summary>
+		/// The city board's scene objects, which nothing in the game creates or loads (its scene is
+		/// not in the project): the board features at the origin, set up as their inspector fields
+		/// would be before they wake. Its cell prefab: a Cell with its box collider, item and pivot.
+		/// </summary>
+		static void CreateBoardScene()
+		{
+			// The board's game modes start in LocalBoardMode, where items are lifted, and leaving
+			// an edit mode with no earlier mode comes back to it.
+			GameObject modes = new GameObject("GameModeManager");
+			modes.SetActive(false);
+			modes.AddComponent<Belsavel.GameModes.GameModeManager>().initialGameMode = new TypeReferences.ClassTypeReference(typeof(Belsavel.CellBoard.LocalBoardMode));
+			modes.SetActive(true);
+
+			GameObject cellPrefab = new GameObject("Cell");
+			cellPrefab.AddComponent<BoxCollider>();
+			Belsavel.CellBoard.Cell cell = cellPrefab.AddComponent<Belsavel.CellBoard.Cell>();
+			cell.item = new GameObject("Item").AddComponent<Belsavel.CellBoard.CellItem>();
+			cell.item.transform.SetParent(cellPrefab.transform, false);
+			cell.pivot = new GameObject("Pivot").transform;
+			cell.pivot.SetParent(cellPrefab.transform, false);
+			Resources.Register("Cell", cellPrefab);
+
+			// The server stand-in's wall tiles, whose prefabs hold a WallBlock with no decoration
+			// yet (a blank placeholder would fill that slot with a blank one).
+			foreach (string wallTile in new[] { "item_901", "item_902" }) {
+				GameObject wall = new GameObject(wallTile);
+				wall.AddComponent<BoxCollider>();
+				wall.AddComponent<Belsavel.CellBoard.WallBlock>();
+				Resources.Register(wallTile, wall);
+			}
+
+			GameObject board = new GameObject("Board");
+			board.SetActive(false);
+			Belsavel.CellBoard.BoardManager boardManager = board.AddComponent<Belsavel.CellBoard.BoardManager>();
+			boardManager.cellPrefab = cellPrefab;
+			boardManager.cellMessageType = new TypeReferences.ClassTypeReference(typeof(Belsavel.CellBoard.CellMessage));
+			board.AddComponent<Belsavel.CellBoard.BoardGround>();
+			board.AddComponent<Belsavel.CellBoard.BoardWallFeature>();
+			Belsavel.CellBoard.BoardExpansionFeature expansions = board.AddComponent<Belsavel.CellBoard.BoardExpansionFeature>();
+			expansions.expansionSignPrefabName = "ExpansionSign";
+			expansions.featureModelType = new TypeReferences.ClassTypeReference(typeof(Belsavel.CellBoard.BoardExpansionFeatureModel));
+			expansions.expansionBehaviourType = new TypeReferences.ClassTypeReference(typeof(Belsavel.Expansion.ExpansionBehaviour));
+			board.AddComponent<Belsavel.CellBoard.BoardPathfinder>();
+			board.AddComponent<Belsavel.CellBoard.CellRegistry>();
+			board.AddComponent<Belsavel.CellBoard.BoardStorageManager>();
+			board.AddComponent<Belsavel.CellBoard.BackgroundSceneManager>();
+			board.SetActive(true);
+		}
+
+		/// <summary>
+		/// The puzzle board's animator controller (not in the project either): its states, which
+		/// the board's controller and the states themselves move between by name.
+		/// </summary>
+		static void DeclareBoardStates(Animator animator)
+		{
+			animator.AddState(AppBoardStateIdle.stateName, ScriptableObject.CreateInstance<AppBoardStateIdle>());
+			animator.AddState(AppBoardStateSwapping.stateName, ScriptableObject.CreateInstance<AppBoardStateSwapping>());
+			animator.AddState(AppBoardStateMatching.stateName, ScriptableObject.CreateInstance<AppBoardStateMatching>());
+			animator.AddState(AppBoardStateSpecialSwap.stateName, ScriptableObject.CreateInstance<AppBoardStateSpecialSwap>());
+			animator.AddState(AppBoardStateSplitting.stateName, ScriptableObject.CreateInstance<AppBoardStateSplitting>());
+			animator.AddState(AppBoardStateRemoving.stateName, ScriptableObject.CreateInstance<AppBoardStateRemoving>());
+			animator.AddState(AppBoardStateFalling.stateName, ScriptableObject.CreateInstance<AppBoardStateFalling>());
+			animator.AddState(AppBoardStateSpread.stateName, ScriptableObject.CreateInstance<AppBoardStateSpread>());
+			animator.AddState(AppBoardStateEndGameBonus.stateName, ScriptableObject.CreateInstance<AppBoardStateEndGameBonus>());
 		}
 
 		/// <summary>

@@ -340,15 +340,29 @@ namespace UnityEngine
 		internal override void OnCloned(Object source, Dictionary<Object, Object> map) { m_Bytes = ((TextAsset)source).m_Bytes; }
 	}
 
-	/// <summary>A bundle holds no assets here: loads by name give placeholders, as Resources does.</summary>
+	/// <summary>A bundle made with new holds every name: loads by name give placeholders, as Resources does. One made
+	/// from a downloaded file (LoadFromMemory; the stand-in's bundle file is UTF-8 text, one asset name a line) holds
+	/// those names only (matched without extension, ignoring case); other names load null.</summary>
 	public sealed class AssetBundle : Object
 	{
-		public Object LoadAsset(string name) { return Resources.Load(name); }
-		public Object LoadAsset(string name, Type type) { return Resources.Load(name, type); }
-		public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }
+		string[] m_AssetNames;
+
+		public static AssetBundle LoadFromMemory(byte[] binary)
+		{
+			return new AssetBundle { m_AssetNames = System.Text.Encoding.UTF8.GetString(binary).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries) };
+		}
+
+		bool Holds(string name)
+		{
+			return m_AssetNames == null || Array.Exists(m_AssetNames, n => string.Equals(System.IO.Path.GetFileNameWithoutExtension(n), System.IO.Path.GetFileNameWithoutExtension(name), StringComparison.OrdinalIgnoreCase));
+		}
+
+		public Object LoadAsset(string name) { return Holds(name) ? Resources.Load(name) : null; }
+		public Object LoadAsset(string name, Type type) { return Holds(name) ? Resources.Load(name, type) : null; }
+		public T LoadAsset<T>(string name) where T : Object { return Holds(name) ? Resources.Load<T>(name) : null; }
 		public AssetBundleRequest LoadAssetAsync(string name) { return new AssetBundleRequest(LoadAsset(name)); }
 		public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type)); }
-		public string[] GetAllAssetNames() { return new string[0]; }
+		public string[] GetAllAssetNames() { return m_AssetNames ?? new string[0]; }
 		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 

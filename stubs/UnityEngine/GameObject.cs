@@ -152,7 +152,8 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
 			T[] all = GetComponentsInChildren<T>(includeInactive);
-			return all.Length > 0 ? all[0] : default(T);
+			// A placeholder hands out what is asked of it, as GetComponent does.
+			return all.Length > 0 ? all[0] : m_IsPlaceholder ? GetComponent<T>() : default(T);
 		}
 
 		public Component GetComponentInChildren(Type type)

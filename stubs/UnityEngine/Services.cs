@@ -321,16 +321,18 @@ namespace UnityEngine
 		/// <summary>
 		/// Unset serialized fields of the game's components: GameObject/Component ones get blank children named after the field,
 		/// asset ones (Sprite, Material, ...) blank assets; arrays, lists, strings and plain serializable classes empty values.
-		/// The engine's own components only get their Transform/GameObject fields (a ScrollRect's content).
+		/// The engine's own components only get their Transform/GameObject fields (a ScrollRect's content) and sprites.
 		/// </summary>
 		internal static void FillFields(Component c)
 		{
 			int depth = 0;
-			for (Transform t = c.transform; t.m_Parent != null; t = t.m_Parent) depth++;
+			// Counted within the placeholder only, so a prefab placed deep in the scene is filled too.
+			for (Transform t = c.transform; t.m_Parent != null && t.gameObject.m_IsPlaceholder; t = t.m_Parent) depth++;
 			foreach (FieldInfo f in Cloner.SerializedFields(c.GetType())) {
 				Type ft = f.FieldType;
 				bool isObjectField = ft == typeof(GameObject) || ft == typeof(Transform) || CanAutoAdd(ft);
-				if (f.DeclaringType.Assembly == typeof(Object).Assembly && !(isObjectField && typeof(Transform).IsAssignableFrom(ft))) continue;
+				// An image of a prefab shows a sprite.
+				if (f.DeclaringType.Assembly == typeof(Object).Assembly && !(isObjectField && typeof(Transform).IsAssignableFrom(ft)) && ft != typeof(Sprite)) continue;
 				if (f.GetValue(c) != null) continue;
 				object value = null;
 				if (isObjectField) {
@@ -431,7 +433,8 @@ namespace UnityEngine
 		public static string EscapeURL(string s) { return s == null ? null : Uri.EscapeDataString(s).Replace("%20", "+"); }
 	}
 
-	/// <summary>The platform's social service, signing in a local profile.</summary>
+	/// <summary>The platform's social service: the active platform (a plug-in sets Active), by default one signing in
+	/// a local profile.</summary>
 	public static class Social
 	{
 		sealed class LocalUser : ILocalUser
@@ -442,13 +445,23 @@ namespace UnityEngine
 			public void Authenticate(Action<bool> callback) { authenticated = true; if (callback != null) callback(true); }
 		}
 
-		static readonly LocalUser s_LocalUser = new LocalUser();
+		sealed class LocalPlatform : ISocialPlatform
+		{
+			readonly LocalUser m_LocalUser = new LocalUser();
+			public ILocalUser localUser { get { return m_LocalUser; } }
+			public void ReportScore(long score, string board, Action<bool> callback) { if (callback != null) callback(m_LocalUser.authenticated); }
+			public void ReportProgress(string achievementID, double progress, Action<bool> callback) { if (callback != null) callback(m_LocalUser.authenticated); }
+			public void ShowAchievementsUI() { }
+			public void ShowLeaderboardUI() { }
+		}
 
-		public static ILocalUser localUser { get { return s_LocalUser; } }
-		public static void ReportScore(long score, string board, Action<bool> callback) { if (callback != null) callback(s_LocalUser.authenticated); }
-		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { if (callback != null) callback(s_LocalUser.authenticated); }
-		public static void ShowAchievementsUI() { }
-		public static void ShowLeaderboardUI() { }
+		public static ISocialPlatform Active { get; set; } = new LocalPlatform();
+
+		public static ILocalUser localUser { get { return Active.localUser; } }
+		public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
+		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
+		public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
+		public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
 	}
 }
 
@@ -464,5 +477,14 @@ namespace UnityEngine.SocialPlatforms
 	{
 		void Authenticate(Action<bool> callback);
 		bool authenticated { get; }
+	}
+
+	public interface ISocialPlatform
+	{
+		ILocalUser localUser { get; }
+		void ReportScore(long score, string board, Action<bool> callback);
+		void ReportProgress(string achievementID, double progress, Action<bool> callback);
+		void ShowAchievementsUI();
+		void ShowLeaderboardUI();
 	}
 }

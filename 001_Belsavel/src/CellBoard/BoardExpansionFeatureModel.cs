@@ -168,6 +168,8 @@ namespace Belsavel.CellBoard
         /// </summary>
         public virtual void FinishUserExpansion(int expansionId, int groundTileId) 
         {
+            // The board's bounds now take in the finished expansion.
+            BoardModel.ClearBoundingRectCache();
             // Send event that the expansion has finished
             OnExpansionAdded(expansionId);
         }

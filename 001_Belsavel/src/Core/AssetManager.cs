@@ -9,7 +9,8 @@ namespace Belsavel.Core
 	/// Loads assets by file name ("Name.prefab", "Name.mat", "clip.wav", sprite names): first from
 	/// the downloaded asset bundles, then, when allowed, from Resources (which takes the name without
 	/// its extension). Bundles are downloaded on request (CacheLoader) through DownloadManager, and
-	/// loaders idle longer than assetCacheUnloadTime seconds drop their cached assets.
+	/// loaders idle longer than assetCacheUnloadTime seconds drop their cached assets. At its start
+	/// it downloads the content server's manifest.
 	/// </summary>
 	public class AssetManager : Singleton<AssetManager>
 	{
@@ -24,10 +25,37 @@ namespace Belsavel.Core
 		Dictionary<string, AssetLoadRequest> _bundleDownloads = new Dictionary<string, AssetLoadRequest>();
 
 		/// <summary>
-		/// Nothing in the client loads a server manifest, so this stays false and
-		/// OnServerManifestLoaded is not raised.
+		/// Set, and OnServerManifestLoaded raised, once the content server's manifest bundle has
+		/// been downloaded; bundles are downloaded only after that.
 		/// </summary>
 		public bool HasLoadedServerManifest { get; private set; }
+
+		void Start()
+		{
+			StartCoroutine(LoadServerManifest());
+		}
+
+		/// <summary>
+		/// A bundle build's manifest bundle is named after the build's folder, the last segment of
+		/// the content URL (the platform name).
+		/// </summary>
+		IEnumerator LoadServerManifest()
+		{
+			string baseUrl = DownloadManager.Instance.BaseUrl;
+			DownloadRequest<AssetBundle> manifest = DownloadManager.Instance.DownloadAssetBundle(baseUrl.Substring(baseUrl.LastIndexOf('/') + 1));
+			yield return manifest;
+
+			if (!string.IsNullOrEmpty(manifest.Error))
+			{
+				Debug.LogWarningFormat("The server manifest failed to download: {0}", manifest.Error);
+				yield break;
+			}
+			HasLoadedServerManifest = true;
+			if (OnServerManifestLoaded != null)
+			{
+				OnServerManifestLoaded();
+			}
+		}
 
 		/// <summary>
 		/// An asset found in no bundle, and not looked up in Resources, gives a finished request with

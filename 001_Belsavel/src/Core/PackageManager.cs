@@ -178,6 +178,7 @@ namespace Belsavel.Core
                 if (!IsDownloaded(package))
                 {
                     BatchAsyncRequest request = StartDownloadingPackage(package);
+                    ActiveRequests[package.Name] = request;
                     // A failed package is logged and skipped; the run goes on with the next one.
                     yield return StartCoroutine(request);
 

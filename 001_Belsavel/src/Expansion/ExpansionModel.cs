@@ -98,6 +98,7 @@ public class ExpansionModel
     /// </summary>
     public virtual void StartUserExpansion()
     {
+        AddUserExpansion();
     }
 
     protected void AddUserExpansion()

@@ -1,14 +1,26 @@
 using System.Collections.Generic;
 using Belsavel.Core;
+using Belsavel.Energy;
 
 namespace Belsavel.Game
 {
 	/// <summary>
 	/// The game's constants, read from the "AppConstants" entry of the game context (the shared part
-	/// is read by SharedConstants from the same entry).
+	/// is read by SharedConstants from the same entry). It gives the EnergyManager its regeneration
+	/// interval and step.
 	/// </summary>
-	public class AppConstants : GameContextModel<AppConstantsMessage, AppConstants>
+	public class AppConstants : GameContextModel<AppConstantsMessage, AppConstants>, IEnergyDataSource
 	{
+		public int EnergyRecoveryTime()
+		{
+			return Data.energyRecoveryTime;
+		}
+
+		public int EnergyIncrement()
+		{
+			return Data.energyIncrement;
+		}
+
 		public int EnergyRefillItemId
 		{
 			get { return Data.energyRefillItemId; }

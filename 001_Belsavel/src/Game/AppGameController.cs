@@ -1,5 +1,8 @@
 using UnityEngine;
 using Belsavel.Core;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Energy;
+using Belsavel.Game.ChangeEvents;
 using Belsavel.Levels;
 using Belsavel.Puzzle;
 
@@ -29,7 +32,8 @@ namespace Belsavel.Game
 					if (boardObject == null) {
 						boardObject = new GameObject(BOARD_CONTROLLER_TAG);
 						boardObject.tag = BOARD_CONTROLLER_TAG;
-						boardObject.AddComponent<Animator>();
+						// The board states come with the board's animator controller.
+						boardObject.AddComponent<Animator>().runtimeAnimatorController = Resources.Load<RuntimeAnimatorController>(BOARD_CONTROLLER_TAG);
 					}
 					_boardController = boardObject.GetComponent<AppBoardController>();
 					if (_boardController == null) {
@@ -49,6 +53,7 @@ namespace Belsavel.Game
 			_game = new AppPuzzleGame();
 			BoardController.SetupForLevel(msg);
 			_game.SetupForLevel(msg, BoardController.Board);
+			Singleton<ChangeEventController>.Instance.AddChangeEvent(new StartLevelChangeEventMessage());
 		}
 
 		public void AddMatchedTilesToBoardLevelState(MatchedTiles matchedTiles)
@@ -90,10 +95,12 @@ namespace Belsavel.Game
 		}
 
 		/// <summary>
-		/// The player gave up after a loss; the board takes no more moves.
+		/// The player gave up after a loss: the level's energy is spent (the lose view shows the
+		/// heart going), and the board takes no more moves.
 		/// </summary>
 		public void LoseLevel()
 		{
+			Singleton<EnergyManager>.Instance.AddToEnergy(-_levelData.LevelData.energyCost, false);
 			BoardController.levelState.levelEnded = true;
 		}
 
@@ -114,6 +121,7 @@ namespace Belsavel.Game
 					progress.LevelProgressFactory = new AppLevelProgressFactory();
 				}
 				progress.UpdateLevelProgressForLevel(_levelData.LevelData.levelId, _game.ScoreCalculator.Score, _game.ScoreCalculator.Stars);
+				Singleton<ChangeEventController>.Instance.AddChangeEvent(new FinishLevelChangeEventMessage());
 			}
 			new LevelCompletion(_game).DoLevelCompletion();
 		}

@@ -126,6 +126,8 @@ namespace Belsavel.Game
 			_changeEventController = gameContextObject.AddComponent<ChangeEventController>();
 			_changeEventController.gameContext = _gameContextController;
 			gameContextObject.AddComponent<SyncErrorHandler>();
+			// The change event controller's hook that rolls loot for the events that drop it.
+			gameContextObject.AddComponent<Belsavel.Loot.LootChangeEventHandler>();
 			gameContextObject.SetActive(true);
 
 			StormAPI api = Singleton<StormAPI>.Instance;
@@ -152,12 +154,46 @@ namespace Belsavel.Game
 			InitModel(Singleton<AppUserInfo>.Instance, "UserInfo", CacheDataType.User);
 			InitModel(Singleton<AppLevelProgress>.Instance, "UserInfo", CacheDataType.User);
 			InitModel(Singleton<Belsavel.Energy.EnergyManager>.Instance, "UserInfo", CacheDataType.User);
+			Singleton<Belsavel.Energy.EnergyManager>.Instance.dataSource = Singleton<AppConstants>.Instance;
 			InitModel(Singleton<PuzzleLevelProgressDictionary>.Instance, "UserInfo", CacheDataType.User);
 			InitModel(Singleton<AppItemList>.Instance, "Items", CacheDataType.SDV);
+			// The city board's models; where the code names no key, the key is the model's own name.
+			InitModel(Singleton<Belsavel.CellBoard.SharedBoard>.Instance, "Board", CacheDataType.User);
+			InitModel(Singleton<Belsavel.Items.CellBoardItemList>.Instance, "Items", CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.Items.ItemList>.Instance, "Items", CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.CellBoard.SharedExpansionList>.Instance, "SharedExpansionList", CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.CellBoard.BoardStorageTypeMap>.Instance, "BoardStorageTypeMap", CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.CellBoard.CTAInfo>.Instance, "CTAInfo", CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.GlobalCraftQueue.GlobalCraftQueueList>.Instance, "GlobalCraftQueueList", CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.Crafting.CraftList>.Instance, "CraftList", CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.GlobalCraftQueue.UserGlobalCraftQueueList>.Instance, "UserGlobalCraftQueueList", CacheDataType.User);
 			InitModel(Singleton<Belsavel.DisplayNotice.DisplayNotices>.Instance, "DisplayNotices", CacheDataType.None);
 			InitModel(Singleton<Belsavel.Levels.LevelsLeaderboard>.Instance, "Leaderboard", CacheDataType.None);
+			InitModel(Singleton<News>.Instance, "News", CacheDataType.None);
+			InitModel(Singleton<FacebookFriendsPlayingGame>.Instance, "FacebookFriendsPlayingGame", CacheDataType.None);
 			Singleton<Belsavel.CurrencyShop.StoreProductManager>.Instance.InitGameContextModel(_gameContextController);
 			Singleton<Belsavel.Tutorials.TutorialManager>.Instance.InitGameContextModel(_gameContextController);
+			// Quests, loot, scheduled item grants and the order board; where the code names no key,
+			// the key is the model's own name.
+			InitModel(Singleton<Belsavel.Quests.QuestList>.Instance, "Quests", CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.Quests.QuestProgressDictionary>.Instance, Belsavel.Quests.QuestList.QUEST_PROGRESS_GAME_CONTEXT_MODEL_KEY, CacheDataType.User);
+			InitModel(Singleton<Belsavel.Loot.ItemLootList>.Instance, "ItemLootList", CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.Loot.LootEntryList>.Instance, "LootEntryList", CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.Loot.LootPoolList>.Instance, "LootPoolList", CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.Loot.UserLootTrackingList>.Instance, "UserLootTrackingList", CacheDataType.User);
+			InitModel(Singleton<Belsavel.Items.ItemGrantSchedules>.Instance, Belsavel.Items.ItemGrantSchedules.ITEM_GRANT_SCHEDULES_GAME_CONTEXT_MODEL_KEY, CacheDataType.SDV);
+			InitModel(Singleton<Belsavel.Items.UserScheduledItemGrantList>.Instance, Belsavel.Items.UserScheduledItemGrantList.USER_SCHEDULED_ITEM_GRANT_GAME_CONTEXT_MODEL_KEY, CacheDataType.User);
+			InitModel(Singleton<Belsavel.OrderBoard.OrderSlotList>.Instance, "OrderSlotList", CacheDataType.User);
+			InitModel(Singleton<Belsavel.OrderBoard.OrderTicketList>.Instance, "OrderTicketList", CacheDataType.User);
+			// Scene objects: the loot manager (its Awake makes the drop handler, so the type is set
+			// while inactive), the quests' level listener and the level milestones' item grants.
+			GameObject lootObject = new GameObject("LootManager");
+			lootObject.SetActive(false);
+			DontDestroyOnLoad(lootObject);
+			lootObject.AddComponent<Belsavel.Loot.LootManager>().lootDropHandlerType = new TypeReferences.ClassTypeReference(typeof(Belsavel.Loot.LootDropHandler));
+			lootObject.SetActive(true);
+			DontDestroyOnLoad(new GameObject("QuestUserLevelListener").AddComponent<Belsavel.Quests.QuestUserLevelListener>().gameObject);
+			Singleton<Belsavel.Items.ScheduledItemGrantsByLevelManager>.Instance.enabled = true;
 
 			_gameContextController.LoadOfflineCache();
 		}
@@ -172,7 +208,8 @@ namespace Belsavel.Game
 		}
 
 		/// <summary>
-		/// Logging, performance tracking and push notifications, which nothing else sets up.
+		/// Logging, performance tracking, push notifications and the Facebook links, which nothing
+		/// else sets up.
 		/// </summary>
 		private void InitServices()
 		{
@@ -189,6 +226,23 @@ namespace Belsavel.Game
 			PerformanceTracker.PerfTracker.StartTrackingKey(SharedTrackingKeys.kStartupTrackingKey);
 
 			Singleton<PushNotificationManager>.Instance.Initialize();
+
+			// The game platform (sign-in, leaderboards, achievements) becomes the active one.
+			Belsavel.Social.SocialPlatformUtils.Instance.Initialize();
+
+			// Scene objects: they link a Facebook login or logout to the server and send it the
+			// friends who play.
+			GameObject facebookObject = new GameObject("Facebook");
+			DontDestroyOnLoad(facebookObject);
+			facebookObject.AddComponent<FBLoginLinker>();
+			facebookObject.AddComponent<FBFriendUpdater>();
+			facebookObject.AddComponent<FBLogoutLinker>();
+
+			// Its Awake makes the collector, so the type is set while inactive.
+			GameObject notifications = new GameObject("LocalNotificationManager");
+			notifications.SetActive(false);
+			notifications.AddComponent<LocalNotificationManager>().notificationCollector = new TypeReferences.ClassTypeReference(typeof(AppLocalNotificationCollector));
+			notifications.SetActive(true);
 		}
 
 		private void HandleOnLoginSuccess(IAPIRequest request, ResponseMessage response)
@@ -199,7 +253,12 @@ namespace Belsavel.Game
 			_hasAdvancedToGame = true;
 
 			Singleton<PackageManager>.Instance.RegisterPackageReporter(new AppPackageReporter());
+			Singleton<PackageManager>.Instance.RegisterPackageManagerAssistant(new DefaultPackageManagerAssistant());
 			Singleton<PackageManager>.Instance.StartDownloading();
+
+			// The player's sound settings arrived with the login.
+			Singleton<Belsavel.Audio.AudioController>.Instance.UpdateMusicVolumeWithUserSettings();
+			Singleton<Belsavel.Audio.AudioController>.Instance.UpdateSFXVolumeWithUserSettings();
 
 			SharedInit.AdvanceToGame();
 

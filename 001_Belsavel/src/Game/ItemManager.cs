@@ -38,7 +38,11 @@ namespace Belsavel.Game
 				sc.normalItemViewPrefabName = "CurrencyItemView";
 				sc.saleItemViewPrefabName = "CurrencySaleItemView";
 				sc.productType = Belsavel.Shop.StoreProductType.FavorPackage;
-				sc.PostPurchaseSuccessAction = postPurchaseSuccessAction;
+				// With the gems bought, the item is bought now, and granted only once paid for.
+				sc.PostPurchaseSuccessAction = () => {
+					if (BuyItem(item, quantity, postPurchaseSuccessAction, postPurchaseErrorAction, postPurchaseCancelAction) && postPurchaseSuccessAction != null)
+						postPurchaseSuccessAction();
+				};
 				sc.PostPurchaseCancelAction = postPurchaseCancelAction;
 				sc.PostPurchaseErrorAction = postPurchaseErrorAction;
 				

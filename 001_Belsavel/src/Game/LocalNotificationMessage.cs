@@ -13,8 +13,12 @@ namespace Belsavel.Game
 	[Serializable]
 	public class LocalNotificationMessage : ProtobufMessage
 	{
+		/// <summary>
+		/// The collector counts the texts, so a message sent without any has an empty list.
+		/// </summary>
 		public LocalNotificationMessage()
 		{
+			texts = new List<string>();
 		}
 		
 		[ProtoMember(1)]	public int notificationId;

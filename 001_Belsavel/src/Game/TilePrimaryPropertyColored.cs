@@ -29,7 +29,7 @@ namespace Belsavel.Game
 
 		public override bool CanMatchWith(Tile t)
 		{
-			return t != null && t.PrimaryProperty != null && t.TileColor == TileColor && t.PrimaryProperty.CanMatchWith(_tile);
+			return t != null && t.PrimaryProperty != null && t.TileColor == TileColor;
 		}
 
 		public override bool Reshufflable()

@@ -39,7 +39,7 @@ namespace Belsavel.Game
 
 		public override bool CanMatchWith(Tile t)
 		{
-			return TileColor >= 0 && t != null && t.TileColor == TileColor && t.PrimaryProperty.CanMatchWith(_tile);
+			return TileColor >= 0 && t != null && t.TileColor == TileColor;
 		}
 	}
 }

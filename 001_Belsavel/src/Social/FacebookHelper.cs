@@ -21,7 +21,7 @@ namespace Belsavel.Social
     {
         /// <summary>
         /// True once the profile service has started, which happens when this helper is created;
-        /// OnSoomlaProfileInitialized is raised then.
+        /// OnSoomlaProfileInitialized is raised then. The service stops with the app.
         /// </summary>
         public static bool soomlaInitialized;
 
@@ -41,6 +41,12 @@ namespace Belsavel.Social
                 soomlaInitialized = true;
                 ProfileEvents.OnSoomlaProfileInitialized();
             }
+        }
+
+        protected override void OnDestroy()
+        {
+            soomlaInitialized = false;
+            base.OnDestroy();
         }
 
         /// <summary>

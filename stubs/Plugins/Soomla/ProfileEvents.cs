@@ -1,7 +1,7 @@
 // Stand-in for Soomla Profile's ProfileEvents, as Core/FBLoginLinker.cs, Core/FBFriendUpdater.cs,
 // Game/FBLogoutLinker.cs, Game/PreGameLoginScreenView.cs and Game/UI/WorldMapView.cs subscribe to them
-// (+= and -=). No social network is reached, so nothing here raises them; they are plain delegate fields,
-// so a test's own call may raise one (e.g. OnLoginFinished with a local UserProfile).
+// (+= and -=), and as Social/FacebookHelper.cs raises them in the Facebook provider's place (the profile
+// service started, a local profile signed in or out): plain delegate fields.
 using System;
 
 namespace Soomla.Profile

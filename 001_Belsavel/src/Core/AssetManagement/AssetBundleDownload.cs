@@ -21,15 +21,14 @@ namespace Belsavel.Core.AssetManagement
         }
 
         /// <summary>
-        /// The engine stand-in's AssetBundle can't be made from bytes (it serves its assets from
-        /// Resources), so the bundle is a new one named after the file.
+        /// The bundle is made from the received bytes and named after the file.
         /// </summary>
         protected override object MakeAsset( Type type, byte[] bytes )
         {
             if ( type != typeof( AssetBundle ) )
                 return base.MakeAsset( type, bytes );
 
-            AssetBundle bundle = new AssetBundle();
+            AssetBundle bundle = AssetBundle.LoadFromMemory( bytes );
             bundle.name = Uri.UnescapeDataString( Url.Substring( Url.LastIndexOf( '/' ) + 1 ) );
             return bundle;
         }

@@ -10,14 +10,4 @@ namespace Belsavel.Game.ChangeEvents
 	public class AppUseItemChangeEventMessage : ProtobufMessage
 	{
 	}
-
-	[Serializable, ProtoContract]
-	public class FinishLevelChangeEventMessage : ProtobufMessage
-	{
-	}
-
-	[Serializable, ProtoContract]
-	public class StartLevelChangeEventMessage : ProtobufMessage
-	{
-	}
 }

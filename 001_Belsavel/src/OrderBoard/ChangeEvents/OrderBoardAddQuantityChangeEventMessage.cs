@@ -10,6 +10,13 @@ namespace Belsavel.OrderBoard.ChangeEvents
 [ProtoContract]
 public class OrderBoardAddQuantityChangeEventMessage : ProtobufMessage, IChangeEvent
 {
+	/// <summary>
+	/// For deserialization.
+	/// </summary>
+	public OrderBoardAddQuantityChangeEventMessage()
+	{
+	}
+
 	[ProtoMember(1, Name = "changeEventMessage", IsRequired = true)]
 	public ChangeEventMessage ChangeEventMessage {get; private set;}
 

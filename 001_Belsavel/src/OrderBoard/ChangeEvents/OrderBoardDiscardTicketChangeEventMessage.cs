@@ -9,6 +9,13 @@ namespace Belsavel.OrderBoard.ChangeEvents
 [ProtoContract]
 public class OrderBoardDiscardTicketChangeEventMessage : ProtobufMessage, IChangeEvent
 {
+	/// <summary>
+	/// For deserialization.
+	/// </summary>
+	public OrderBoardDiscardTicketChangeEventMessage()
+	{
+	}
+
 	[ProtoMember(1, Name = "changeEventMessage", IsRequired = true)]
 	public ChangeEventMessage ChangeEventMessage {get; private set;}
 

@@ -9,6 +9,13 @@ namespace Belsavel.OrderBoard.ChangeEvents
 [ProtoContract]
 public class SpeedUpOrderBoardCooldownChangeEventMessage : ProtobufMessage, IChangeEvent
 {
+	/// <summary>
+	/// For deserialization.
+	/// </summary>
+	public SpeedUpOrderBoardCooldownChangeEventMessage()
+	{
+	}
+
 	[ProtoMember(1, Name = "changeEventMessage", IsRequired = true)]
 	public ChangeEventMessage ChangeEventMessage {get; private set;}
 

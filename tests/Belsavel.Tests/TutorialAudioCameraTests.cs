@@ -1,0 +1,431 @@
+using System.Linq;
+using Belsavel.Actions;
+using Belsavel.Audio;
+using Belsavel.CameraTools;
+using Belsavel.InputHandling;
+using Belsavel.Core;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Game;
+using Belsavel.Social;
+using Belsavel.Tutorials;
+using Belsavel.UI;
+using PlayerStandIn;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Belsavel.Tests
+{
+	/// <summary>
+	/// J11 (tutorials from the "Tutorials" model), J12 (audio), J13 (camera and touch), J38 (settings).
+	/// </summary>
+	[Collection("Game")]
+	public class TutorialAudioCameraTests
+	{
+		static GameObject View(string name)
+		{
+			return GameObject.Find("MainCanvas/" + name);
+		}
+
+		/// <summary>The tutorial's dialog is shown; the player closes it as its close button does.</summary>
+		static void CloseTutorialDialog()
+		{
+			Assert.True(PlayerLoop.RunUntil(() => View("TutorialDialog") != null, 5), "no tutorial dialog");
+			View("TutorialDialog").GetComponent<Dialog>().Hide();
+			Assert.True(PlayerLoop.RunUntil(() => View("TutorialDialog") == null, 5), "the tutorial dialog stays");
+		}
+
+		static int[] ProgressSteps(GameHarness game)
+		{
+			return game.Server.ChangeEvents.Select(e => e.message).OfType<TutorialProgressUpdatedChangeEventMessage>().Select(e => e.stepId).ToArray();
+		}
+
+		static void SetServerProgress(GameHarness game, int tutorialId, int stepId, TutorialProgressState state)
+		{
+			var progress = new UserTutorialProgressDictionaryMessage();
+			progress.data[tutorialId] = new UserTutorialProgressMessage { tutorialId = tutorialId, stepId = stepId, State = state };
+			game.Server.Data.Models["TutorialProgress"] = progress;
+		}
+
+		#region J11 Tutorials
+
+		[Fact]
+		public void TutorialPlaysItsStepsAndReportsProgressAndCompletion()
+		{
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				TutorialManager tutorials = TutorialManager.Instance;
+				Assert.True(tutorials.PlayTutorial(1));
+				Assert.True(tutorials.IsUserInTutorial());
+
+				CloseTutorialDialog();
+				CloseTutorialDialog();
+				CloseTutorialDialog();
+				Assert.True(PlayerLoop.RunUntil(() => !tutorials.IsUserInTutorial(), 5));
+
+				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Any(e => e.message is TutorialCompletedChangeEventMessage), 30));
+				Assert.Equal(new[] { 10, 20, 30 }, ProgressSteps(game));
+				Assert.False(tutorials.PlayTutorial(1));
+			}
+		}
+
+		[Fact]
+		public void TutorialResumesFromTheLastCheckpointOfTheSavedStep()
+		{
+			using (var game = new GameHarness()) {
+				SetServerProgress(game, 1, 30, TutorialProgressState.Started);
+				game.RunUntilState("Map");
+				Assert.True(TutorialManager.Instance.PlayTutorial(1));
+				CloseTutorialDialog();
+				CloseTutorialDialog();
+				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Any(e => e.message is TutorialCompletedChangeEventMessage), 30));
+				Assert.Equal(new[] { 20, 30 }, ProgressSteps(game));
+			}
+		}
+
+		[Fact]
+		public void TutorialsThatCannotPlayAreRefused()
+		{
+			using (var game = new GameHarness()) {
+				SetServerProgress(game, 1, 99, TutorialProgressState.Started);
+				game.RunUntilState("Map");
+				TutorialManager tutorials = TutorialManager.Instance;
+				// Unknown id.
+				Assert.False(tutorials.PlayTutorial(7));
+				// Saved at a step the tutorial no longer has: it stops, and counts as skipped.
+				Assert.False(tutorials.PlayTutorial(1));
+				Assert.False(tutorials.IsUserInTutorial());
+				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Any(e => e.message is TutorialSkippedChangeEventMessage), 30));
+				Assert.False(tutorials.PlayTutorial(1));
+			}
+		}
+
+		[Fact]
+		public void SkippedTutorialIsNotPlayedAgainAndAReplayReportsOnce()
+		{
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				TutorialManager tutorials = TutorialManager.Instance;
+				int completions = 0;
+				System.Action<int> count = id => completions++;
+				TutorialManager.TutorialComplete += count;
+				try {
+					Assert.True(tutorials.PlayTutorial(1));
+					Assert.True(PlayerLoop.RunUntil(() => View("TutorialDialog") != null, 5));
+					// A second tutorial waits for the current one.
+					Assert.False(tutorials.PlayTutorial(1));
+					PlayerLoop.RunSeconds(1);
+					tutorials.DebugSkipCurrentTutorial();
+					Assert.False(tutorials.IsUserInTutorial());
+					Assert.False(tutorials.PlayTutorial(1));
+					// The skipped step's dialog goes with it.
+					Assert.True(PlayerLoop.RunUntil(() => View("TutorialDialog") == null, 5));
+
+					// Played again from its second checkpoint: one completion.
+					tutorials.DebugPlayTutorial(1, 20);
+					CloseTutorialDialog();
+					CloseTutorialDialog();
+					Assert.True(PlayerLoop.RunUntil(() => !tutorials.IsUserInTutorial(), 5));
+					Assert.Equal(1, completions);
+					Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Any(e => e.message is TutorialCompletedChangeEventMessage), 30));
+					Assert.Single(game.Server.ChangeEvents, e => e.message is TutorialCompletedChangeEventMessage);
+				}
+				finally {
+					TutorialManager.TutorialComplete -= count;
+				}
+			}
+		}
+
+		#endregion
+
+		#region J12 Audio
+
+		/// <summary>The game's sound clips, as its Resources would hold them.</summary>
+		static void RegisterClips(params string[] names)
+		{
+			foreach (string name in names) {
+				Resources.Register(name, new AudioClip { name = name, samples = 44100 });
+			}
+		}
+
+		static AudioSource Node(string name)
+		{
+			Transform node = AudioController.Instance.transform.Find(name);
+			return node == null ? null : node.GetComponent<AudioSource>();
+		}
+
+		static void SetServerSound(GameHarness game, bool music, bool effects)
+		{
+			var user = (AppUserInfoMessage)game.Server.Data.Models["UserInfo"];
+			user.userInfo.settings.soundSettings.isMusicSoundEnabled = music;
+			user.userInfo.settings.soundSettings.isEffectsSoundEnabled = effects;
+		}
+
+		[Fact]
+		public void MapMusicLoopsAndAButtonClicks()
+		{
+			RegisterClips("bg_worldmap", "sfx_click");
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				Assert.True(PlayerLoop.RunUntil(() => Node("music_source") != null && Node("music_source").isPlaying, 5), "no map music");
+				AudioSource music = Node("music_source");
+				Assert.Equal("bg_worldmap", music.clip.name);
+				Assert.True(music.loop);
+				Assert.Equal(1f, music.volume);
+
+				var button = new GameObject("button", typeof(Button)).AddComponent<AudioButtonClick>();
+				button.AudioFileName = "sfx_click";
+				Program.Tap(button.gameObject);
+				Assert.True(PlayerLoop.RunUntil(() => Node("source_sfx_click") != null && Node("source_sfx_click").isPlaying, 5), "no click");
+			}
+		}
+
+		[Fact]
+		public void SoundSettingsFromTheServerSetTheVolumes()
+		{
+			RegisterClips("bg_worldmap", "sfx_click");
+			using (var game = new GameHarness()) {
+				SetServerSound(game, false, false);
+				game.RunUntilState("Map");
+				PlayerLoop.RunSeconds(1);
+				Assert.Equal(0f, AudioController.Instance.MasterVolumeMusic);
+				Assert.Equal(0f, Node("music_source").volume);
+				Assert.Equal(0f, AudioController.Instance.MasterVolumeSFX);
+				AudioController.Instance.PlaySFX("sfx_click");
+				Assert.Null(Node("source_sfx_click"));
+			}
+			// The music setting is kept on the device for the next start.
+			Assert.Equal(0f, PlayerPrefs.GetFloat("MasterVolumeMusic", 1f));
+		}
+
+		[Fact]
+		public void ToggleClicksOnlyForTouchesAndRepeatsAreSpaced()
+		{
+			RegisterClips("sfx_on", "sfx_off", "sfx_pop");
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				var toggle = new GameObject("toggle", typeof(Toggle)).AddComponent<AudioToggleClick>();
+				toggle.ToggleOnSFX = "sfx_on";
+				toggle.ToggleOffSFX = "sfx_off";
+				toggle.GetComponent<Toggle>().SetIsOn(true);
+				PlayerLoop.RunSeconds(0.5f);
+				Assert.Null(Node("source_sfx_on"));
+				Program.Tap(toggle.gameObject);
+				PlayerLoop.RunSeconds(0.5f);
+				Assert.NotNull(Node("source_sfx_off"));
+
+				int Pops() { return AudioController.Instance.transform.Cast<Transform>().Count(t => t.name == "source_sfx_pop"); }
+				AudioController.Instance.PlaySFXNoOverlap("sfx_pop", 10);
+				PlayerLoop.RunFrame();
+				AudioController.Instance.PlaySFXNoOverlap("sfx_pop", 10);
+				Assert.Equal(1, Pops());
+				PlayerLoop.RunSeconds(0.5f);
+				AudioController.Instance.PlaySFXNoOverlap("sfx_pop", 10);
+				Assert.Equal(2, Pops());
+			}
+		}
+
+		#endregion
+
+		#region J13 Camera and touch
+
+		static Touch Finger(int id, float x, float y, TouchPhase phase, float dx = 0, float dy = 0)
+		{
+			return new Touch { fingerId = id, position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy), phase = phase };
+		}
+
+		/// <summary>The main camera over the board, looking down at it, as the board's view has it.</summary>
+		static CameraController BoardCamera()
+		{
+			Camera camera = Camera.main;
+			camera.transform.position = new Vector3(0, 20, -20);
+			camera.transform.rotation = Quaternion.Euler(45, 0, 0);
+			return camera.GetComponent<CameraController>();
+		}
+
+		static void Drag(float fromX, float toX)
+		{
+			PlayerLoop.SetTouches(Finger(0, fromX, 540, TouchPhase.Began));
+			PlayerLoop.RunFrame();
+			PlayerLoop.SetTouches(Finger(0, toX, 540, TouchPhase.Moved, toX - fromX));
+			PlayerLoop.RunFrame();
+			PlayerLoop.SetTouches(Finger(0, toX, 540, TouchPhase.Ended));
+			PlayerLoop.RunFrame();
+			PlayerLoop.SetTouches();
+			PlayerLoop.RunFrame();
+		}
+
+		[Fact]
+		public void PinchZoomsTheBoardCameraOut()
+		{
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				CameraController controller = BoardCamera();
+				int started = 0, ended = 0;
+				System.Action start = () => started++, end = () => ended++;
+				CameraController.OnCamerMoveStarted += start;
+				CameraController.OnCamerMoveEnded += end;
+				try {
+					PlayerLoop.SetTouches(Finger(0, 800, 540, TouchPhase.Began), Finger(1, 1120, 540, TouchPhase.Began));
+					PlayerLoop.RunFrame();
+					PlayerLoop.SetTouches(Finger(0, 850, 540, TouchPhase.Moved, 50), Finger(1, 1070, 540, TouchPhase.Moved, -50));
+					PlayerLoop.RunFrame();
+					PlayerLoop.SetTouches(Finger(0, 850, 540, TouchPhase.Ended), Finger(1, 1070, 540, TouchPhase.Ended));
+					PlayerLoop.RunFrame();
+					PlayerLoop.SetTouches();
+					PlayerLoop.RunFrame();
+				}
+				finally {
+					CameraController.OnCamerMoveStarted -= start;
+					CameraController.OnCamerMoveEnded -= end;
+				}
+				// Fingers 100 px closer on a 1920x1080 screen: back along the view by 100 / 1.1 * 0.05.
+				Vector3 position = controller.transform.position;
+				Assert.InRange(position.y, 23.1f, 23.3f);
+				Assert.InRange(position.z, -23.3f, -23.1f);
+				Assert.Equal(1, started);
+				Assert.Equal(1, ended);
+			}
+		}
+
+		[Fact]
+		public void CentringGlidesToTheTransformAndADragFreesTheCamera()
+		{
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				CameraController controller = BoardCamera();
+				GameObject well = new GameObject("Well");
+				well.transform.position = new Vector3(10, 0, 10);
+				new GameActionCenterCameraOnTransform(well.transform).Execute();
+				Assert.IsType<CameraStateCenter>(controller.GetCurrentState());
+				PlayerLoop.RunSeconds(3);
+				Assert.True(Vector3.Distance(new Vector3(10, 20, -10), controller.transform.position) < 0.05f, controller.transform.position.ToString());
+
+				Drag(900, 1000);
+				Assert.IsType<CameraStatePlaneLocomotion>(controller.GetCurrentState());
+			}
+		}
+
+		[Fact]
+		public void TouchesRejectedByAValidatorDoNotMoveTheCamera()
+		{
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				CameraController controller = BoardCamera();
+				TouchInput.Instance.touchValidators.Add(new GameObject("validator").AddComponent<RejectAll>());
+				PlayerLoop.SetTouches(Finger(0, 800, 540, TouchPhase.Began), Finger(1, 1120, 540, TouchPhase.Began));
+				PlayerLoop.RunFrame();
+				PlayerLoop.SetTouches(Finger(0, 850, 540, TouchPhase.Moved, 50), Finger(1, 1070, 540, TouchPhase.Moved, -50));
+				PlayerLoop.RunFrame();
+				Assert.Equal(new Vector3(0, 20, -20), controller.transform.position);
+			}
+		}
+
+		class RejectAll : TouchValidator
+		{
+			public override bool IsTouchValid(Vector2 point) { return false; }
+		}
+
+		[Fact]
+		public void TappingASelectableRunsItsActionAndAHighlightGoesOnTouch()
+		{
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				GameObject panel = new GameObject("panel");
+				GameObject well = new GameObject("Well", typeof(TappableObject), typeof(SelectableObject));
+				well.AddComponent<PerformActionOnSelectedBehaviour>().Action = new GameActionSetCanvasGroupProperties(new[] { panel }) { alpha = 0.5f, interactable = false };
+				PlayerLoop.RunFrame();
+				Program.Tap(well);
+				Assert.True(SelectionManager.Instance.IsSelected(well));
+				Assert.Equal(0.5f, panel.GetComponent<CanvasGroup>().alpha);
+				SelectionManager.Instance.Deselect();
+				Assert.Equal(1f, panel.GetComponent<CanvasGroup>().alpha);
+				Assert.True(panel.GetComponent<CanvasGroup>().interactable);
+
+				new GameActionHighlightTransform(well.transform).Execute();
+				Assert.True(PlayerLoop.RunUntil(() => View("BouncingArrowView") != null, 5), "no arrow");
+				PlayerLoop.SetTouches(Finger(0, 100, 100, TouchPhase.Began));
+				PlayerLoop.RunSeconds(0.5f);
+				PlayerLoop.SetTouches();
+				Assert.Null(well.GetComponent<Belsavel.CellBoard.BouncingArrowBehaviour>());
+				Assert.True(PlayerLoop.RunUntil(() => View("BouncingArrowView") == null, 5), "the arrow stays");
+			}
+		}
+
+		#endregion
+
+		#region J38 Settings
+
+		static void OpenSettings()
+		{
+			SettingsViewController.Present(new SettingsViewController());
+			Assert.True(PlayerLoop.RunUntil(() => View("SettingsDialog") != null, 5), "no settings dialog");
+			PlayerLoop.RunSeconds(0.5f);
+		}
+
+		static GameObject Part(string name)
+		{
+			return GameObject.Find("MainCanvas/SettingsDialog/" + name);
+		}
+
+		[Fact]
+		public void SettingsSwitchSoundAndHintsAndOpenTheFAQ()
+		{
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				OpenSettings();
+				Assert.True(Part("_musicToggle").GetComponent<Toggle>().isOn);
+				Assert.True(Part("_hintsToggle").GetComponent<Toggle>().isOn);
+
+				Program.Tap(Part("_musicToggle"));
+				Program.Tap(Part("_soundEffectsToggle"));
+				Program.Tap(Part("_hintsToggle"));
+				Assert.Equal(0f, AudioController.Instance.MasterVolumeMusic);
+				Assert.Equal(0f, AudioController.Instance.MasterVolumeSFX);
+				Assert.False(AppUserInfo.Instance.HintsEnabled);
+				Singleton<ChangeEventController>.Instance.FlushChangeEvents();
+				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Any(e => e.message is PuzzleHintsChangeEventMessage), 30));
+				var sound = game.Server.ChangeEvents.Select(e => e.message).OfType<SoundSettingsChangeEventMessage>().ToArray();
+				Assert.Equal(2, sound.Length);
+				Assert.False(sound[1].settingsMessage.isMusicSoundEnabled);
+				Assert.False(sound[1].settingsMessage.isEffectsSoundEnabled);
+				Assert.False(game.Server.ChangeEvents.Select(e => e.message).OfType<PuzzleHintsChangeEventMessage>().Single().hintsEnabled);
+
+				Program.Tap(Part("_faqButton"));
+				Assert.True(PlayerLoop.RunUntil(() => View("FAQDialog") != null, 5), "no FAQ");
+				PlayerLoop.RunSeconds(0.5f);
+				PlayerLoop.PressKey(KeyCode.Escape);
+				PlayerLoop.RunSeconds(0.5f);
+				Assert.Null(View("FAQDialog"));
+				Assert.NotNull(View("SettingsDialog"));
+			}
+		}
+
+		[Fact]
+		public void GooglePlaySignInShowsTheSignOutButton()
+		{
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				OpenSettings();
+				if (SocialPlatformUtils.Instance.Authenticated()) {
+					Program.Tap(Part("_googlePlayLogoutButton"));
+				}
+				Assert.NotNull(Part("_googlePlayLoginButton"));
+				Assert.Null(Part("_googlePlayLogoutButton"));
+
+				Program.Tap(Part("_googlePlayLoginButton"));
+				PlayerLoop.RunSeconds(0.5f);
+				Assert.True(SocialPlatformUtils.Instance.Authenticated());
+				Assert.Null(Part("_googlePlayLoginButton"));
+				Assert.NotNull(Part("_googlePlayLogoutButton"));
+				Assert.Null(View("ProcessingViewDialog"));
+
+				Program.Tap(Part("_googlePlayLogoutButton"));
+				Assert.False(SocialPlatformUtils.Instance.Authenticated());
+				Assert.NotNull(Part("_googlePlayLoginButton"));
+			}
+		}
+
+		#endregion
+	}
+}
