@@ -57,6 +57,7 @@ namespace Belsavel.Tests
 		public void NoticesFromTheLoginReplyOpenInOrder()
 		{
 			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
 				RunUntilShown("MandatoryNoticeDialog");
 				Assert.Equal("Welcome back", View("MandatoryNoticeDialog/headerText").GetComponent<FontController>().text);
 				Assert.Null(View("RateThisGameDialog"));
