@@ -79,6 +79,7 @@ namespace PlayerStandIn
 		public static GameServer StartGame()
 		{
 			Resources.Register(AppGameController.BOARD_CONTROLLER_TAG, new RuntimeAnimatorController(AppGameController.BOARD_CONTROLLER_TAG, DeclareBoardStates));
+			Resources.Register("CraftStateMachine", new RuntimeAnimatorController("CraftStateMachine", DeclareCraftStates));
 
 			GameServer server = null;
 			string apiUrl = AppConfig.Instance.ApiConnectUrl;
@@ -153,7 +154,7 @@ namespace PlayerStandIn
 		/// <summary>
 		/// The city board's scene objects, which nothing in the game creates or loads (its scene is
 		/// not in the project): the board features at the origin, set up as their inspector fields
-		/// would be before they wake. Its cell prefab: a Cell with its box collider, item and pivot.
+		/// would be before they wake. Its cell prefab: the game's Cell (AppCell) with its box collider, item and pivot.
 		/// </summary>
 		static void CreateBoardScene()
 		{
@@ -166,7 +167,7 @@ namespace PlayerStandIn
 
 			GameObject cellPrefab = new GameObject("Cell");
 			cellPrefab.AddComponent<BoxCollider>();
-			Belsavel.CellBoard.Cell cell = cellPrefab.AddComponent<Belsavel.CellBoard.Cell>();
+			Belsavel.CellBoard.Cell cell = cellPrefab.AddComponent<Belsavel.Game.AppCell>();
 			cell.item = new GameObject("Item").AddComponent<Belsavel.CellBoard.CellItem>();
 			cell.item.transform.SetParent(cellPrefab.transform, false);
 			cell.pivot = new GameObject("Pivot").transform;
@@ -215,6 +216,24 @@ namespace PlayerStandIn
 			animator.AddState(AppBoardStateFalling.stateName, ScriptableObject.CreateInstance<AppBoardStateFalling>());
 			animator.AddState(AppBoardStateSpread.stateName, ScriptableObject.CreateInstance<AppBoardStateSpread>());
 			animator.AddState(AppBoardStateEndGameBonus.stateName, ScriptableObject.CreateInstance<AppBoardStateEndGameBonus>());
+		}
+
+		/// <summary>
+		/// The craft cells' animator controller (not in the project either): Idle, Crafting,
+		/// ReadyToHarvest and ReadyToCollect, moved between by the parameters that CraftCellBehaviour
+		/// and the Crafting state set (CraftId, CraftMaturityReached, SecondaryItemId).
+		/// </summary>
+		static void DeclareCraftStates(Animator animator)
+		{
+			animator.AddState("Idle", ScriptableObject.CreateInstance<Belsavel.Crafting.CraftIdleState>());
+			animator.AddState("Crafting", ScriptableObject.CreateInstance<Belsavel.Crafting.CraftCraftingState>());
+			animator.AddState("ReadyToHarvest", ScriptableObject.CreateInstance<Belsavel.Crafting.CraftReadyToHarvestState>());
+			animator.AddState("ReadyToCollect", ScriptableObject.CreateInstance<Belsavel.Crafting.CraftReadyToCollectState>());
+			animator.AddTransition("Idle", "ReadyToCollect", "SecondaryItemId");
+			animator.AddTransition("Idle", "Crafting", "CraftId");
+			animator.AddTransition("Crafting", "ReadyToHarvest", "CraftMaturityReached");
+			animator.AddTransition("ReadyToHarvest", "ReadyToCollect", "SecondaryItemId");
+			animator.AddTransition("ReadyToCollect", "Idle", "SecondaryItemId", 0);
 		}
 
 		/// <summary>

@@ -21,7 +21,7 @@ namespace Belsavel.GlobalCraftQueue
     /// </summary>
     [System.Serializable]
     [ProtoContract]
-    public class GlobalCraftQueueMessage : ProtobufMessage
+    public class GlobalCraftQueueMessage : ProtobufMessage, IGlobalCraftQueueMessage
     {
         /// <summary>
         /// The unique id of the global craft queue on the server.
@@ -71,6 +71,18 @@ namespace Belsavel.GlobalCraftQueue
         [ProtoMember(8)]
         public CostMessage queueSlotUnlockCost;
         
+        public GlobalCraftQueueMessage BaseGlobalCraftQueue { get { return this; } }
+
+        /// <summary>
+        /// The favor price of the slot at slotIndex (the number of slots already unlocked): each
+        /// slot beyond the initial ones costs queueSlotUnlockCost.favorCost once more than the one
+        /// before it. Example: favorCost 5 and 1 initial slot give 5 for slot 1 and 10 for slot 2.
+        /// </summary>
+        public int UnlockSlotFavorCost(int slotIndex)
+        {
+            return queueSlotUnlockCost.favorCost * (slotIndex - initialQueueSlots + 1);
+        }
+
         /// <summary>
         /// Checks if the queue can queue this craft.
         /// </summary>
