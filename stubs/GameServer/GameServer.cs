@@ -399,10 +399,11 @@ namespace GameServerStandIn
 				if (version != Data.ChangeEventVersion + 1) {
 					return "Change event v" + version + " does not follow v" + Data.ChangeEventVersion;
 				}
-				// Applied before it is recorded, so whoever sees it received sees what it did.
+				// Applied, then recorded, then acknowledged: whoever sees the version or the event
+				// sees what it did.
 				ApplyToFacebookModels(changeEvent);
-				Data.ChangeEventVersion = version;
 				ChangeEvents.Add(new ReceivedChangeEvent { version = version, messageType = wrapped.messageType, message = changeEvent });
+				Data.ChangeEventVersion = version;
 				Log(method + ": change event v" + version + " " + wrapped.messageType);
 			}
 			return null;

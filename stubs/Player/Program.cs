@@ -80,6 +80,7 @@ namespace PlayerStandIn
 		{
 			Resources.Register(AppGameController.BOARD_CONTROLLER_TAG, new RuntimeAnimatorController(AppGameController.BOARD_CONTROLLER_TAG, DeclareBoardStates));
 			Resources.Register("CraftStateMachine", new RuntimeAnimatorController("CraftStateMachine", DeclareCraftStates));
+			Resources.Register("CitizenStateMachine", new RuntimeAnimatorController("CitizenStateMachine", DeclareNPCStates));
 
 			GameServer server = null;
 			string apiUrl = AppConfig.Instance.ApiConnectUrl;
@@ -198,7 +199,24 @@ namespace PlayerStandIn
 			board.AddComponent<Belsavel.CellBoard.CellRegistry>();
 			board.AddComponent<Belsavel.CellBoard.BoardStorageManager>();
 			board.AddComponent<Belsavel.CellBoard.BackgroundSceneManager>();
+			board.AddComponent<Belsavel.CellBoard.NPCs.BoardCitizens>();
 			board.SetActive(true);
+
+			// The citizens' waypoints, placed on the board as a scene's would be: one at each end of
+			// their walk, on free ground.
+			CreateWaypoint(board, Belsavel.CellBoard.NPCs.NPCWaypointType.Start, Vector3.zero);
+			CreateWaypoint(board, Belsavel.CellBoard.NPCs.NPCWaypointType.End, new Vector3(0, 0, 5));
+		}
+
+		/// <summary>A waypoint of the board's scene: its kind is set, as the inspector's is, before it wakes and registers.</summary>
+		static void CreateWaypoint(GameObject board, Belsavel.CellBoard.NPCs.NPCWaypointType type, Vector3 position)
+		{
+			GameObject go = new GameObject("Waypoint" + type);
+			go.SetActive(false);
+			go.transform.SetParent(board.transform, false);
+			go.transform.localPosition = position;
+			go.AddComponent<Belsavel.CellBoard.NPCs.NPCWaypoint>().waypointType = type;
+			go.SetActive(true);
 		}
 
 		/// <summary>
@@ -234,6 +252,26 @@ namespace PlayerStandIn
 			animator.AddTransition("Crafting", "ReadyToHarvest", "CraftMaturityReached");
 			animator.AddTransition("ReadyToHarvest", "ReadyToCollect", "SecondaryItemId");
 			animator.AddTransition("ReadyToCollect", "Idle", "SecondaryItemId", 0);
+		}
+
+		/// <summary>
+		/// The citizens' animator controller (not in the project either): they walk to the Start
+		/// waypoint, then to the End one and back, each state moving on when the NPC arrives
+		/// (the ArrivedToDestination trigger of the navigation listener).
+		/// </summary>
+		static void DeclareNPCStates(Animator animator)
+		{
+			animator.AddState("WalkToStart", ScriptableObject.CreateInstance<Belsavel.CellBoard.NPCs.NPCNavigationListenerStateMachineBehaviour>(), WalkTo(Belsavel.CellBoard.NPCs.NPCWaypointType.Start));
+			animator.AddState("WalkToEnd", ScriptableObject.CreateInstance<Belsavel.CellBoard.NPCs.NPCNavigationListenerStateMachineBehaviour>(), WalkTo(Belsavel.CellBoard.NPCs.NPCWaypointType.End));
+			animator.AddTransition("WalkToStart", "WalkToEnd", Belsavel.CellBoard.NPCs.NPCNavigationListenerStateMachineBehaviour.kArrivedToDestinationParameter);
+			animator.AddTransition("WalkToEnd", "WalkToStart", Belsavel.CellBoard.NPCs.NPCNavigationListenerStateMachineBehaviour.kArrivedToDestinationParameter);
+		}
+
+		static Belsavel.CellBoard.NPCs.NavigateToWaypointStateMachineBehaviour WalkTo(Belsavel.CellBoard.NPCs.NPCWaypointType destination)
+		{
+			var walk = ScriptableObject.CreateInstance<Belsavel.CellBoard.NPCs.NavigateToWaypointStateMachineBehaviour>();
+			walk.destinationType = destination;
+			return walk;
 		}
 
 		/// <summary>

@@ -58,8 +58,11 @@ namespace Belsavel.Tests
 
 		static List<T> Sent<T>(GameHarness game)
 		{
+			// Until the server has the last event queued (the client clears its in-flight batch on any
+			// request's success, so its queues can be empty before the server has it).
+			uint last = Singleton<ChangeEventController>.Instance.ChangeEvents.NextChangeEventVersion - 1;
 			Singleton<ChangeEventController>.Instance.FlushChangeEvents();
-			PlayerLoop.RunUntil(() => Singleton<ChangeEventController>.Instance.ChangeEvents.IsEmpty && Singleton<ChangeEventController>.Instance.PendingChangeEvents.IsEmpty, 10);
+			PlayerLoop.RunUntil(() => game.Server.Data.ChangeEventVersion >= last, 10);
 			return game.Server.ChangeEvents.Select(e => e.message is LootChangeEventMessage ? ((LootChangeEventMessage)e.message).wrappedChangeEventMessage.GetMessage() : e.message).OfType<T>().ToList();
 		}
 
