@@ -95,6 +95,26 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
+		public void OnlyTheRequestCarryingTheBatchSettlesIt()
+		{
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				Singleton<UserInfo>.Instance.MusicSoundEnabled = false;
+				var carrier = new ApplyChangesMessage();
+				Events.PiggybackChangeEventsOntoRequestMessage(carrier);
+				Assert.False(Events.PendingChangeEvents.IsEmpty);
+
+				Events.HandleAPIRequestSuccess(new SetDeviceTokenMessage(), new ResponseMessage());
+				Events.HandleAPIRequestError(new SetDeviceTokenMessage(), new ResponseMessage());
+				Assert.False(Events.PendingChangeEvents.IsEmpty);
+				Assert.True(Events.ChangeEvents.IsEmpty);
+
+				Events.HandleAPIRequestSuccess(carrier, new ResponseMessage());
+				Assert.True(Events.PendingChangeEvents.IsEmpty);
+			}
+		}
+
+		[Fact]
 		public void EventsAreRequeuedOnATransportError()
 		{
 			using (var game = new GameHarness()) {

@@ -247,7 +247,11 @@ namespace Belsavel.Core.ChangeEvents
 
         public void HandleAPIRequestSuccess(IAPIRequest request, ResponseMessage response)
         {
-            // Any successful request counts as the server having accepted the in-flight batch.
+            // The request that carried the in-flight batch settles it; others leave it in flight.
+            if (!request.RequestMessage.ContainsChangeEvents)
+            {
+                return;
+            }
             this.ResetPendingChangeEvents();
         }
 
@@ -265,7 +269,7 @@ namespace Belsavel.Core.ChangeEvents
                 Debug.LogWarning("TODO: Sync Error Dialog");
                 OnSyncError(request, response);
             }
-            else
+            else if (request.RequestMessage.ContainsChangeEvents)
             {
                 // Any other error puts the in-flight events back in front of the unsent ones so
                 // they are sent again.
