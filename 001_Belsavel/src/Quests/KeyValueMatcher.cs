@@ -8,7 +8,7 @@ namespace Belsavel.Quests
     /// </summary>
     public class KeyValueMatcher : IRequirementMatcher
     {
-        private string _key;
+        protected string _key;
         private string _value;
 
         public void SetValueToCompare(string key, string value)
@@ -50,7 +50,15 @@ namespace Belsavel.Quests
 
         private bool MatchesKeyValue(KeyValueMatchable keyValue)
         {
-            return keyValue.Key == _key && keyValue.Value != null && keyValue.Value.ToString() == _value;
+            return keyValue.Key == _key && keyValue.Value != null && ValueMatches(keyValue.Value);
+        }
+
+        /// <summary>
+        /// The candidate's value equals the one given, compared as text.
+        /// </summary>
+        protected virtual bool ValueMatches(object value)
+        {
+            return value.ToString() == _value;
         }
     }
 }
