@@ -50,17 +50,6 @@ namespace Belsavel.Tests
 			get { return CurrencyManager.Instance.CurrencyAmount(CurrencyManager.CurrencyType.CASH); }
 		}
 
-		/// <summary>Sends the queued change events and returns those of type T the server received.</summary>
-		static List<T> Sent<T>(GameHarness game)
-		{
-			// Until the server has the last event queued (the client clears its in-flight batch on any
-			// request's success, so its queues can be empty before the server has it).
-			uint last = Singleton<ChangeEventController>.Instance.ChangeEvents.NextChangeEventVersion - 1;
-			Singleton<ChangeEventController>.Instance.FlushChangeEvents();
-			PlayerLoop.RunUntil(() => game.Server.Data.ChangeEventVersion >= last, 10);
-			// An event that can drop loot reaches the server wrapped with its drops.
-			return game.Server.ChangeEvents.Select(e => e.message is LootChangeEventMessage ? ((LootChangeEventMessage)e.message).wrappedChangeEventMessage.GetMessage() : e.message).OfType<T>().ToList();
-		}
 
 		static List<IEvent> Listen(string eventName)
 		{
@@ -98,7 +87,7 @@ namespace Belsavel.Tests
 				Assert.Equal(4, SharedBoard.Instance.Cells.Count);
 				Assert.Equal(Bakery, ((GainItemEvent)gained.Single()).ItemId);
 				Assert.Single(placed);
-				AddCellChangeEventMessage sent = Sent<AddCellChangeEventMessage>(game).Single();
+				AddCellChangeEventMessage sent = game.Sent<AddCellChangeEventMessage>().Single();
 				Assert.Equal(Bakery, sent.itemId);
 				Assert.Equal(4ul, sent.cellChangeEventMessage.cellId);
 			}
@@ -119,8 +108,8 @@ namespace Belsavel.Tests
 				BoardCellFactory.Instance.CreateCell(Bakery, created => unaffordable = created);
 				Assert.False(unaffordable.AddItem());
 				Assert.Equal(4, SharedBoard.Instance.Cells.Count);
-				Assert.Single(Sent<UnstoreCellChangeEventMessage>(game));
-				Assert.Empty(Sent<AddCellChangeEventMessage>(game));
+				Assert.Single(game.Sent<UnstoreCellChangeEventMessage>());
+				Assert.Empty(game.Sent<AddCellChangeEventMessage>());
 			}
 		}
 
@@ -141,9 +130,9 @@ namespace Belsavel.Tests
 				PlayerLoop.RunFrame();
 				Assert.Single(Object.FindObjectsOfType<Cell>());
 
-				Assert.Single(Sent<MoveCellChangeEventMessage>(game));
-				Assert.Single(Sent<StoreCellChangeEventMessage>(game));
-				Assert.Single(Sent<SellCellChangeEventMessage>(game));
+				Assert.Single(game.Sent<MoveCellChangeEventMessage>());
+				Assert.Single(game.Sent<StoreCellChangeEventMessage>());
+				Assert.Single(game.Sent<SellCellChangeEventMessage>());
 			}
 		}
 
@@ -160,7 +149,7 @@ namespace Belsavel.Tests
 				Assert.True(shed.DiscardItem(FlowerPot, 1));
 				Assert.False(shed.DiscardItem(FlowerPot, 1));
 				Assert.Equal(1, BoardStorageManager.Instance.GetAvailableSpaceForItem(FlowerPot));
-				Assert.Equal(FlowerPot, Sent<DiscardStoredItemChangeEventMessage>(game).Single().itemId);
+				Assert.Equal(FlowerPot, game.Sent<DiscardStoredItemChangeEventMessage>().Single().itemId);
 			}
 		}
 	
@@ -182,8 +171,8 @@ namespace Belsavel.Tests
 				Assert.Equal(1, SharedBoard.Instance.Walls.walls.Count(wall => wall.itemId == WoodWall));
 				Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(BrickWall));
 
-				Assert.Equal(Sand, Sent<Belsavel.Game.ChangeEvents.PlaceGroundTileChangeEventMessage>(game).Single().tileId);
-				Assert.Equal(WoodWall, Sent<Belsavel.Game.ChangeEvents.PlaceWallTileChangeEventMessage>(game).Single().tileId);
+				Assert.Equal(Sand, game.Sent<Belsavel.Game.ChangeEvents.PlaceGroundTileChangeEventMessage>().Single().tileId);
+				Assert.Equal(WoodWall, game.Sent<Belsavel.Game.ChangeEvents.PlaceWallTileChangeEventMessage>().Single().tileId);
 			}
 		}
 
@@ -208,10 +197,10 @@ namespace Belsavel.Tests
 				bought.SellEditableItem();
 				Assert.Equal(192, Cash);
 
-				Assert.Single(Sent<AddWallDecoChangeEventMessage>(game));
-				Assert.Single(Sent<MoveWallDecoChangeEventMessage>(game));
-				Assert.Single(Sent<StoreWallDecoChangeEventMessage>(game));
-				Assert.Single(Sent<SellWallDecoChangeEventMessage>(game));
+				Assert.Single(game.Sent<AddWallDecoChangeEventMessage>());
+				Assert.Single(game.Sent<MoveWallDecoChangeEventMessage>());
+				Assert.Single(game.Sent<StoreWallDecoChangeEventMessage>());
+				Assert.Single(game.Sent<SellWallDecoChangeEventMessage>());
 			}
 		}
 
@@ -237,8 +226,8 @@ namespace Belsavel.Tests
 				Assert.Null(Object.FindObjectOfType<Belsavel.Expansion.ExpansionBehaviour>());
 				Assert.Equal(8, Mathf.RoundToInt(BoardManager.Instance.grid.bounds.height));
 
-				Assert.Single(Sent<Belsavel.CellBoard.ChangeEvents.AddExpansionChangeEventMessage>(game));
-				Assert.Single(Sent<Belsavel.CellBoard.ChangeEvents.FertilizeExpansionChangeEventMessage>(game));
+				Assert.Single(game.Sent<Belsavel.CellBoard.ChangeEvents.AddExpansionChangeEventMessage>());
+				Assert.Single(game.Sent<Belsavel.CellBoard.ChangeEvents.FertilizeExpansionChangeEventMessage>());
 			}
 		}
 
@@ -271,7 +260,7 @@ namespace Belsavel.Tests
 				Assert.Single(upgraded);
 				Assert.False(CellOf(BigBakery).Upgrade(new NextLevelUpgrade(), null));
 
-				BuyAllItemsChangeEventMessage bought = Sent<BuyAllItemsChangeEventMessage>(game).Single();
+				BuyAllItemsChangeEventMessage bought = game.Sent<BuyAllItemsChangeEventMessage>().Single();
 				Assert.Equal(new[] { Brick }, bought.itemIds);
 				Assert.Equal(new[] { 2 }, bought.quantities);
 			}

@@ -56,15 +56,6 @@ namespace Belsavel.Tests
 			get { return CurrencyManager.Instance.CurrencyAmount(CurrencyManager.CurrencyType.CASH); }
 		}
 
-		static List<T> Sent<T>(GameHarness game)
-		{
-			// Until the server has the last event queued (the client clears its in-flight batch on any
-			// request's success, so its queues can be empty before the server has it).
-			uint last = Singleton<ChangeEventController>.Instance.ChangeEvents.NextChangeEventVersion - 1;
-			Singleton<ChangeEventController>.Instance.FlushChangeEvents();
-			PlayerLoop.RunUntil(() => game.Server.Data.ChangeEventVersion >= last, 10);
-			return game.Server.ChangeEvents.Select(e => e.message is LootChangeEventMessage ? ((LootChangeEventMessage)e.message).wrappedChangeEventMessage.GetMessage() : e.message).OfType<T>().ToList();
-		}
 
 		[Fact]
 		public void OvenCraftsIsSpedUpHarvestedAndCollectedByTaps()
@@ -94,9 +85,9 @@ namespace Belsavel.Tests
 				Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(Bread));
 				Assert.Equal(0, SharedBoard.Instance.GetCellById(oven.Cell.CellId).BaseCell.craftId);
 
-				Assert.Equal(BreadCraft, Sent<StartCraftChangeEventMessage>(game).Single().craftId);
-				Assert.Single(Sent<FertilizeCraftChangeEventMessage>(game));
-				Assert.Single(Sent<HarvestCraftChangeEventMessage>(game));
+				Assert.Equal(BreadCraft, game.Sent<StartCraftChangeEventMessage>().Single().craftId);
+				Assert.Single(game.Sent<FertilizeCraftChangeEventMessage>());
+				Assert.Single(game.Sent<HarvestCraftChangeEventMessage>());
 			}
 		}
 
@@ -121,10 +112,10 @@ namespace Belsavel.Tests
 				Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(Bread));
 				Assert.Single(UserGlobalCraftQueueList.Instance.LoadByCraftQueueId(1).queueCrafts);
 
-				Assert.Equal(new[] { 0, 1 }, Sent<EnqueueGlobalCraftChangeEventMessage>(game).Select(e => e.slotIndex));
-				Assert.Equal(1, Sent<UnlockGlobalCraftSlotChangeEventMessage>(game).Single().slotIndex);
-				Assert.Single(Sent<FertilizeGlobalCraftChangeEventMessage>(game));
-				Assert.Equal(Bread, Sent<StoreGlobalCraftChangeEventMessage>(game).Single().productItemId);
+				Assert.Equal(new[] { 0, 1 }, game.Sent<EnqueueGlobalCraftChangeEventMessage>().Select(e => e.slotIndex));
+				Assert.Equal(1, game.Sent<UnlockGlobalCraftSlotChangeEventMessage>().Single().slotIndex);
+				Assert.Single(game.Sent<FertilizeGlobalCraftChangeEventMessage>());
+				Assert.Equal(Bread, game.Sent<StoreGlobalCraftChangeEventMessage>().Single().productItemId);
 			}
 		}
 
@@ -144,7 +135,7 @@ namespace Belsavel.Tests
 				Assert.False(kitchen.UnlockNextSlot(1));
 				Assert.Equal(10, Favor);
 				Assert.Equal(190, Cash);
-				Assert.Empty(Sent<StoreGlobalCraftChangeEventMessage>(game));
+				Assert.Empty(game.Sent<StoreGlobalCraftChangeEventMessage>());
 			}
 		}
 
@@ -165,7 +156,7 @@ namespace Belsavel.Tests
 				Assert.Null(mill.GetComponent<CellBuildingBehaviour>());
 				Assert.True(mill.GetComponent<CraftCellBehaviour>().IsIdle());
 				Assert.Equal("item_107", mill.CellItemPrefabName(Mill));
-				Assert.Single(Sent<FertilizeBuildingChangeEventMessage>(game));
+				Assert.Single(game.Sent<FertilizeBuildingChangeEventMessage>());
 			}
 		}
 
@@ -184,8 +175,8 @@ namespace Belsavel.Tests
 				var harvest = new HarvestCraftModel(oven.Cell.CellId);
 				Assert.False(harvest.HarvestCraft());
 				Assert.Equal(HarvestCraftModel.kErrorNotReady, harvest.ErrorCode());
-				Assert.Single(Sent<StartCraftChangeEventMessage>(game));
-				Assert.Empty(Sent<HarvestCraftChangeEventMessage>(game));
+				Assert.Single(game.Sent<StartCraftChangeEventMessage>());
+				Assert.Empty(game.Sent<HarvestCraftChangeEventMessage>());
 			}
 		}
 

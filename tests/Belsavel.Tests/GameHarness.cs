@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Belsavel.Core.ChangeEvents;
 using Belsavel.Game;
 using GameServerStandIn;
 using PlayerStandIn;
@@ -76,6 +79,19 @@ namespace Belsavel.Tests
 		public void RunUntilState(string state, float maxSeconds = 60)
 		{
 			Assert.True(PlayerLoop.RunUntil(() => App.CurrentStateName == state, maxSeconds), "state " + App.CurrentStateName + ", not " + state);
+		}
+
+		/// <summary>Sends the queued change events and returns those of type T the server received.</summary>
+		public List<T> Sent<T>()
+		{
+			// Until the server has the last event queued (the client's queues can be empty while
+			// another request is still carrying the batch).
+			ChangeEventController events = UnityEngine.Object.FindObjectOfType<ChangeEventController>();
+			uint last = events.ChangeEvents.NextChangeEventVersion - 1;
+			events.FlushChangeEvents();
+			PlayerLoop.RunUntil(() => Server.Data.ChangeEventVersion >= last, 10);
+			// An event that can drop loot reaches the server wrapped with its drops.
+			return Server.ChangeEvents.Select(e => e.message is LootChangeEventMessage ? ((LootChangeEventMessage)e.message).wrappedChangeEventMessage.GetMessage() : e.message).OfType<T>().ToList();
 		}
 
 		/// <summary>Quits (the scene is destroyed, as at the end of the process) and starts again on the same server.</summary>

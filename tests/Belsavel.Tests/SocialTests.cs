@@ -71,13 +71,6 @@ namespace Belsavel.Tests
 			info.energyLastCheckpoint = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		}
 
-		static List<T> SentToServer<T>(GameHarness game)
-		{
-			Singleton<ChangeEventController>.Instance.FlushChangeEvents();
-			PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Any(e => e.message is T), 10);
-			return game.Server.ChangeEvents.Select(e => e.message).OfType<T>().ToList();
-		}
-
 		[Fact]
 		public void ConnectLinksTheAccountAndLoadsFriendsThenLogoutUnlinksIt()
 		{
@@ -161,7 +154,7 @@ namespace Belsavel.Tests
 
 				rows[0].OnAcceptAndSendButtonTapped();
 				Assert.Equal(4, Singleton<EnergyManager>.Instance.Energy());
-				CollectAndResendGiftChangeEventMessage collected = SentToServer<CollectAndResendGiftChangeEventMessage>(game).Single();
+				CollectAndResendGiftChangeEventMessage collected = game.Sent<CollectAndResendGiftChangeEventMessage>().Single();
 				Assert.Equal(new[] { "gift-2" }, collected.giftIds);
 				Assert.Equal(new[] { "1004" }, collected.profileIds);
 				Assert.Single(((NewsMessage)game.Server.Data.FacebookModels["News"]).receivedGifts);
@@ -175,7 +168,7 @@ namespace Belsavel.Tests
 				Assert.Equal(2, friends.Length);
 				Program.Tap(View(Oriented("SendLivesDialog") + "/_selectAllToggle"));
 				Program.Tap(View(Oriented("SendLivesDialog") + "/_sendButton"));
-				SendGiftChangeEventMessage sent = SentToServer<SendGiftChangeEventMessage>(game).Single();
+				SendGiftChangeEventMessage sent = game.Sent<SendGiftChangeEventMessage>().Single();
 				Assert.Equal(new[] { "1002", "1003" }, sent.toProfileIds.OrderBy(id => id));
 				Assert.Equal(AppConstants.Instance.GiftItemId(), sent.giftItemId);
 			}
@@ -202,7 +195,7 @@ namespace Belsavel.Tests
 
 				new InboxRowController { requestId = "request-1", isRequest = true }.AcceptRequest();
 				Assert.Empty(Singleton<FBGiftingModel>.Instance.RequestEntries());
-				AcceptRequestChangeEventMessage accepted = SentToServer<AcceptRequestChangeEventMessage>(game).Single();
+				AcceptRequestChangeEventMessage accepted = game.Sent<AcceptRequestChangeEventMessage>().Single();
 				Assert.Equal(new[] { "request-1" }, accepted.requestIds);
 				Assert.Equal(new[] { "1003" }, accepted.profileIds);
 				Assert.Empty(((NewsMessage)game.Server.Data.FacebookModels["News"]).receivedRequests);
@@ -222,7 +215,7 @@ namespace Belsavel.Tests
 				Assert.Equal(3, friends.Length);
 				Program.Tap(friends[1].transform.Find("_checkbox").gameObject);
 				Program.Tap(View(Oriented("RequestLivesDialog") + "/_sendButton"));
-				SendRequestChangeEventMessage asked = SentToServer<SendRequestChangeEventMessage>(game).Single();
+				SendRequestChangeEventMessage asked = game.Sent<SendRequestChangeEventMessage>().Single();
 				Assert.Equal(new[] { "1003" }, asked.toProfileIds);
 				Assert.Equal(new[] { "Ada Lind", "Chloe Marsh" }, Singleton<FacebookFriendsPlayingGame>.Instance.RequestableFriends(50).Select(friend => friend.Fullname));
 			}
