@@ -22,12 +22,17 @@ namespace PlayerStandIn
 	{
 		const string Usage =
 			"usage: Player [--script FILE]\n" +
-			"commands, one a line:\n" +
-			"  wait SECONDS                      run frames (30 a second of game time)\n" +
-			"  tree [PATH]                       print the active hierarchy under PATH\n" +
-			"  tap PATH                          click the object at PATH\n" +
-			"  send PATH Component.Method [ARG]  call a handler as a persistent UnityEvent would\n" +
-			"  key escape                        the Android back key\n" +
+			"commands, one a line (a PATH with spaces is quoted: \"A/B C\"):\n" +
+			"  wait SECONDS                        run frames (30 a second of game time)\n" +
+			"  tree [PATH]                         print the active hierarchy under PATH\n" +
+			"  tap PATH                            a finger down and up on the object at PATH\n" +
+			"  send PATH Component.Method [ARG...] call a handler as a persistent UnityEvent would\n" +
+			"  hold PATH                           a finger held on the object, then lifted\n" +
+			"  drag PATH PATH|X,Y,Z                a finger moved from the object to another (or a world point)\n" +
+			"  pinch SCALE                         two fingers moved apart (SCALE > 1) or together\n" +
+			"  pos PATH                            the object's world position\n" +
+			"  pause | resume                      the app goes to or comes back from the background\n" +
+			"  key escape                          the Android back key\n" +
 			"  quit";
 
 		public static int Main(string[] args)
@@ -81,6 +86,7 @@ namespace PlayerStandIn
 			Resources.Register(AppGameController.BOARD_CONTROLLER_TAG, new RuntimeAnimatorController(AppGameController.BOARD_CONTROLLER_TAG, DeclareBoardStates));
 			Resources.Register("CraftStateMachine", new RuntimeAnimatorController("CraftStateMachine", DeclareCraftStates));
 			Resources.Register("CitizenStateMachine", new RuntimeAnimatorController("CitizenStateMachine", DeclareNPCStates));
+			RegisterPuzzleScenery();
 
 			GameServer server = null;
 			string apiUrl = AppConfig.Instance.ApiConnectUrl;
@@ -118,9 +124,12 @@ namespace PlayerStandIn
 		/// </summary>
 		public static ApplicationController CreateFirstScene()
 		{
-			// The scene's camera, through which touches on the screen reach the world (the board).
+			// The scene's camera, through which touches on the screen reach the world (the board):
+			// above the board's near edge, looking down at it.
 			GameObject camera = new GameObject("Main Camera");
 			camera.tag = "MainCamera";
+			camera.transform.position = new Vector3(0, 20, -20);
+			camera.transform.rotation = Quaternion.Euler(45, 0, 0);
 			camera.AddComponent<Camera>();
 			// Its rig over the board: the raycaster whose mask the board's edit modes swap, and the
 			// state machine that the ground's touches pan and zoom, starting in free locomotion.
@@ -130,6 +139,7 @@ namespace PlayerStandIn
 			camera.AddComponent<Belsavel.CameraTools.CameraStateCenter>();
 			camera.AddComponent<Belsavel.CameraTools.CameraStateAnimateTo>();
 			GameObject ground = new GameObject("Ground");
+			ground.layer = LayerMask.NameToLayer("Ground");
 			ground.AddComponent<BoxCollider>().size = new Vector3(1000f, 0f, 1000f);
 			ground.AddComponent<Belsavel.CameraTools.CameraInputHandler>()._cameraController = cameraController;
 			// The screen's touches, as events for the ground and the views.
@@ -220,6 +230,25 @@ namespace PlayerStandIn
 		}
 
 		/// <summary>
+		/// The puzzle level's scenery prefab (ApplicationController's gamePrefabName): its
+		/// background, and the level's camera, which looks at the puzzle board face on and is the
+		/// main camera while the level's scenery is active.
+		/// </summary>
+		static void RegisterPuzzleScenery()
+		{
+			GameObject scenery = new GameObject("PuzzleGame");
+			GameObject background = new GameObject("Background");
+			background.transform.SetParent(scenery.transform, false);
+			scenery.AddComponent<AppBackgroundController>().backgroundRenderer = background.AddComponent<MeshRenderer>();
+			GameObject camera = new GameObject("Puzzle Camera");
+			camera.tag = "MainCamera";
+			camera.transform.SetParent(scenery.transform, false);
+			camera.transform.localPosition = new Vector3(0, 0, -10);
+			camera.AddComponent<Camera>();
+			Resources.Register("PuzzleGame", scenery);
+		}
+
+		/// <summary>
 		/// The puzzle board's animator controller (not in the project either): its states, which
 		/// the board's controller and the states themselves move between by name.
 		/// </summary>
@@ -279,25 +308,51 @@ namespace PlayerStandIn
 		/// </summary>
 		public static bool Run(string line)
 		{
-			string[] words = line.Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries);
+			line = line.Trim();
+			int space = line.IndexOf(' ');
+			string command = space < 0 ? line : line.Substring(0, space);
+			string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+			List<string> words = Words(rest);
 			try {
-				switch (words[0]) {
+				switch (command) {
 					case "wait":
-						PlayerLoop.RunSeconds(float.Parse(words[1], CultureInfo.InvariantCulture));
+						PlayerLoop.RunSeconds(float.Parse(words[0], CultureInfo.InvariantCulture));
 						break;
 					case "tree":
-						Console.Write(Tree(words.Length > 1 ? line.Substring(line.IndexOf(' ') + 1).Trim() : null));
+						Console.Write(Tree(rest.Length > 0 ? OnePath(rest, words) : null));
 						break;
 					case "tap":
-						Tap(Find(line.Substring(line.IndexOf(' ') + 1).Trim()));
-						PlayerLoop.RunFrame();
+						Tap(Find(OnePath(rest, words)));
+						break;
+					case "hold":
+						Hold(Find(OnePath(rest, words)));
+						break;
+					case "drag":
+						Vector3 point;
+						if (TryParsePoint(words[1], out point)) {
+							Drag(Find(words[0]), point);
+						}
+						else {
+							Drag(Find(words[0]), Find(words[1]));
+						}
+						break;
+					case "pinch":
+						Pinch(float.Parse(words[0], CultureInfo.InvariantCulture));
+						break;
+					case "pos":
+						Console.WriteLine(Find(OnePath(rest, words)).transform.position.ToString());
 						break;
 					case "send":
-						Send(Find(words[1]), words[2], words.Length > 3 ? words[3] : null);
+						Send(Find(words[0]), words[1], words.Skip(2).ToArray());
+						PlayerLoop.RunFrame();
+						break;
+					case "pause":
+					case "resume":
+						PlayerLoop.Pause(command == "pause");
 						PlayerLoop.RunFrame();
 						break;
 					case "key":
-						if (words.Length < 2 || words[1] != "escape") {
+						if (words.Count < 1 || words[0] != "escape") {
 							throw new ArgumentException("only \"key escape\" is known");
 						}
 						PlayerLoop.PressKey(KeyCode.Escape);
@@ -313,6 +368,41 @@ namespace PlayerStandIn
 				Console.WriteLine("! " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e));
 			}
 			return true;
+		}
+
+		/// <summary>The words of a command line: split on spaces, a quoted one ("A B") kept whole.</summary>
+		static List<string> Words(string text)
+		{
+			var words = new List<string>();
+			int i = 0;
+			while (i < text.Length) {
+				if (char.IsWhiteSpace(text[i])) {
+					i++;
+				}
+				else if (text[i] == '"') {
+					int end = text.IndexOf('"', i + 1);
+					if (end < 0) {
+						throw new ArgumentException("no closing quote in " + text);
+					}
+					words.Add(text.Substring(i + 1, end - i - 1));
+					i = end + 1;
+				}
+				else {
+					int end = i;
+					while (end < text.Length && !char.IsWhiteSpace(text[end])) {
+						end++;
+					}
+					words.Add(text.Substring(i, end - i));
+					i = end;
+				}
+			}
+			return words;
+		}
+
+		/// <summary>A command's one PATH: quoted, or else the rest of the line.</summary>
+		static string OnePath(string rest, List<string> words)
+		{
+			return rest.StartsWith("\"", StringComparison.Ordinal) ? words[0] : rest;
 		}
 
 		static GameObject Find(string path)
@@ -384,26 +474,180 @@ namespace PlayerStandIn
 			return null;
 		}
 
+		#region Fingers
+
+		/// <summary>Frames over which a finger moves from one point to the next.</summary>
+		const int kMoveFrames = 10;
+
+		/// <summary>Seconds a held finger stays down: of game time and of real time, as on a device.</summary>
+		const float kHoldSeconds = 1f;
+
 		/// <summary>
-		/// A finger down and up on the object: its pointer handlers (buttons, toggles, views), then
-		/// the mouse messages a tapped world object gets.
+		/// A finger down and up on the object: the screen's touch at its point, its pointer handlers
+		/// (buttons, toggles, views), then the mouse messages a tapped world object gets.
 		/// </summary>
 		public static void Tap(GameObject go)
 		{
-			var eventData = new PointerEventData(EventSystem.current);
-			foreach (IPointerDownHandler handler in Handlers<IPointerDownHandler>(go)) {
-				handler.OnPointerDown(eventData);
-			}
-			foreach (IPointerUpHandler handler in Handlers<IPointerUpHandler>(go)) {
-				handler.OnPointerUp(eventData);
-			}
-			foreach (IPointerClickHandler handler in Handlers<IPointerClickHandler>(go)) {
-				handler.OnPointerClick(eventData);
-			}
-			go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
-			go.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
-			go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+			Press(go, ScreenPoint(go), null, 0f);
 		}
+
+		/// <summary>A finger put on the object and held there (long enough for a long press), then lifted.</summary>
+		public static void Hold(GameObject go)
+		{
+			Press(go, ScreenPoint(go), null, kHoldSeconds);
+		}
+
+		/// <summary>
+		/// A finger put on the object, moved over frames to the screen point of another object,
+		/// and lifted there: the touches, and the pointer's down, drag and up on the object pressed.
+		/// </summary>
+		public static void Drag(GameObject go, GameObject to)
+		{
+			Press(go, ScreenPoint(go), ScreenPoint(to), 0f);
+		}
+
+		/// <summary>The same, to the screen point of a world point.</summary>
+		public static void Drag(GameObject go, Vector3 to)
+		{
+			Press(go, ScreenPoint(go), MainCamera.WorldToScreenPoint(to), 0f);
+		}
+
+		/// <summary>X,Y,Z: a world point.</summary>
+		static bool TryParsePoint(string text, out Vector3 point)
+		{
+			string[] xyz = text.Split(',');
+			point = Vector3.zero;
+			return xyz.Length == 3 && float.TryParse(xyz[0], NumberStyles.Float, CultureInfo.InvariantCulture, out point.x)
+				&& float.TryParse(xyz[1], NumberStyles.Float, CultureInfo.InvariantCulture, out point.y)
+				&& float.TryParse(xyz[2], NumberStyles.Float, CultureInfo.InvariantCulture, out point.z);
+		}
+
+		/// <summary>
+		/// Two fingers at the screen's centre, moved apart (scale above 1) or together until their
+		/// distance is scale times what it was.
+		/// </summary>
+		public static void Pinch(float scale)
+		{
+			Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
+			Vector2 half = new Vector2(Screen.height / 8f, 0f);
+			Fingers(new[] { centre - half, centre + half }, new[] { centre - half * scale, centre + half * scale }, 0f, null);
+		}
+
+		static Camera MainCamera
+		{
+			get {
+				Camera camera = Camera.main;
+				if (camera == null) {
+					throw new InvalidOperationException("no main camera");
+				}
+				return camera;
+			}
+		}
+
+		/// <summary>Where the object is on the screen: a view's own point on the overlay canvas, a world object's through the main camera.</summary>
+		static Vector2 ScreenPoint(GameObject go)
+		{
+			if (go.GetComponentInParent<Canvas>() != null) {
+				return go.transform.position;
+			}
+			return MainCamera.WorldToScreenPoint(go.transform.position);
+		}
+
+		/// <summary>
+		/// One finger down on the object at start, moved to end (if any), held there for
+		/// holdSeconds and lifted, as an input module sends it: pointer down (and OnMouseDown) to
+		/// the object pressed, a drag once the finger has moved, then pointer up, and a click
+		/// (OnMouseUpAsButton) for a finger that did not move.
+		/// </summary>
+		static void Press(GameObject go, Vector2 start, Vector2? end, float holdSeconds)
+		{
+			var eventData = new PointerEventData(EventSystem.current) { position = start, pressPosition = start, pointerPress = go };
+			bool dragged = false;
+			Fingers(new[] { start }, end == null ? null : new[] { end.Value }, holdSeconds, (phase, position) => {
+				eventData.delta = position - eventData.position;
+				eventData.position = position;
+				switch (phase) {
+					case TouchPhase.Began:
+						foreach (IPointerDownHandler handler in Handlers<IPointerDownHandler>(go)) {
+							handler.OnPointerDown(eventData);
+						}
+						go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+						break;
+					case TouchPhase.Moved:
+						if (!dragged) {
+							dragged = true;
+							foreach (IBeginDragHandler handler in Handlers<IBeginDragHandler>(go)) {
+								handler.OnBeginDrag(eventData);
+							}
+						}
+						foreach (IDragHandler handler in Handlers<IDragHandler>(go)) {
+							handler.OnDrag(eventData);
+						}
+						break;
+					case TouchPhase.Ended:
+						foreach (IPointerUpHandler handler in Handlers<IPointerUpHandler>(go)) {
+							handler.OnPointerUp(eventData);
+						}
+						if (dragged) {
+							foreach (IEndDragHandler handler in Handlers<IEndDragHandler>(go)) {
+								handler.OnEndDrag(eventData);
+							}
+						}
+						else {
+							foreach (IPointerClickHandler handler in Handlers<IPointerClickHandler>(go)) {
+								handler.OnPointerClick(eventData);
+							}
+							go.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+						}
+						go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+						break;
+				}
+			});
+		}
+
+		/// <summary>
+		/// Fingers on the screen, a frame each step: down at from, moved over frames to to (if
+		/// any), held still for holdSeconds, lifted, and gone. The pointer hears each step of the
+		/// first finger before its frame runs.
+		/// </summary>
+		static void Fingers(Vector2[] from, Vector2[] to, float holdSeconds, Action<TouchPhase, Vector2> pointer)
+		{
+			Vector2[] at = (Vector2[])from.Clone();
+			Step(TouchPhase.Began, at, at, pointer);
+			if (to != null) {
+				for (int frame = 1; frame <= kMoveFrames; frame++) {
+					Vector2[] next = new Vector2[at.Length];
+					for (int i = 0; i < at.Length; i++) {
+						next[i] = Vector2.Lerp(from[i], to[i], (float)frame / kMoveFrames);
+					}
+					Step(TouchPhase.Moved, at, next, pointer);
+					at = next;
+				}
+			}
+			var held = System.Diagnostics.Stopwatch.StartNew();
+			float until = Time.time + holdSeconds;
+			while (Time.time < until || held.Elapsed.TotalSeconds < holdSeconds) {
+				Step(TouchPhase.Stationary, at, at, null);
+			}
+			Step(TouchPhase.Ended, at, at, pointer);
+			PlayerLoop.SetTouches();
+			PlayerLoop.RunFrame();
+		}
+
+		static void Step(TouchPhase phase, Vector2[] from, Vector2[] to, Action<TouchPhase, Vector2> pointer)
+		{
+			var touches = new Touch[to.Length];
+			for (int i = 0; i < to.Length; i++) {
+				touches[i] = new Touch { fingerId = i, position = to[i], deltaPosition = to[i] - from[i], phase = phase, tapCount = 1 };
+			}
+			PlayerLoop.SetTouches(touches);
+			if (pointer != null) {
+				pointer(phase, to[0]);
+			}
+			PlayerLoop.RunFrame();
+		}
+
+		#endregion
 
 		static IEnumerable<T> Handlers<T>(GameObject go)
 		{
@@ -417,9 +661,9 @@ namespace PlayerStandIn
 
 		/// <summary>
 		/// Calls Method on the object's component named Component (its class name) with the
-		/// argument, if any, converted to the method's parameter type.
+		/// arguments, each converted to its parameter's type.
 		/// </summary>
-		public static void Send(GameObject go, string componentMethod, string argument)
+		public static void Send(GameObject go, string componentMethod, params string[] arguments)
 		{
 			int dot = componentMethod.LastIndexOf('.');
 			if (dot <= 0) {
@@ -433,24 +677,24 @@ namespace PlayerStandIn
 				throw new ArgumentException(go.name + " has no component " + componentName);
 			}
 
-			int parameterCount = argument == null ? 0 : 1;
 			MethodInfo method = null;
 			for (Type t = component.GetType(); t != null && method == null; t = t.BaseType) {
 				method = t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
-					.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == parameterCount);
+					.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == arguments.Length);
 			}
 			if (method == null) {
-				throw new ArgumentException(component.GetType().Name + " has no method " + methodName + " with " + parameterCount + " argument(s)");
+				throw new ArgumentException(component.GetType().Name + " has no method " + methodName + " with " + arguments.Length + " argument(s)");
 			}
 
-			object[] arguments = new object[parameterCount];
-			if (parameterCount == 1) {
-				Type parameterType = method.GetParameters()[0].ParameterType;
-				arguments[0] = parameterType.IsEnum
-					? Enum.Parse(parameterType, argument)
-					: parameterType == typeof(object) ? argument : Convert.ChangeType(argument, parameterType, CultureInfo.InvariantCulture);
+			ParameterInfo[] parameters = method.GetParameters();
+			object[] values = new object[arguments.Length];
+			for (int i = 0; i < arguments.Length; i++) {
+				Type parameterType = parameters[i].ParameterType;
+				values[i] = parameterType.IsEnum
+					? Enum.Parse(parameterType, arguments[i])
+					: parameterType == typeof(object) ? arguments[i] : Convert.ChangeType(arguments[i], parameterType, CultureInfo.InvariantCulture);
 			}
-			method.Invoke(component, arguments);
+			method.Invoke(component, values);
 		}
 	}
 }

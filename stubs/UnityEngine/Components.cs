@@ -17,12 +17,16 @@ namespace UnityEngine
 		[SerializeField] int m_CullingMask = -1;
 		[SerializeField] RenderTexture m_TargetTexture;
 
-		/// <summary>The first enabled camera tagged "MainCamera" in the scene.</summary>
+		internal int m_EnabledOrder;
+
+		/// <summary>Of the enabled cameras tagged "MainCamera", the one enabled last: a camera that a level's scenery
+		/// brings in is the main one while it is active, and the scene's again once it is gone.</summary>
 		public static Camera main
 		{
 			get {
-				foreach (Camera c in allCameras) if (c.CompareTag("MainCamera")) return c;
-				return null;
+				Camera main = null;
+				foreach (Camera c in allCameras) if (c.CompareTag("MainCamera") && (main == null || c.m_EnabledOrder > main.m_EnabledOrder)) main = c;
+				return main;
 			}
 		}
 
@@ -145,12 +149,18 @@ namespace UnityEngine
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
-		/// <summary>No physics: nothing is hit.</summary>
+		/// <summary>The ray's first hit on this collider within maxDistance (no simulation: the shape where its transform puts it).</summary>
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
+			float distance;
 			hitInfo = new RaycastHit();
-			return false;
+			if (!m_Enabled || !Intersect(ray, out distance) || distance > maxDistance) return false;
+			hitInfo = new RaycastHit { point = ray.GetPoint(distance), collider = this, distance = distance };
+			return true;
 		}
+
+		/// <summary>The distance along the ray to its first point inside the shape; a shape of no volume is hit by nothing.</summary>
+		internal virtual bool Intersect(Ray ray, out float distance) { distance = 0f; return false; }
 	}
 
 	public class BoxCollider : Collider
@@ -159,6 +169,32 @@ namespace UnityEngine
 		[SerializeField] Vector3 m_Size = Vector3.one;
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public Vector3 size { get { return m_Size; } set { m_Size = value; } }
+
+		/// <summary>The slab test in the box's own space (its transform's position, rotation and scale).</summary>
+		internal override bool Intersect(Ray ray, out float distance)
+		{
+			distance = 0f;
+			Transform t = transform;
+			Vector3 scale = t.lossyScale;
+			Quaternion inverse = Quaternion.Inverse(t.rotation);
+			Vector3 origin = inverse * (ray.origin - t.position);
+			Vector3 direction = inverse * ray.direction;
+			float near = float.NegativeInfinity, far = float.PositiveInfinity;
+			for (int axis = 0; axis < 3; axis++) {
+				float half = Mathf.Abs(m_Size[axis] * scale[axis]) / 2f, centre = m_Center[axis] * scale[axis];
+				float o = origin[axis] - centre, d = direction[axis];
+				if (Mathf.Abs(d) < 1e-7f) {
+					if (o < -half || o > half) return false;
+					continue;
+				}
+				float t1 = (-half - o) / d, t2 = (half - o) / d;
+				near = Mathf.Max(near, Mathf.Min(t1, t2));
+				far = Mathf.Min(far, Mathf.Max(t1, t2));
+			}
+			if (near > far || far < 0f) return false;
+			distance = Mathf.Max(near, 0f);
+			return true;
+		}
 	}
 
 	public class Collider2D : Behaviour { }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's API (UnityEngine.EventSystems: UIBehaviour, EventSystem, PointerEventData,
 // RaycastResult, PhysicsRaycaster and the pointer handler interfaces), written from the game's callers. No input
-// module runs: the host calls the handlers; raycasts find nothing.
+// module runs: the host calls the handlers; raycasts hit colliders through the cameras' PhysicsRaycasters.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -24,7 +24,20 @@ namespace UnityEngine.EventSystems
 			set { s_Current = value; }
 		}
 
-		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) { raycastResults.Clear(); }
+		/// <summary>What lies under the pointer: through each active PhysicsRaycaster's camera, the colliders on its event mask, nearest first (views are not hit).</summary>
+		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
+		{
+			raycastResults.Clear();
+			foreach (PhysicsRaycaster raycaster in Object.FindObjectsOfType<PhysicsRaycaster>()) {
+				Camera camera = raycaster.GetComponent<Camera>();
+				if (camera == null || !raycaster.isActiveAndEnabled) continue;
+				Ray ray = camera.ScreenPointToRay(eventData.position);
+				foreach (RaycastHit hit in Physics.RaycastAll(ray, float.PositiveInfinity, raycaster.eventMask & camera.cullingMask)) {
+					raycastResults.Add(new RaycastResult { gameObject = hit.collider.gameObject, distance = hit.distance });
+				}
+			}
+			raycastResults.Sort((a, b) => a.distance.CompareTo(b.distance));
+		}
 	}
 
 	public abstract class AbstractEventData

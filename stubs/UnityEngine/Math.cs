@@ -57,6 +57,8 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public Vector3(float x, float y) { this.x = x; this.y = y; this.z = 0f; }
 
+		public float this[int index] { get { return index == 0 ? x : index == 1 ? y : index == 2 ? z : throw new IndexOutOfRangeException("Invalid Vector3 index!"); } }
+
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
@@ -332,8 +334,10 @@ namespace UnityEngine
 	{
 		internal Vector3 m_Point;
 		internal Collider m_Collider;
+		float m_Distance;
 
 		public Vector3 point { get { return m_Point; } set { m_Point = value; } }
+		public float distance { get { return m_Distance; } set { m_Distance = value; } }
 		public Collider collider { get { return m_Collider; } set { m_Collider = value; } }
 		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
 	}

@@ -150,7 +150,8 @@ namespace UnityEngine
 				}
 				object y = top.Current;
 				m_YieldFrame = Time.frameCount;
-				if (y is IEnumerator && !(y is Coroutine)) { m_Stack.Push((IEnumerator)y); continue; }
+				// A nested routine runs inside this one; one that is already running here (it yields itself) waits a frame.
+				if (y is IEnumerator && !(y is Coroutine) && !m_Stack.Contains((IEnumerator)y)) { m_Stack.Push((IEnumerator)y); continue; }
 				if (y is WaitForSeconds) { m_Wait = Wait.Seconds; m_ResumeTime = Time.time + ((WaitForSeconds)y).m_Seconds; }
 				else if (y is WaitForEndOfFrame) m_Wait = Wait.EndOfFrame;
 				else if (y is Coroutine) { m_Wait = Wait.Coroutine; m_WaitCoroutine = (Coroutine)y; }

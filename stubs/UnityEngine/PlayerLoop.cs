@@ -94,11 +94,13 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A fresh "process": every object destroyed (OnDisable/OnDestroy), the scene and caches cleared, time back to 0.
-		/// Host-registered assets (Resources.Register) stay.</summary>
+		/// <summary>A fresh "process": every object destroyed (OnDisable/OnDestroy), the last made first, the scene and caches
+		/// cleared, time back to 0. Host-registered assets (Resources.Register) stay.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in s_GameObjects.ToArray()) {
+			GameObject[] all = s_GameObjects.ToArray();
+			Array.Reverse(all);
+			foreach (GameObject go in all) {
 				if (!go.m_Destroyed && go.transform.m_Parent == null && !(go.m_IsTemplate && Resources.IsRegistered(go))) go.DestroyNow();
 			}
 			s_GameObjects.RemoveAll(go => go.m_Destroyed);
@@ -112,6 +114,8 @@ namespace UnityEngine
 			Input.Reset();
 			QuitRequested = false;
 		}
+
+		static int s_CamerasEnabled;
 
 		static bool Runs(MonoBehaviour b) { return b.m_Started && b.m_Live && !b.m_Destroyed; }
 
@@ -172,6 +176,7 @@ namespace UnityEngine
 			bool live = active && b.m_Enabled;
 			if (live && !b.m_Live) {
 				b.m_Live = true;
+				if (b is Camera) ((Camera)b).m_EnabledOrder = ++s_CamerasEnabled;
 				Send(b, "OnEnable");
 				MonoBehaviour mb = b as MonoBehaviour;
 				if (mb != null && !mb.m_Started && !s_PendingStart.Contains(mb)) s_PendingStart.Add(mb);

@@ -71,30 +71,16 @@ namespace Belsavel.Tests
 			RunUntilIdle();
 		}
 
-		static Vector2 ScreenPosition(TileSlot slot)
-		{
-			Vector3 screen = Camera.main.WorldToScreenPoint(slot.transform.position);
-			return new Vector2(screen.x, screen.y);
-		}
-
-		/// <summary>A finger put on one tile and moved onto the other.</summary>
+		/// <summary>A finger put on one tile and moved onto the other, as the Player's drag does.</summary>
 		static void Drag(TileSlot from, TileSlot to)
 		{
-			PlayerLoop.SetTouches(new Touch { position = ScreenPosition(from), phase = TouchPhase.Began });
-			PlayerLoop.RunFrame();
-			PlayerLoop.SetTouches(new Touch { position = ScreenPosition(to), phase = TouchPhase.Moved });
-			PlayerLoop.RunFrame();
-			PlayerLoop.SetTouches(new Touch { position = ScreenPosition(to), phase = TouchPhase.Ended });
-			PlayerLoop.RunFrame();
-			PlayerLoop.SetTouches();
+			PlayerStandIn.Program.Drag(from.gameObject, to.gameObject);
 		}
 
-		/// <summary>A tap: the finger lifts on the tile.</summary>
+		/// <summary>A tap on the tile.</summary>
 		static void Tap(TileSlot slot)
 		{
-			PlayerLoop.SetTouches(new Touch { position = ScreenPosition(slot), phase = TouchPhase.Ended });
-			PlayerLoop.RunFrame();
-			PlayerLoop.SetTouches();
+			PlayerStandIn.Program.Tap(slot.gameObject);
 		}
 
 		static void MakeMatchingSwap()

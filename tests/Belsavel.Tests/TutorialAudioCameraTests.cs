@@ -229,30 +229,22 @@ namespace Belsavel.Tests
 
 		#region J13 Camera and touch
 
-		static Touch Finger(int id, float x, float y, TouchPhase phase, float dx = 0, float dy = 0)
-		{
-			return new Touch { fingerId = id, position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy), phase = phase };
-		}
-
-		/// <summary>The main camera over the board, looking down at it, as the board's view has it.</summary>
+		/// <summary>The main camera over the board, as the Player's scene has it.</summary>
 		static CameraController BoardCamera()
 		{
-			Camera camera = Camera.main;
-			camera.transform.position = new Vector3(0, 20, -20);
-			camera.transform.rotation = Quaternion.Euler(45, 0, 0);
-			return camera.GetComponent<CameraController>();
+			return GameObject.Find("Main Camera").GetComponent<CameraController>();
 		}
 
-		static void Drag(float fromX, float toX)
+		[Fact]
+		public void OneFingerDragOnTheGroundPansTheCameraTheOtherWay()
 		{
-			PlayerLoop.SetTouches(Finger(0, fromX, 540, TouchPhase.Began));
-			PlayerLoop.RunFrame();
-			PlayerLoop.SetTouches(Finger(0, toX, 540, TouchPhase.Moved, toX - fromX));
-			PlayerLoop.RunFrame();
-			PlayerLoop.SetTouches(Finger(0, toX, 540, TouchPhase.Ended));
-			PlayerLoop.RunFrame();
-			PlayerLoop.SetTouches();
-			PlayerLoop.RunFrame();
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				Vector3 before = BoardCamera().transform.position;
+				Program.Run("drag Ground 3,0,2");
+				Vector3 moved = BoardCamera().transform.position - before;
+				Assert.True(Vector3.Distance(new Vector3(-3, 0, -2), moved) < 0.01f, moved.ToString());
+			}
 		}
 
 		[Fact]
@@ -266,23 +258,16 @@ namespace Belsavel.Tests
 				CameraController.OnCamerMoveStarted += start;
 				CameraController.OnCamerMoveEnded += end;
 				try {
-					PlayerLoop.SetTouches(Finger(0, 800, 540, TouchPhase.Began), Finger(1, 1120, 540, TouchPhase.Began));
-					PlayerLoop.RunFrame();
-					PlayerLoop.SetTouches(Finger(0, 850, 540, TouchPhase.Moved, 50), Finger(1, 1070, 540, TouchPhase.Moved, -50));
-					PlayerLoop.RunFrame();
-					PlayerLoop.SetTouches(Finger(0, 850, 540, TouchPhase.Ended), Finger(1, 1070, 540, TouchPhase.Ended));
-					PlayerLoop.RunFrame();
-					PlayerLoop.SetTouches();
-					PlayerLoop.RunFrame();
+					Program.Run("pinch 0.5");
 				}
 				finally {
 					CameraController.OnCamerMoveStarted -= start;
 					CameraController.OnCamerMoveEnded -= end;
 				}
-				// Fingers 100 px closer on a 1920x1080 screen: back along the view by 100 / 1.1 * 0.05.
+				// Fingers 135 px closer (half of 270) on a 1920x1080 screen: back along the view by 135 / 1.1 * 0.05.
 				Vector3 position = controller.transform.position;
-				Assert.InRange(position.y, 23.1f, 23.3f);
-				Assert.InRange(position.z, -23.3f, -23.1f);
+				Assert.InRange(position.y, 24.3f, 24.4f);
+				Assert.InRange(position.z, -24.4f, -24.3f);
 				Assert.Equal(1, started);
 				Assert.Equal(1, ended);
 			}
@@ -301,7 +286,7 @@ namespace Belsavel.Tests
 				PlayerLoop.RunSeconds(3);
 				Assert.True(Vector3.Distance(new Vector3(10, 20, -10), controller.transform.position) < 0.05f, controller.transform.position.ToString());
 
-				Drag(900, 1000);
+				Program.Run("drag Ground 1,0,0");
 				Assert.IsType<CameraStatePlaneLocomotion>(controller.GetCurrentState());
 			}
 		}
@@ -313,10 +298,8 @@ namespace Belsavel.Tests
 				game.RunUntilState("Map");
 				CameraController controller = BoardCamera();
 				TouchInput.Instance.touchValidators.Add(new GameObject("validator").AddComponent<RejectAll>());
-				PlayerLoop.SetTouches(Finger(0, 800, 540, TouchPhase.Began), Finger(1, 1120, 540, TouchPhase.Began));
-				PlayerLoop.RunFrame();
-				PlayerLoop.SetTouches(Finger(0, 850, 540, TouchPhase.Moved, 50), Finger(1, 1070, 540, TouchPhase.Moved, -50));
-				PlayerLoop.RunFrame();
+				Program.Run("pinch 0.5");
+				Program.Run("drag Ground 3,0,2");
 				Assert.Equal(new Vector3(0, 20, -20), controller.transform.position);
 			}
 		}
@@ -344,9 +327,7 @@ namespace Belsavel.Tests
 
 				new GameActionHighlightTransform(well.transform).Execute();
 				Assert.True(PlayerLoop.RunUntil(() => View("BouncingArrowView") != null, 5), "no arrow");
-				PlayerLoop.SetTouches(Finger(0, 100, 100, TouchPhase.Began));
-				PlayerLoop.RunSeconds(0.5f);
-				PlayerLoop.SetTouches();
+				Program.Tap(GameObject.Find("Ground"));
 				Assert.Null(well.GetComponent<Belsavel.CellBoard.BouncingArrowBehaviour>());
 				Assert.True(PlayerLoop.RunUntil(() => View("BouncingArrowView") == null, 5), "the arrow stays");
 			}

@@ -8,6 +8,10 @@ namespace Belsavel.Game
 	public class PageNodeView : MonoBehaviour
 	{
 		public int pageId;
+		/// <summary>
+		/// The map's controller, set by the map when it loads the node (a prefab cannot hold it).
+		/// </summary>
+		[System.NonSerialized]
 		public WorldMapRegionsController controller;
 
 		/// <summary>
