@@ -416,7 +416,7 @@ namespace PlayerStandIn
 
 		/// <summary>
 		/// The active hierarchy under path (every root without one): names, components, texts and
-		/// toggles.
+		/// toggles, and where each world object stands.
 		/// </summary>
 		public static string Tree(string path)
 		{
@@ -450,6 +450,10 @@ namespace PlayerStandIn
 			}
 			if (components.Count > 0) {
 				text.Append(" [").Append(string.Join(", ", components)).Append(']');
+			}
+			// Where a world object stands (a view's place is its layout).
+			if (go.GetComponentInParent<Canvas>() == null) {
+				text.Append(" at ").Append(transform.position.ToString());
 			}
 			text.AppendLine();
 			for (int i = 0; i < transform.childCount; i++) {
