@@ -15,6 +15,7 @@ using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.Protobuf;
 using Belsavel.Social.ChangeEvents;
+using Belsavel.Tutorials;
 
 namespace GameServerStandIn
 {
@@ -34,7 +35,8 @@ namespace GameServerStandIn
 	///   play (FacebookFriendsPlayingGame), getLeaderboardProtobuf the "Leaderboard" and getNews2
 	///   the "News", each empty while no account is linked. The social change events update them:
 	///   accepted requests and collected gifts leave the news, friends sent a gift or a request are
-	///   marked so;
+	///   marked so; the tutorial change events save the step reached, a completion or a skip in the
+	///   "TutorialProgress", which the next login sends back;
 	/// - setDeviceToken keeps the device's push token;
 	/// - processProtobufAndroidMarketTransactions credits a good Google Play receipt (see
 	///   GooglePlayReceipts) and answers the "UserInfo", else a logical error;
@@ -402,6 +404,7 @@ namespace GameServerStandIn
 				// Applied, then recorded, then acknowledged: whoever sees the version or the event
 				// sees what it did.
 				ApplyToFacebookModels(changeEvent);
+				ApplyToTutorialProgress(changeEvent);
 				ChangeEvents.Add(new ReceivedChangeEvent { version = version, messageType = wrapped.messageType, message = changeEvent });
 				Data.ChangeEventVersion = version;
 				Log(method + ": change event v" + version + " " + wrapped.messageType);
@@ -436,6 +439,25 @@ namespace GameServerStandIn
 			if (sentRequest != null) {
 				MarkFriends(sentRequest.toProfileIds, friend => friend.cantSendRequest = true);
 			}
+		}
+
+		private void ApplyToTutorialProgress(IChangeEvent changeEvent)
+		{
+			ProtobufMessage model;
+			var progress = Data.Models.TryGetValue("TutorialProgress", out model) ? model as UserTutorialProgressDictionaryMessage : null;
+			var updated = changeEvent as TutorialProgressUpdatedChangeEventMessage;
+			var completed = changeEvent as TutorialCompletedChangeEventMessage;
+			var skipped = changeEvent as TutorialSkippedChangeEventMessage;
+			int tutorialId = updated != null ? updated.tutorialId : completed != null ? completed.tutorialId : skipped != null ? skipped.tutorialId : 0;
+			if (progress == null || tutorialId == 0) {
+				return;
+			}
+			UserTutorialProgressMessage saved;
+			if (!progress.data.TryGetValue(tutorialId, out saved)) {
+				saved = progress.data[tutorialId] = new UserTutorialProgressMessage { tutorialId = tutorialId };
+			}
+			saved.stepId = updated != null ? updated.stepId : saved.stepId;
+			saved.State = updated != null ? TutorialProgressState.Started : completed != null ? TutorialProgressState.Completed : TutorialProgressState.Skipped;
 		}
 
 		private void MarkFriends(List<string> profileIds, Action<FacebookFriendPlayingGameMessage> mark)

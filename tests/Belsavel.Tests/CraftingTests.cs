@@ -57,21 +57,47 @@ namespace Belsavel.Tests
 		}
 
 
-		[Fact]
-		public void OvenCraftsIsSpedUpHarvestedAndCollectedByTaps()
+		/// <summary>
+		/// Starts the game with the server's flower pot cell (id 2) as an Oven, the crafting
+		/// building the player owns; its craft behaviour once the board has it.
+		/// </summary>
+		static CraftCellBehaviour StartWithOven(GameHarness game, int favor = 25)
 		{
-			using (var game = Start()) {
-				CraftCellBehaviour oven = Place(Oven).GetComponent<CraftCellBehaviour>();
+			var board = (BoardMessage)game.Server.Data.Models["Board"];
+			board.cells.OfType<CellMessage>().Single(cell => cell.cellId == 2).itemId = Oven;
+			((Belsavel.Game.AppUserInfoMessage)game.Server.Data.Models["UserInfo"]).userInfo.favorAmount = favor;
+			game.RunUntilState("Map");
+			Assert.True(PlayerLoop.RunUntil(() => Cell.GetCellWithCellId(2) != null && Cell.GetCellWithCellId(2).GetComponent<CraftCellBehaviour>() != null, 10), "no oven");
+			return Cell.GetCellWithCellId(2).GetComponent<CraftCellBehaviour>();
+		}
+
+		/// <summary>The craft menu's buttons on the oven's cell, as the Player's send presses them.</summary>
+		static void Press(CraftCellBehaviour oven, string method, params string[] arguments)
+		{
+			PlayerStandIn.Program.Send(oven.gameObject, "CraftCellBehaviour." + method, arguments);
+			PlayerLoop.RunFrame();
+		}
+
+		/// <summary>The kitchen queue's buttons on its queue list, as the Player's send presses them.</summary>
+		static void PressKitchen(string method, params string[] arguments)
+		{
+			PlayerStandIn.Program.Send(Singleton<GlobalCraftQueueList>.Instance.gameObject, "GlobalCraftQueueList." + method, arguments);
+		}
+
+		[Fact]
+		public void OvenCraftIsStartedSpedUpHarvestedAndCollected()
+		{
+			using (var game = new GameHarness()) {
+				CraftCellBehaviour oven = StartWithOven(game);
 				Assert.True(oven.IsIdle());
 
-				Assert.True(oven.StartCraft(BreadCraft));
-				Assert.Equal(140, Cash);
-				PlayerLoop.RunFrame();
+				Press(oven, "StartCraft", "1");
+				Assert.Equal(190, Cash);
 				Assert.True(oven.IsCrafting());
 
 				int cost = oven.FertilizeCost;
 				Assert.InRange(cost, 1, 10);
-				Assert.True(oven.Fertilize());
+				Press(oven, "Fertilize");
 				Assert.Equal(25 - cost, Favor);
 				PlayerLoop.RunFrame();
 				Assert.True(oven.IsReadyToHarvest());
@@ -83,7 +109,7 @@ namespace Belsavel.Tests
 				PlayerLoop.RunFrame();
 				Assert.True(oven.IsIdle());
 				Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(Bread));
-				Assert.Equal(0, SharedBoard.Instance.GetCellById(oven.Cell.CellId).BaseCell.craftId);
+				Assert.Equal(0, SharedBoard.Instance.GetCellById(2).BaseCell.craftId);
 
 				Assert.Equal(BreadCraft, game.Sent<StartCraftChangeEventMessage>().Single().craftId);
 				Assert.Single(game.Sent<FertilizeCraftChangeEventMessage>());
@@ -92,23 +118,40 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
+		public void SpeedUpWithoutEnoughGemsLeavesTheCraftRunning()
+		{
+			using (var game = new GameHarness()) {
+				CraftCellBehaviour oven = StartWithOven(game, 2);
+				Press(oven, "StartCraft", "1");
+				Assert.True(oven.FertilizeCost > 2);
+				Press(oven, "Fertilize");
+				PlayerLoop.RunFrame();
+				Assert.True(oven.IsCrafting());
+				Assert.Equal(2, Favor);
+				Assert.Empty(game.Sent<FertilizeCraftChangeEventMessage>());
+			}
+		}
+
+		[Fact]
 		public void KitchenQueueEnqueuesUnlocksASlotSpeedsUpAndStores()
 		{
 			using (var game = Start()) {
-				IGlobalCraftQueueManager kitchen = GlobalCraftQueueManagerFactory.GetGlobalCraftQueueManager();
-				Assert.True(kitchen.EnqueueGlobalCraft(1, BreadCraft));
+				PressKitchen("OnEnqueueButtonPressed", "1", "1");
 				Assert.Equal(190, Cash);
-				Assert.True(kitchen.IsGlobalCraftQueueFull(1));
+				// The one slot is taken: a second craft is refused.
+				PressKitchen("OnEnqueueButtonPressed", "1", "1");
+				Assert.Equal(190, Cash);
 
-				Assert.True(kitchen.UnlockNextSlot(1));
+				PressKitchen("OnUnlockSlotButtonPressed", "1");
 				Assert.Equal(20, Favor);
-				Assert.True(kitchen.EnqueueGlobalCraft(1, BreadCraft));
+				PressKitchen("OnEnqueueButtonPressed", "1", "1");
+				Assert.Equal(180, Cash);
 
-				int cost = kitchen.GetFertilizeCost(1, 0, TimeUtils.Now);
+				int cost = GlobalCraftQueueManagerFactory.GetGlobalCraftQueueManager().GetFertilizeCost(1, 0, TimeUtils.Now);
 				Assert.InRange(cost, 1, 10);
-				Assert.True(kitchen.FertilizeGlobalCraft(1, 0));
+				PressKitchen("OnSpeedUpButtonPressed", "1", "0");
 				Assert.Equal(20 - cost, Favor);
-				Assert.True(kitchen.StoreGlobalCraft(1));
+				PressKitchen("OnStoreButtonPressed", "1");
 				Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(Bread));
 				Assert.Single(UserGlobalCraftQueueList.Instance.LoadByCraftQueueId(1).queueCrafts);
 
@@ -120,21 +163,28 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
-		public void KitchenRefusesCraftsItCannotMakeUnfinishedStoresAndSlotsPastItsMaximum()
+		public void KitchenRefusesCraftsItCannotMakeUnfinishedStoresAndSlotsPastItsMaximumOrMeans()
 		{
 			using (var game = Start()) {
-				IGlobalCraftQueueManager kitchen = GlobalCraftQueueManagerFactory.GetGlobalCraftQueueManager();
-				Assert.False(kitchen.EnqueueGlobalCraft(1, CakeCraft));
-				Assert.True(kitchen.EnqueueGlobalCraft(1, BreadCraft));
-				Assert.False(kitchen.StoreGlobalCraft(1));
+				PressKitchen("OnEnqueueButtonPressed", "1", "2");
+				PressKitchen("OnEnqueueButtonPressed", "1", "1");
+				PressKitchen("OnStoreButtonPressed", "1");
 
+				IGlobalCraftQueueManager kitchen = GlobalCraftQueueManagerFactory.GetGlobalCraftQueueManager();
 				Assert.Equal(5, kitchen.UnlockNextSlotCost(1));
-				Assert.True(kitchen.UnlockNextSlot(1));
+				PressKitchen("OnUnlockSlotButtonPressed", "1");
 				Assert.Equal(10, kitchen.UnlockNextSlotCost(1));
-				Assert.True(kitchen.UnlockNextSlot(1));
-				Assert.False(kitchen.UnlockNextSlot(1));
-				Assert.Equal(10, Favor);
+				// 20 favor left: the second extra slot costs 10, then the queue is at its maximum.
+				CurrencyManager.Instance.SpendCurrency(11, CurrencyManager.CurrencyType.FAVORPOINTS);
+				PressKitchen("OnUnlockSlotButtonPressed", "1");
+				Assert.Equal(9, Favor);
+				CurrencyManager.Instance.AddCurrency(1, CurrencyManager.CurrencyType.FAVORPOINTS);
+				PressKitchen("OnUnlockSlotButtonPressed", "1");
+				PressKitchen("OnUnlockSlotButtonPressed", "1");
+				Assert.Equal(0, Favor);
 				Assert.Equal(190, Cash);
+				Assert.Equal(new[] { 1, 2 }, game.Sent<UnlockGlobalCraftSlotChangeEventMessage>().Select(e => e.slotIndex));
+				Assert.Single(game.Sent<EnqueueGlobalCraftChangeEventMessage>());
 				Assert.Empty(game.Sent<StoreGlobalCraftChangeEventMessage>());
 			}
 		}
@@ -163,18 +213,20 @@ namespace Belsavel.Tests
 		[Fact]
 		public void CraftsAreRefusedBelowTheirLevelOnABusyOvenAndHarvestWaitsForMaturity()
 		{
-			using (var game = Start()) {
-				CraftCellBehaviour oven = Place(Oven).GetComponent<CraftCellBehaviour>();
-				Assert.False(oven.StartCraft(CakeCraft));
-				Assert.Equal(150, Cash);
+			using (var game = new GameHarness()) {
+				CraftCellBehaviour oven = StartWithOven(game);
+				Press(oven, "StartCraft", "2");
+				Assert.Equal(200, Cash);
+				Assert.True(oven.IsIdle());
 
-				Assert.True(oven.StartCraft(BreadCraft));
-				Assert.False(oven.StartCraft(BreadCraft));
-				Assert.Equal(140, Cash);
+				Press(oven, "StartCraft", "1");
+				Press(oven, "StartCraft", "1");
+				Assert.Equal(190, Cash);
 
-				var harvest = new HarvestCraftModel(oven.Cell.CellId);
-				Assert.False(harvest.HarvestCraft());
-				Assert.Equal(HarvestCraftModel.kErrorNotReady, harvest.ErrorCode());
+				// A tap on the crafting oven before the bread's minute is up harvests nothing.
+				PlayerStandIn.Program.Tap(oven.gameObject);
+				PlayerLoop.RunFrame();
+				Assert.True(oven.IsCrafting());
 				Assert.Single(game.Sent<StartCraftChangeEventMessage>());
 				Assert.Empty(game.Sent<HarvestCraftChangeEventMessage>());
 			}
@@ -183,15 +235,16 @@ namespace Belsavel.Tests
 		[Fact]
 		public void CollectIsRefusedWhileStorageIsFull()
 		{
-			using (var game = Start()) {
-				CraftCellBehaviour oven = Place(Oven).GetComponent<CraftCellBehaviour>();
-				Assert.True(oven.StartCraft(BreadCraft));
-				Assert.True(oven.Fertilize());
-				Assert.True(oven.HarvestCraft());
+			using (var game = new GameHarness()) {
+				CraftCellBehaviour oven = StartWithOven(game);
+				Press(oven, "StartCraft", "1");
+				Press(oven, "Fertilize");
+				PlayerLoop.RunFrame();
+				PlayerStandIn.Program.Tap(oven.gameObject);
 				PlayerLoop.RunSeconds(0.2f);
 				Assert.True(oven.IsReadyToCollect());
 
-				Object.FindObjectsOfType<Cell>().Single(cell => cell.ItemId == Bakery).StoreEditableItem();
+				PlayerStandIn.Program.Send(Cell.GetCellWithCellId(1).gameObject, "AppCell.StoreEditableItem");
 				PlayerStandIn.Program.Tap(oven.gameObject);
 				PlayerLoop.RunFrame();
 				Assert.True(oven.IsReadyToCollect());

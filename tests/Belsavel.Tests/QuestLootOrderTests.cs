@@ -196,6 +196,13 @@ namespace Belsavel.Tests
 			}
 		}
 
+		/// <summary>The quest view's skip button, as the Player's send presses it on the quest manager.</summary>
+		static void SkipTask(int questId, int taskIndex)
+		{
+			PlayerStandIn.Program.Send(QuestManager.Instance.gameObject, "QuestManager.SkipQuestTask", questId.ToString(), taskIndex.ToString());
+			PlayerLoop.RunFrame();
+		}
+
 		[Fact]
 		public void SkippingATaskCostsTheFavorForWhatIsLeftAndGrantsTheSkipItems()
 		{
@@ -207,8 +214,7 @@ namespace Belsavel.Tests
 				// Half the task done: half of the skip cost (4).
 				EventManager.BroadcastEvent(new GainItemEvent(102, 1));
 				Assert.Equal(2, quests.LoadQuestById(1).GetTaskWithIndex(0).SkipCost);
-				Assert.True(quests.SkipQuestTask(1, 0));
-				PlayerLoop.RunFrame();
+				SkipTask(1, 0);
 				Assert.Equal(favor - 2 + 1, Currency(CurrencyManager.CurrencyType.FAVORPOINTS));
 				Assert.Contains(1, quests.GetCompletedQuests().Keys);
 
@@ -218,10 +224,10 @@ namespace Belsavel.Tests
 				Assert.Equal(2, have.GetProgress());
 				Assert.Equal(4, have.SkipCost);
 				CurrencyManager.Instance.SpendCurrency(Currency(CurrencyManager.CurrencyType.FAVORPOINTS) - 3, CurrencyManager.CurrencyType.FAVORPOINTS);
-				Assert.False(quests.SkipQuestTask(2, 1));
+				SkipTask(2, 1);
 				Assert.False(have.IsComplete());
 				CurrencyManager.Instance.AddCurrency(1, CurrencyManager.CurrencyType.FAVORPOINTS);
-				Assert.True(quests.SkipQuestTask(2, 1));
+				SkipTask(2, 1);
 				Assert.Equal(0, Currency(CurrencyManager.CurrencyType.FAVORPOINTS));
 				Assert.Equal(2, Stored(102));
 				Assert.True(have.IsComplete());
@@ -229,6 +235,27 @@ namespace Belsavel.Tests
 
 				var skips = Sent<SkipQuestTaskChangeEventMessage>(game, 2).Select(s => (s.questId, s.taskIndex, s.skipCost));
 				Assert.Equal(new[] { (1, 0, 2), (2, 1, 4) }, skips);
+			}
+		}
+
+		[Fact]
+		public void QuestSliderCountsTheVisibleQuestsAfterAQuestCompletes()
+		{
+			using (var game = new GameHarness()) {
+				// At the quests' minimum level the map shows the slider: quests 1 and 3 are active.
+				((AppUserInfoMessage)game.Server.Data.Models["UserInfo"]).userInfo.level = 10;
+				game.RunUntilState("Map");
+				System.Func<string> count = () => {
+					GameObject slider = GameObject.Find("MainCanvas/WorldMapRootView/_questSliderHolder/QuestsSliderView(Clone)");
+					return slider == null ? null : slider.GetComponent<Belsavel.UI.FontController>().text;
+				};
+				Assert.True(PlayerLoop.RunUntil(() => count() != null, 5), "no quest slider");
+				Assert.Equal("2", count());
+
+				SkipTask(3, 0);
+				PlayerLoop.RunFrame();
+				Assert.Contains(3, QuestManager.Instance.GetCompletedQuests().Keys);
+				Assert.Equal("1", count());
 			}
 		}
 
@@ -263,20 +290,31 @@ namespace Belsavel.Tests
 
 		#region J25 order board
 
+		/// <summary>The order view's buttons, as the Player's send presses them on the board's manager, which the start set up.</summary>
+		static void Press(string method, params string[] arguments)
+		{
+			PlayerStandIn.Program.Send(GameObject.Find(OrderBoardPath), "OrderBoardManager." + method, arguments);
+		}
+
+		const string OrderBoardPath = "Singletons/(singleton) Belsavel.OrderBoard.OrderBoardManager";
+
 		[Fact]
 		public void OrderIsFilledFromStorageCompletedAndReplacedByTheNextTicket()
 		{
 			using (var game = new GameHarness()) {
 				game.RunUntilState("Map");
+				Assert.NotNull(GameObject.Find(OrderBoardPath));
 				OrderBoardManager board = OrderBoardManager.Instance;
 				int cash = Currency(CurrencyManager.CurrencyType.CASH);
 				int pots = Stored(102);
-				Assert.False(board.CanCompleteSlot(1));
+				// Without its pot the order is not completed.
+				Press("CompleteSlot", "1");
+				Assert.Equal(cash, Currency(CurrencyManager.CurrencyType.CASH));
 
-				Assert.True(board.AddQuantity(1, new[] { new KeyValuePair<int, int>(102, 5) }));
+				Press("AddQuantity", "1", "102", "5");
 				Assert.Equal(pots - 1, Stored(102));
 				Assert.True(board.CanCompleteSlot(1));
-				Assert.True(board.CompleteSlot(1));
+				Press("CompleteSlot", "1");
 
 				Assert.Equal(cash + 40, Currency(CurrencyManager.CurrencyType.CASH));
 				SingleOrderSlotMessage slot = OrderSlotList.Instance.Slots[0];
@@ -301,10 +339,10 @@ namespace Belsavel.Tests
 				OrderBoardManager board = OrderBoardManager.Instance;
 				int favor = Currency(CurrencyManager.CurrencyType.FAVORPOINTS);
 				Assert.Equal(0, board.GetFavorCostToSpeedUpSlot(1));
-				Assert.False(board.SpeedUpSlot(1));
+				Press("SpeedUpSlot", "1");
 
-				Assert.True(board.DiscardTicket(1));
-				Assert.False(board.DiscardTicket(1));
+				Press("DiscardTicket", "1");
+				Press("DiscardTicket", "1");
 				Assert.False(board.AddQuantity(1, new[] { new KeyValuePair<int, int>(102, 1) }));
 				Assert.Equal(10, board.GetFavorCostToSpeedUpSlot(1));
 				// Half the cooldown has passed.
@@ -312,7 +350,7 @@ namespace Belsavel.Tests
 				OrderSlotList.Instance.Slots[0].readyTime -= 300;
 				Assert.Equal(5, board.GetFavorCostToSpeedUpSlot(1));
 
-				Assert.True(board.SpeedUpSlot(1));
+				Press("SpeedUpSlot", "1");
 				Assert.Equal(favor - 5, Currency(CurrencyManager.CurrencyType.FAVORPOINTS));
 				Assert.Equal(0, board.GetCooldownForSlot(1));
 				Assert.True(board.AddQuantity(1, new[] { new KeyValuePair<int, int>(102, 1) }));
@@ -334,14 +372,15 @@ namespace Belsavel.Tests
 				int favor = Currency(CurrencyManager.CurrencyType.FAVORPOINTS);
 				int cash = Currency(CurrencyManager.CurrencyType.CASH);
 
-				Assert.True(board.AddQuantity(2, new[] { new KeyValuePair<int, int>(102, 1) }));
+				Press("AddQuantity", "2", "102", "1");
 				Assert.False(board.CanCompleteSlot(2));
 				Assert.Equal(2 * 2 + 5, board.GetPartialCompleteFavorCost(2));
 				CurrencyManager.Instance.SpendCurrency(favor - 8, CurrencyManager.CurrencyType.FAVORPOINTS);
-				Assert.False(board.PartialCompleteSlot(2));
+				Press("PartialCompleteSlot", "2");
+				Assert.Equal(8, Currency(CurrencyManager.CurrencyType.FAVORPOINTS));
 				CurrencyManager.Instance.AddCurrency(1, CurrencyManager.CurrencyType.FAVORPOINTS);
 
-				Assert.True(board.PartialCompleteSlot(2));
+				Press("PartialCompleteSlot", "2");
 				Assert.Equal(1, Currency(CurrencyManager.CurrencyType.FAVORPOINTS));
 				Assert.Equal(cash + 100, Currency(CurrencyManager.CurrencyType.CASH));
 				var partial = Assert.Single(Sent<OrderBoardCompletePartialOrderChangeEventMessage>(game, 1));

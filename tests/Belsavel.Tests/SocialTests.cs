@@ -85,7 +85,7 @@ namespace Belsavel.Tests
 				Assert.Null(View("WorldMapRootView/_fbConnectGameObject"));
 				Assert.Equal("3", View("WorldMapRootView/_inboxCount").GetComponent<FontController>().text);
 
-				SettingsViewController.Present(new SettingsViewController());
+				Map.OnSettingsButtonPressed();
 				RunUntilShown("SettingsDialog");
 				View("SettingsDialog").GetComponent<SettingsView>().OnFacebookLogoutButtonPressed();
 				Assert.True(PlayerLoop.RunUntil(() => game.Server.Calls.Contains("facebookLogout") && !Singleton<FacebookFriendsPlayingGame>.Instance.FriendsPlayingGame.data.Any(), 10));

@@ -7,6 +7,7 @@ using Belsavel.Game;
 using Belsavel.PerformanceTracking;
 using Belsavel.PerformanceTracking.ChangeEvents;
 using Belsavel.S8Log;
+using PlayerStandIn;
 using UnityEngine;
 using Xunit;
 
@@ -57,32 +58,59 @@ namespace Belsavel.Tests
 			}
 		}
 
+		/// <summary>The IAP rows of the network appender's file, each as its tracker keys and values.</summary>
+		static System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>> IapRows(GameHarness game)
+		{
+			var keys = new S8LogIAPTracker().SchemaKeyArray;
+			return File.ReadAllLines(Path.Combine(game.DataPath, "s8log_network.log")).Select(l => l.Split('\t')).Where(f => f[1] == CatIap)
+				.Select(f => f[3].Split('|').Reverse().Take(keys.Count).Reverse().Select((value, i) => (keys[i], value)).ToDictionary(kv => kv.Item1, kv => kv.Item2)).ToList();
+		}
+
 		[Fact]
-		public void IapTrackerRowsReachTheNetworkAppenderUnderTheServersPreference()
+		public void UnpaidPurchaseInTheGemStoreWritesItsFunnelRows()
 		{
 			using (var game = new GameHarness()) {
-				var preferences = new TrackingPreferenceMessage();
-				preferences.data[CatIap] = new TrackingPreferenceDetailsMessage { priority = (int)PriorityLevel.INFO };
-				ServerConstants(game).trackingPreference = preferences;
 				game.RunUntilState("Map");
-
 				string file = Path.Combine(game.DataPath, "s8log_network.log");
 				string[] schema = File.ReadAllLines(file).Select(l => l.Split('\t')).Single(f => f[1] == "com.belsavel.sys.schema");
 				Assert.EndsWith("|IsFunnelStart", schema[3]);
 
-				Type loggerType = typeof(S8LogIAPTracker).Assembly.GetType("Belsavel.S8Log.S8Logger");
-				object logger = UnityEngine.Object.FindObjectOfType(loggerType);
-				var data = (S8LogIAPTrackData)loggerType.GetMethod("GetTrackDataWithCategory").MakeGenericMethod(typeof(S8LogIAPTrackData)).Invoke(logger, new object[] { CatIap });
-				data.Channel = "shop";
-				data.ViewName = "store";
-				data.IsFunnelStart = true;
-				data.Send();
+				Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("MainCanvas/WorldMapRootView") != null, 5), "no map header");
+				Program.Send(GameObject.Find("MainCanvas/WorldMapRootView"), "WorldMapView.OnCurrencyButtonPressed");
+				Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("MainCanvas/GemStoreDialog/_tableView/_content/CurrencyShopRow_0/CurrencyItemView(Clone)") != null, 5), "no gem store");
+				Program.Send(GameObject.Find("MainCanvas/GemStoreDialog/_tableView/_content/CurrencyShopRow_0/CurrencyItemView(Clone)"), "CurrencyItemView.OnBuyButtonPressed");
+				PlayerLoop.RunSeconds(0.5f);
 
-				string[] row = File.ReadAllLines(file).Select(l => l.Split('\t')).Single(f => f[1] == CatIap);
-				string[] fields = row[3].Split('|');
-				Assert.Equal(schema[3].Split('|')[1], fields[1]);
-				Assert.Contains("shop", fields);
-				Assert.Equal("1", fields.Last());
+				var rows = IapRows(game);
+				Assert.Equal(new[] { "Show", "Purchase", "Purchase" }, rows.Select(row => row["Action"]));
+				Assert.Equal("1", rows[0]["IsFunnelStart"]);
+				Assert.Equal("gems_small,gems_medium_sale,gems_medium,gems_large", rows[0]["PackagesSurfaced"]);
+				Assert.All(rows, row => Assert.Equal("GemStoreDialog", row["Channel"]));
+				Assert.Equal(new[] { "Start", "Error" }, rows.Skip(1).Select(row => row["Status"]));
+				Assert.Equal("gems_small", rows[2]["PackageName"]);
+				Assert.Equal("No payment was made for gems_small", rows[2]["ErrorInfo"]);
+				Assert.Equal("25", rows[2]["CurrencyBalance"]);
+				string md5 = schema[3].Split('|')[1];
+				Assert.All(File.ReadAllLines(file).Select(l => l.Split('\t')).Where(f => f[1] == CatIap), f => Assert.Equal(md5, f[3].Split('|')[1]));
+			}
+		}
+
+		[Fact]
+		public void SaleDialogStartsItsOwnFunnelWithItsPackage()
+		{
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("MainCanvas/WorldMapRootView/_saleButton") != null, 5), "no sale button");
+				Program.Send(GameObject.Find("MainCanvas/WorldMapRootView"), "WorldMapView.OnSaleButtonPressed");
+				Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("MainCanvas/SaleDialog") != null, 5), "no sale dialog");
+				Program.Send(GameObject.Find("MainCanvas/SaleDialog"), "CurrencySinglePackageView.ConfirmPurchase");
+				PlayerLoop.RunSeconds(0.5f);
+
+				var rows = IapRows(game);
+				Assert.Equal(new[] { "SaleDialog", "SaleDialog", "SaleDialog" }, rows.Select(row => row["Channel"]));
+				Assert.Equal("gems_medium_sale", rows[0]["PackagesSurfaced"]);
+				Assert.Equal(new[] { "", "Start", "Error" }, rows.Select(row => row["Status"]));
+				Assert.Equal("gems_medium_sale", rows[2]["PackageName"]);
 			}
 		}
 
@@ -90,6 +118,7 @@ namespace Belsavel.Tests
 		public void CategoryWithoutPreferenceSendsNothing()
 		{
 			using (var game = new GameHarness()) {
+				ServerConstants(game).trackingPreference = null;
 				game.RunUntilState("Map");
 				Assert.False(Category.GetExisting(CatIap).IsInfoEnabled);
 				Assert.True(Category.GetExisting("com.belsavel.sys.schema").IsInfoEnabled);

@@ -27,11 +27,11 @@ namespace Belsavel.Tests
 			return GameObject.Find("MainCanvas/" + name);
 		}
 
-		/// <summary>The tutorial's dialog is shown; the player closes it as its close button does.</summary>
+		/// <summary>The tutorial's dialog is shown; the player closes it with its close button (the Player's send).</summary>
 		static void CloseTutorialDialog()
 		{
 			Assert.True(PlayerLoop.RunUntil(() => View("TutorialDialog") != null, 5), "no tutorial dialog");
-			View("TutorialDialog").GetComponent<Dialog>().Hide();
+			Program.Send(View("TutorialDialog"), "Dialog.Hide");
 			Assert.True(PlayerLoop.RunUntil(() => View("TutorialDialog") == null, 5), "the tutorial dialog stays");
 		}
 
@@ -47,6 +47,18 @@ namespace Belsavel.Tests
 			game.Server.Data.Models["TutorialProgress"] = progress;
 		}
 
+		/// <summary>The tutorial manager's handlers, as the Player's send calls them on its singleton.</summary>
+		static void SendTutorials(string method, params string[] arguments)
+		{
+			Program.Send(GameObject.Find("Singletons/(singleton) Belsavel.Tutorials.TutorialManager"), "TutorialManager." + method, arguments);
+			PlayerLoop.RunFrame();
+		}
+
+		static bool Reported<T>(GameHarness game)
+		{
+			return PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Any(e => e.message is T), 30);
+		}
+
 		#region J11 Tutorials
 
 		[Fact]
@@ -54,32 +66,36 @@ namespace Belsavel.Tests
 		{
 			using (var game = new GameHarness()) {
 				game.RunUntilState("Map");
-				TutorialManager tutorials = TutorialManager.Instance;
-				Assert.True(tutorials.PlayTutorial(1));
-				Assert.True(tutorials.IsUserInTutorial());
+				SendTutorials("PlayTutorial", "1");
+				Assert.True(TutorialManager.Instance.IsUserInTutorial());
 
 				CloseTutorialDialog();
 				CloseTutorialDialog();
 				CloseTutorialDialog();
-				Assert.True(PlayerLoop.RunUntil(() => !tutorials.IsUserInTutorial(), 5));
+				Assert.True(PlayerLoop.RunUntil(() => !TutorialManager.Instance.IsUserInTutorial(), 5));
 
-				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Any(e => e.message is TutorialCompletedChangeEventMessage), 30));
+				Assert.True(Reported<TutorialCompletedChangeEventMessage>(game));
 				Assert.Equal(new[] { 10, 20, 30 }, ProgressSteps(game));
-				Assert.False(tutorials.PlayTutorial(1));
+				Assert.False(TutorialManager.Instance.PlayTutorial(1));
 			}
 		}
 
 		[Fact]
-		public void TutorialResumesFromTheLastCheckpointOfTheSavedStep()
+		public void TutorialResumesAfterARestartFromTheLastCheckpointReached()
 		{
 			using (var game = new GameHarness()) {
-				SetServerProgress(game, 1, 30, TutorialProgressState.Started);
 				game.RunUntilState("Map");
-				Assert.True(TutorialManager.Instance.PlayTutorial(1));
+				SendTutorials("PlayTutorial", "1");
+				CloseTutorialDialog();
+				Assert.True(PlayerLoop.RunUntil(() => ProgressSteps(game).Contains(20), 30));
+
+				game.Restart();
+				game.RunUntilState("Map");
+				SendTutorials("PlayTutorial", "1");
 				CloseTutorialDialog();
 				CloseTutorialDialog();
-				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Any(e => e.message is TutorialCompletedChangeEventMessage), 30));
-				Assert.Equal(new[] { 20, 30 }, ProgressSteps(game));
+				Assert.True(Reported<TutorialCompletedChangeEventMessage>(game));
+				Assert.Equal(new[] { 10, 20, 20, 30 }, ProgressSteps(game));
 			}
 		}
 
@@ -89,14 +105,14 @@ namespace Belsavel.Tests
 			using (var game = new GameHarness()) {
 				SetServerProgress(game, 1, 99, TutorialProgressState.Started);
 				game.RunUntilState("Map");
-				TutorialManager tutorials = TutorialManager.Instance;
 				// Unknown id.
-				Assert.False(tutorials.PlayTutorial(7));
+				SendTutorials("PlayTutorial", "7");
+				Assert.False(TutorialManager.Instance.IsUserInTutorial());
 				// Saved at a step the tutorial no longer has: it stops, and counts as skipped.
-				Assert.False(tutorials.PlayTutorial(1));
-				Assert.False(tutorials.IsUserInTutorial());
-				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Any(e => e.message is TutorialSkippedChangeEventMessage), 30));
-				Assert.False(tutorials.PlayTutorial(1));
+				SendTutorials("PlayTutorial", "1");
+				Assert.False(TutorialManager.Instance.IsUserInTutorial());
+				Assert.True(Reported<TutorialSkippedChangeEventMessage>(game));
+				Assert.False(TutorialManager.Instance.PlayTutorial(1));
 			}
 		}
 
@@ -110,24 +126,26 @@ namespace Belsavel.Tests
 				System.Action<int> count = id => completions++;
 				TutorialManager.TutorialComplete += count;
 				try {
-					Assert.True(tutorials.PlayTutorial(1));
+					SendTutorials("PlayTutorial", "1");
 					Assert.True(PlayerLoop.RunUntil(() => View("TutorialDialog") != null, 5));
 					// A second tutorial waits for the current one.
 					Assert.False(tutorials.PlayTutorial(1));
 					PlayerLoop.RunSeconds(1);
-					tutorials.DebugSkipCurrentTutorial();
+					SendTutorials("DebugSkipCurrentTutorial");
 					Assert.False(tutorials.IsUserInTutorial());
-					Assert.False(tutorials.PlayTutorial(1));
+					Assert.True(Reported<TutorialSkippedChangeEventMessage>(game));
+					SendTutorials("PlayTutorial", "1");
+					Assert.False(tutorials.IsUserInTutorial());
 					// The skipped step's dialog goes with it.
 					Assert.True(PlayerLoop.RunUntil(() => View("TutorialDialog") == null, 5));
 
 					// Played again from its second checkpoint: one completion.
-					tutorials.DebugPlayTutorial(1, 20);
+					SendTutorials("DebugPlayTutorial", "1", "20");
 					CloseTutorialDialog();
 					CloseTutorialDialog();
 					Assert.True(PlayerLoop.RunUntil(() => !tutorials.IsUserInTutorial(), 5));
 					Assert.Equal(1, completions);
-					Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Any(e => e.message is TutorialCompletedChangeEventMessage), 30));
+					Assert.True(Reported<TutorialCompletedChangeEventMessage>(game));
 					Assert.Single(game.Server.ChangeEvents, e => e.message is TutorialCompletedChangeEventMessage);
 				}
 				finally {
@@ -337,9 +355,11 @@ namespace Belsavel.Tests
 
 		#region J38 Settings
 
+		/// <summary>The world map header's settings button, as the Player's send presses it.</summary>
 		static void OpenSettings()
 		{
-			SettingsViewController.Present(new SettingsViewController());
+			Assert.True(PlayerLoop.RunUntil(() => View("WorldMapRootView") != null, 5), "no map header");
+			Program.Send(View("WorldMapRootView"), "WorldMapView.OnSettingsButtonPressed");
 			Assert.True(PlayerLoop.RunUntil(() => View("SettingsDialog") != null, 5), "no settings dialog");
 			PlayerLoop.RunSeconds(0.5f);
 		}

@@ -7,6 +7,7 @@ using Belsavel.Shop;
 using System;
 using Belsavel.Core.Protobuf;
 using Belsavel.Game;
+using Belsavel.S8Log;
 
 #pragma warning disable 0419
 
@@ -121,6 +122,7 @@ namespace Belsavel.CurrencyShop
             _errorCallback = errorCallback;
             _cancelCallback = cancelCallback;
 
+            TrackPurchase("Start", null);
             IAPAdapter.PurchaseStoreProduct (ProductId, new IAPAdapter.TransactionCompleteCallback(HandleTransactionSuccess), new Action<string, int>(HandleTransactionError), new Action(HandleTransactionCancelled));
         }
 
@@ -136,16 +138,19 @@ namespace Belsavel.CurrencyShop
 
         private void HandleTransactionError(string errorMsg, int errorCode)
         {
+            TrackPurchase("Error", errorMsg);
             _errorCallback(errorMsg);
         }
 
         private void HandleTransactionCancelled()
         {
+            TrackPurchase("Cancel", null);
             _cancelCallback();
         }
 
         public void OnAPIRequestSuccess(IAPIRequest request, ResponseMessage response)
         {
+            TrackPurchase("Success", null);
             _successCallback();
         }
 
@@ -158,7 +163,25 @@ namespace Belsavel.CurrencyShop
                 ? "We could not verify this transaction. Please contact customer support."
                 : returnedErrorMessage.message;
 
+            TrackPurchase("Error", errorMessageToDisplay);
             _errorCallback(errorMessageToDisplay);
+        }
+
+        /// <summary>
+        /// A row of the purchase funnel for this product; the view that opened the funnel gave its
+        /// channel, which the tracker keeps.
+        /// </summary>
+        private void TrackPurchase(string status, string errorInfo)
+        {
+            S8LogIAPTrackData trackData = S8Logger.Instance.GetTrackDataWithCategory<S8LogIAPTrackData>(S8Logger.CAT_IAP);
+            if (trackData != null)
+            {
+                trackData.Action = "Purchase";
+                trackData.Status = status;
+                trackData.PackageName = ProductId;
+                trackData.ErrorInfo = errorInfo;
+                trackData.Send();
+            }
         }
     }
 }

@@ -194,6 +194,8 @@ namespace Belsavel.Game
 			lootObject.SetActive(true);
 			DontDestroyOnLoad(new GameObject("QuestUserLevelListener").AddComponent<Belsavel.Quests.QuestUserLevelListener>().gameObject);
 			Singleton<Belsavel.Items.ScheduledItemGrantsByLevelManager>.Instance.enabled = true;
+			// The order board's slots and actions, over the two order models above.
+			Singleton<Belsavel.OrderBoard.OrderBoardManager>.Instance.enabled = true;
 
 			_gameContextController.LoadOfflineCache();
 		}

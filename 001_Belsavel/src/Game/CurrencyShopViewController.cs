@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Belsavel.Core;
 using Belsavel.CurrencyShop;
 using Belsavel.Game.UI;
+using Belsavel.S8Log;
 using Belsavel.Shop;
 using Belsavel.UI;
 using Belsavel.UI.Snapshotter;
@@ -191,6 +192,7 @@ namespace Belsavel.Game
                     // request succeeds.
                     this._items = MakeCurrencyShopItemList(productList);
                     _shopView.Refresh();
+                    TrackShopShown();
                 },
                 delegate
                 {
@@ -199,6 +201,24 @@ namespace Belsavel.Game
                         PostPurchaseErrorAction();
                     }
                 });
+        }
+
+        /// <summary>
+        /// The purchase funnel starts at the shop with the packages it lists.
+        /// </summary>
+        private void TrackShopShown()
+        {
+            S8LogIAPTrackData trackData = S8Logger.Instance.GetTrackDataWithCategory<S8LogIAPTrackData>(S8Logger.CAT_IAP);
+            if (trackData != null)
+            {
+                trackData.Channel = dialogPrefabName;
+                trackData.ChannelContext = productType.ToString();
+                trackData.ViewName = dialogPrefabName;
+                trackData.Action = "Show";
+                trackData.PackagesSurfaced = _items.ConvertAll(item => item.ProductId);
+                trackData.IsFunnelStart = true;
+                trackData.Send();
+            }
         }
 
         private List<ICurrencyShopItem> MakeCurrencyShopItemList(StoreProduct[] storeProductList)

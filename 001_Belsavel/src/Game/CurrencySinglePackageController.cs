@@ -5,6 +5,7 @@ using Belsavel.Shop;
 using Belsavel.Core;
 using Belsavel.Currency;
 using Belsavel.UI;
+using Belsavel.S8Log;
 using UnityEngine;
 
 namespace Belsavel.Game
@@ -152,11 +153,30 @@ namespace Belsavel.Game
                 
                 CurrencySinglePackageView view = dialog.gameObject.GetComponent<CurrencySinglePackageView>();
                 view.Configure(this);
+                TrackDialogShown();
 				dialog.SubscribeToViewEvents(this);
 				dialog.GetOrAddComponent<AndroidBackDefaultHideBehavior>();
                 dialog.GetOrAddComponent<SnapshotRemovalBehavior>();
 				dialog.Show();
             });
+        }
+
+        /// <summary>
+        /// The purchase funnel starts at the dialog with its one package, once it is known.
+        /// </summary>
+        private void TrackDialogShown()
+        {
+            S8LogIAPTrackData trackData = S8Logger.Instance.GetTrackDataWithCategory<S8LogIAPTrackData>(S8Logger.CAT_IAP);
+            if (trackData != null)
+            {
+                trackData.Channel = prefabName;
+                trackData.ChannelContext = string.Empty;
+                trackData.ViewName = prefabName;
+                trackData.Action = "Show";
+                trackData.PackagesSurfaced = IsReady() ? new System.Collections.Generic.List<string> { _package.ProductId } : null;
+                trackData.IsFunnelStart = true;
+                trackData.Send();
+            }
         }
 
         public bool IsReady()

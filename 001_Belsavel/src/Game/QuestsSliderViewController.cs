@@ -27,6 +27,9 @@ namespace Belsavel.Game
 		{
 			PrefabLoader.InstantiateOnObject(holder, "QuestsSliderView", (GameObject loadedObject) => {
 				_view = loadedObject;
+				// The visible list is made before the slider listens, so it hears a quest start or
+				// completion first and the count reads it rebuilt.
+				Singleton<VisibleQuestList>.Instance.enabled = true;
 				QuestManager.OnQuestStarted += OnQuestsChanged;
 				QuestManager.OnQuestComplete += OnQuestsChanged;
 				UpdateView();

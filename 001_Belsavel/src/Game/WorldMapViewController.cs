@@ -158,6 +158,11 @@ namespace Belsavel.Game
             EnergyStoreViewController.Present(energyStore);
         }
 
+        public void ShowSettings()
+        {
+            SettingsViewController.Present(new SettingsViewController());
+        }
+
         public void PressedFacebookButton()
         {
             AppFacebookHelper.Instance.Login();

@@ -161,6 +161,14 @@ namespace Belsavel.OrderBoard
 		}
 
 		/// <summary>
+		/// The order view's add button: one item of the slot's order, count of it from storage.
+		/// </summary>
+		public bool AddQuantity(int slotId, int itemId, int count)
+		{
+			return AddQuantity(slotId, new[] { new KeyValuePair<int, int>(itemId, count) });
+		}
+
+		/// <summary>
 		/// Gives the filled order's rewards and its loot, and puts the next ticket into the slot.
 		/// </summary>
 		public bool CompleteSlot(int slotId)

@@ -200,6 +200,11 @@ namespace Belsavel.Game.UI
             _controller.ShowSaleDialog();
         }
 
+        public void OnSettingsButtonPressed()
+        {
+            _controller.ShowSettings();
+        }
+
         void Storm8FBLoginSuccess(string[] _appRequestIds)
         {
             UpdateFBButtons();
