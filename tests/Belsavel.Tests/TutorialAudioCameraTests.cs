@@ -403,6 +403,20 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
+		public void NotificationsSwitchedOffReachTheServerAndNoneIsScheduledOnPause()
+		{
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				OpenSettings();
+				Assert.True(Part("_notificationsToggle").GetComponent<Toggle>().isOn);
+				Program.Tap(Part("_notificationsToggle"));
+				Assert.False(game.Sent<NotificationSettingsChangeEventMessage>().Single().settingsMessage.isAllLocalNotificationEnabled);
+				Program.Run("pause");
+				Assert.Empty(DeviceNotifications.Instance.Scheduled);
+			}
+		}
+
+		[Fact]
 		public void GooglePlaySignInShowsTheSignOutButton()
 		{
 			using (var game = new GameHarness()) {

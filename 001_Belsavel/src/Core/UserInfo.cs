@@ -94,12 +94,30 @@ namespace Belsavel.Core
             get { return Message.receivedFbInitialLoginBonus; }
         }
 
+        /// <summary>
+        /// Each assignment queues a notification settings change event.
+        /// </summary>
         public bool AllLocalNotificationEnabled
         {
             get
             {
                 return Message.settings != null && Message.settings.notificationSettings != null
                     && Message.settings.notificationSettings.isAllLocalNotificationEnabled;
+            }
+            set
+            {
+                if (Message.settings == null)
+                {
+                    Message.settings = new UserSettingsMessage();
+                }
+                if (Message.settings.notificationSettings == null)
+                {
+                    Message.settings.notificationSettings = new NotificationSettingsMessage();
+                }
+                Message.settings.notificationSettings.isAllLocalNotificationEnabled = value;
+                new NotificationSettingsChangeEventMessage(Message.settings.notificationSettings).QueueEvent();
+                _lastNotificationsEnabled = value;
+                OnUserInfoChanged(UserInfoKeyType.Notifications);
             }
         }
 

@@ -8,7 +8,7 @@ using Belsavel.UI;
 namespace Belsavel.Game
 {
 	/// <summary>
-	/// The settings dialog: toggles for sound effects, music and hints, the FAQ, Google Play and
+	/// The settings dialog: toggles for sound effects, music, hints and notifications, the FAQ, Google Play and
 	/// Facebook sign-in buttons. Configure shows the stored values; the toggles and buttons call
 	/// back into the controller.
 	/// </summary>
@@ -20,6 +20,8 @@ namespace Belsavel.Game
 		private Toggle _musicToggle;
 		[SerializeField]
 		private Toggle _hintsToggle;
+		[SerializeField]
+		private Toggle _notificationsToggle;
 		[SerializeField]
 		private Button _faqButton;
 		[SerializeField]
@@ -38,6 +40,7 @@ namespace Belsavel.Game
 			_soundEffectsToggle.onValueChanged.AddListener(OnSoundEffectsToggled);
 			_musicToggle.onValueChanged.AddListener(OnMusicToggled);
 			_hintsToggle.onValueChanged.AddListener(OnHintsToggled);
+			_notificationsToggle.onValueChanged.AddListener(OnNotificationsToggled);
 			_faqButton.onClick.AddListener(OnFAQButtonPressed);
 			_googlePlayLoginButton.onClick.AddListener(OnGooglePlayLoginButtonPressed);
 			_googlePlayLogoutButton.onClick.AddListener(OnGooglePlayLogoutButtonPressed);
@@ -54,6 +57,7 @@ namespace Belsavel.Game
 			_soundEffectsToggle.SetIsOn(controller.IsSoundEffectsOn());
 			_musicToggle.SetIsOn(controller.IsMusicSoundOn());
 			_hintsToggle.SetIsOn(controller.IsHintsOn());
+			_notificationsToggle.SetIsOn(controller.IsNotificationsOn());
 
 			bool googlePlayLoggedIn = controller.IsGooglePlayLoggedIn();
 			_googlePlayLoginButton.gameObject.SetActive(!googlePlayLoggedIn);
@@ -85,6 +89,14 @@ namespace Belsavel.Game
 			if (_hintsToggle.WasTouched())
 			{
 				_controller.SetHints(isOn);
+			}
+		}
+
+		public void OnNotificationsToggled(bool isOn)
+		{
+			if (_notificationsToggle.WasTouched())
+			{
+				_controller.SetNotifications(isOn);
 			}
 		}
 

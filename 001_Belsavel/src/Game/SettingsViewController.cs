@@ -114,6 +114,16 @@ namespace Belsavel.Game
 	        AppUserInfo.Instance.HintsEnabled = newValue;
 	    }
 
+	    public bool IsNotificationsOn()
+	    {
+	        return UserInfo.Instance.AllLocalNotificationEnabled;
+	    }
+
+	    public void SetNotifications(bool newValue)
+	    {
+	        UserInfo.Instance.AllLocalNotificationEnabled = newValue;
+	    }
+
 	    public void PresentFAQDialog()
 	    {
 	        FAQViewController.Present(new FAQViewController());
