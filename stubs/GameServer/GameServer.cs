@@ -404,9 +404,39 @@ namespace GameServerStandIn
 				ApplyToFacebookModels(changeEvent);
 				ChangeEvents.Add(new ReceivedChangeEvent { version = version, messageType = wrapped.messageType, message = changeEvent });
 				Data.ChangeEventVersion = version;
-				Log(method + ": change event v" + version + " " + wrapped.messageType);
+				Log(method + ": change event v" + version + " " + wrapped.messageType + Contents(changeEvent));
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// What a change event carries besides its header, for the log: " {levelId=3, score=5200}"
+		/// (its public fields of plain values and of lists of them), or nothing.
+		/// </summary>
+		private static string Contents(IChangeEvent changeEvent)
+		{
+			var fields = new List<string>();
+			foreach (System.Reflection.FieldInfo field in changeEvent.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)) {
+				Type type = field.FieldType;
+				Type item = type.IsArray ? type.GetElementType() : type.IsGenericType ? type.GetGenericArguments()[0] : null;
+				object value = field.GetValue(changeEvent);
+				if (IsPlain(type)) {
+					fields.Add(field.Name + "=" + Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+				}
+				else if (value is System.Collections.IList && item != null && IsPlain(item)) {
+					var items = new List<string>();
+					foreach (object element in (System.Collections.IList)value) {
+						items.Add(Convert.ToString(element, System.Globalization.CultureInfo.InvariantCulture));
+					}
+					fields.Add(field.Name + "=[" + string.Join(",", items) + "]");
+				}
+			}
+			return fields.Count == 0 ? "" : " {" + string.Join(", ", fields) + "}";
+		}
+
+		private static bool IsPlain(Type type)
+		{
+			return type.IsPrimitive || type.IsEnum || type == typeof(string);
 		}
 
 		/// <summary>

@@ -121,7 +121,11 @@ namespace Belsavel.Game
 					progress.LevelProgressFactory = new AppLevelProgressFactory();
 				}
 				progress.UpdateLevelProgressForLevel(_levelData.LevelData.levelId, _game.ScoreCalculator.Score, _game.ScoreCalculator.Stars);
-				Singleton<ChangeEventController>.Instance.AddChangeEvent(new FinishLevelChangeEventMessage());
+				Singleton<ChangeEventController>.Instance.AddChangeEvent(new FinishLevelChangeEventMessage {
+					levelId = _levelData.LevelData.levelId,
+					score = _game.ScoreCalculator.Score,
+					stars = _game.ScoreCalculator.Stars
+				});
 			}
 			new LevelCompletion(_game).DoLevelCompletion();
 		}
