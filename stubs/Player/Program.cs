@@ -11,6 +11,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using Belsavel.Core.Initialization;
+using Belsavel.Core.Protobuf;
 using Belsavel.Game;
 using GameServerStandIn;
 using UnityEngine;
@@ -97,6 +98,7 @@ namespace PlayerStandIn
 			else {
 				Debug.Log("Game server: " + apiUrl);
 			}
+			RegisterMapRegions(server != null ? server.Data : GameData.Load(GameServer.DefaultDataFolder));
 
 			CreateFirstScene();
 			return server;
@@ -246,6 +248,85 @@ namespace PlayerStandIn
 			camera.transform.localPosition = new Vector3(0, 0, -10);
 			camera.AddComponent<Camera>();
 			Resources.Register("PuzzleGame", scenery);
+		}
+
+		/// <summary>
+		/// The world map's region prefabs (WorldMapRegionNN, which the map loads by region id), as the
+		/// level data laid out: each region holds a node tagged as a level node for each of its
+		/// levels, the lowest first, and, beside each of its levels that the vignettes data names,
+		/// a vignette tagged as one, with the speech bubbles its script speaks through and the
+		/// invisible button in front of it.
+		/// </summary>
+		static void RegisterMapRegions(GameData data)
+		{
+			ProtobufMessage model;
+			var levels = data.Models.TryGetValue("LevelDatas", out model) ? model as Belsavel.Levels.LevelDataDictionaryMessage : null;
+			var vignettes = data.Models.TryGetValue("WorldMapVignettes", out model) ? model as WorldMapVignetteDictionaryMessage : null;
+			if (levels == null) {
+				return;
+			}
+			var regionLevelIds = new SortedDictionary<int, List<int>>();
+			foreach (KeyValuePair<int, object> level in levels.data) {
+				var levelData = level.Value as Belsavel.Levels.ILevelDataMessage;
+				if (levelData == null) {
+					continue;
+				}
+				List<int> levelIds;
+				if (!regionLevelIds.TryGetValue(levelData.LevelData.regionId, out levelIds)) {
+					regionLevelIds[levelData.LevelData.regionId] = levelIds = new List<int>();
+				}
+				levelIds.Add(level.Key);
+			}
+
+			float height = WorldMapRegionsController.LEVEL_REGION_HEIGHT;
+			foreach (KeyValuePair<int, List<int>> region in regionLevelIds) {
+				string name = WorldMapRegionsController.SORTING_LAYER_NAME + region.Key.ToString("00");
+				// A prefab from the start, so that what it holds does not wake in the scene.
+				GameObject prefab = new GameObject(name);
+				Resources.Register(name, prefab);
+				region.Value.Sort();
+				for (int i = 0; i < region.Value.Count; i++) {
+					Vector3 position = new Vector3(0, height * (i + 1) / (region.Value.Count + 1) - height / 2, 0);
+					GameObject node = new GameObject("LevelNode" + (i + 1));
+					node.tag = WorldMapRegionsController.LEVEL_NODE_TAG;
+					node.transform.SetParent(prefab.transform, false);
+					node.transform.localPosition = position;
+					WorldMapVignetteMessage vignette;
+					if (vignettes != null && vignettes.data.TryGetValue(region.Value[i], out vignette)) {
+						AddVignette(prefab, region.Value[i], vignette, position + new Vector3(300, 0, 0));
+					}
+				}
+			}
+		}
+
+		static void AddVignette(GameObject region, int levelId, WorldMapVignetteMessage message, Vector3 position)
+		{
+			GameObject go = new GameObject("Vignette" + levelId);
+			go.tag = WorldMapRegionsController.LEVEL_VIGNETTE_TAG;
+			go.transform.SetParent(region.transform, false);
+			go.transform.localPosition = position;
+			WorldMapVignetteController vignette = go.AddComponent<WorldMapVignetteController>();
+			vignette.levelId = levelId;
+			GameObject button = new GameObject("InvisibleButton");
+			button.transform.SetParent(go.transform, false);
+			vignette.invisibleButton = button.AddComponent<UnityEngine.UI.Button>();
+			// A bubble for each character the script has speak (positions from 0, at most 5).
+			int characters = message.scripts == null || message.scripts.Count == 0 ? 0 : Math.Min(5, message.scripts.Max(script => script.characterPosition) + 1);
+			var bubbles = new WorldMapSpeechBubble[5];
+			for (int i = 0; i < characters; i++) {
+				GameObject bubble = new GameObject("SpeechBubble" + (i + 1), typeof(RectTransform));
+				bubble.transform.SetParent(go.transform, false);
+				bubbles[i] = bubble.AddComponent<WorldMapSpeechBubble>();
+				GameObject text = new GameObject("Text", typeof(RectTransform));
+				text.transform.SetParent(bubble.transform, false);
+				text.AddComponent<UnityEngine.UI.Text>();
+				bubbles[i].bubbleText = text.AddComponent<Belsavel.UI.FontController>();
+			}
+			vignette.speechBubble1 = bubbles[0];
+			vignette.speechBubble2 = bubbles[1];
+			vignette.speechBubble3 = bubbles[2];
+			vignette.speechBubble4 = bubbles[3];
+			vignette.speechBubble5 = bubbles[4];
 		}
 
 		/// <summary>
