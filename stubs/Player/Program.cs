@@ -13,6 +13,7 @@ using System.Text;
 using Belsavel.Core.Initialization;
 using Belsavel.Core.Protobuf;
 using Belsavel.Game;
+using Belsavel.Game.UI;
 using GameServerStandIn;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -88,6 +89,7 @@ namespace PlayerStandIn
 			Resources.Register("CraftStateMachine", new RuntimeAnimatorController("CraftStateMachine", DeclareCraftStates));
 			Resources.Register("CitizenStateMachine", new RuntimeAnimatorController("CitizenStateMachine", DeclareNPCStates));
 			RegisterPuzzleScenery();
+			RegisterBoostViews();
 
 			GameServer server = null;
 			string apiUrl = AppConfig.Instance.ApiConnectUrl;
@@ -247,7 +249,43 @@ namespace PlayerStandIn
 			camera.transform.SetParent(scenery.transform, false);
 			camera.transform.localPosition = new Vector3(0, 0, -10);
 			camera.AddComponent<Camera>();
+			AddBoostsHolder(scenery);
 			Resources.Register("PuzzleGame", scenery);
+		}
+
+		/// <summary>
+		/// The level's boosts bar on the puzzle scenery: a holder on its own screen-space canvas at the
+		/// screen's left edge, beside the board, which the level's boosts load onto; and the board
+		/// background that shows a boost waiting for its tile.
+		/// </summary>
+		static void AddBoostsHolder(GameObject scenery)
+		{
+			scenery.transform.Find("Background").gameObject.tag = "BoardBackground";
+			GameObject holder = new GameObject("BoostsHolder", typeof(RectTransform));
+			holder.tag = ApplicationController.BOOSTS_HOLDER_TAG;
+			holder.transform.SetParent(scenery.transform, false);
+			holder.transform.localPosition = new Vector3(160, Screen.height / 2f, 0);
+			holder.AddComponent<Canvas>();
+		}
+
+		/// <summary>
+		/// The boost views that the boosts rows (the start dialog's, a level's bar) load: blank
+		/// placeholders carrying the view each is, its fields filled with blank children. The
+		/// pre-game purchase view buys for the level to come, the in-level one for the level in play.
+		/// </summary>
+		static void RegisterBoostViews()
+		{
+			RegisterView<BoostView>("PuzzleBoostView");
+			RegisterView<BoostPurchaseView>("BoostPreGamePurchaseView").preGamePurchase = true;
+			RegisterView<BoostPurchaseView>("BoostInGamePurchaseView");
+		}
+
+		/// <summary>The blank placeholder of the name, asked for the view (which it then carries).</summary>
+		static T RegisterView<T>(string prefabName) where T : Component
+		{
+			GameObject view = Resources.Load<GameObject>(prefabName);
+			Resources.Register(prefabName, view);
+			return view.GetComponent<T>();
 		}
 
 		/// <summary>

@@ -7,6 +7,7 @@ using Belsavel.Core.GameContext;
 using Belsavel.Core.Initialization;
 using Belsavel.Core.Protobuf;
 using Belsavel.Core.AppConstants;
+using Belsavel.Game.UI;
 using Belsavel.Puzzle;
 using Belsavel.PerformanceTracking;
 using Belsavel.S8Log;
@@ -30,6 +31,11 @@ namespace Belsavel.Game
 		/// Prefab of the puzzle level's scenery, holding the AppBackgroundController.
 		/// </summary>
 		public string gamePrefabName = "PuzzleGame";
+
+		/// <summary>
+		/// Tag of the holder of a level's boosts bar, in the level's scenery (gamePrefabName).
+		/// </summary>
+		public const string BOOSTS_HOLDER_TAG = "BoostsHolder";
 
 		/// <summary>
 		/// Seconds before a failed first login is tried again.
@@ -57,6 +63,7 @@ namespace Belsavel.Game
 		private bool _gameActive;
 		private bool _mapSetUp;
 		private bool _gameSetUp;
+		private BoostsViewController _levelBoosts;
 
 		/// <summary>
 		/// The level to play, or to select on the map (0 selects none).
@@ -302,6 +309,7 @@ namespace Belsavel.Game
 			_levelId = levelId;
 			_gameActive = false;
 			_mapSetUp = false;
+			CleanupLevelBoosts();
 			Singleton<BoostController>.Instance.ClearAllBoosts();
 			_animator.Play(ApplicationStateBehaviourMap.stateName);
 		}
@@ -385,9 +393,38 @@ namespace Belsavel.Game
 			_background.gameObject.SetActive(true);
 			_background.SetupForRegion(_regionId);
 
-			Singleton<AppGameController>.Instance.SetupForLevel(Singleton<AppLevelDataDictionary>.Instance[_levelId]);
+			AppLevelDataMessage levelData = Singleton<AppLevelDataDictionary>.Instance[_levelId];
+			Singleton<AppGameController>.Instance.SetupForLevel(levelData);
 			Singleton<BoostController>.Instance.ApplyPreGameBoosts();
+			SetupLevelBoosts(levelData);
 			_gameSetUp = true;
+		}
+
+		/// <summary>
+		/// The level's boosts bar, of its in-game items, as the start dialog has a row of the
+		/// pre-game ones: a boost held is used from it, one lacking is bought there.
+		/// </summary>
+		private void SetupLevelBoosts(AppLevelDataMessage levelData)
+		{
+			CleanupLevelBoosts();
+			_levelBoosts = new BoostsViewController {
+				boostsHolder = GameObject.FindGameObjectWithTag(BOOSTS_HOLDER_TAG),
+				boostPurchaseViewPrefabName = "BoostInGamePurchaseView",
+				boostViewPrefabName = "PuzzleBoostView",
+				itemIds = levelData.inGameItemIds,
+				inLevel = true
+			};
+			BoostsViewController.Present(_levelBoosts);
+			Singleton<BoostController>.Instance.OnBoostsUpdatedEvent += _levelBoosts.OnBoostsUpdatedCallback;
+		}
+
+		private void CleanupLevelBoosts()
+		{
+			if (_levelBoosts != null) {
+				Singleton<BoostController>.Instance.OnBoostsUpdatedEvent -= _levelBoosts.OnBoostsUpdatedCallback;
+				_levelBoosts.Cleanup();
+				_levelBoosts = null;
+			}
 		}
 
 		/// <summary>

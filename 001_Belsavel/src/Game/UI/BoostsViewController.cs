@@ -7,7 +7,9 @@ namespace Belsavel.Game.UI
 {
     /// <summary>
     /// The row of boosts in boostsHolder, one boost view per item id. Selecting a boost that the
-    /// player has none of opens its purchase view. Cleanup removes the views.
+    /// player has none of opens its purchase view. In a level, selecting a boost the player holds
+    /// uses it: an instant one at once, a targeted one on the next tile touched. Cleanup removes
+    /// the views.
     /// </summary>
     public class BoostsViewController : IBoostsViewController
     {
@@ -15,6 +17,11 @@ namespace Belsavel.Game.UI
         public string boostPurchaseViewPrefabName;
         public string boostViewPrefabName;
         public List<int> itemIds;
+
+        /// <summary>
+        /// The bar of a level in play, as opposed to the start dialog's row.
+        /// </summary>
+        public bool inLevel;
 
         public Action OnBoostsUpdatedCallback;
 
@@ -38,10 +45,16 @@ namespace Belsavel.Game.UI
             {
                 return;
             }
+            if (inLevel)
+            {
+                TutorialAction.BoostUsedOnSlot += OnBoostUsedOnSlot;
+            }
             for (int i = 0; i < itemIds.Count; i++)
             {
                 int index = i;
                 PrefabLoader.InstantiateOnObject(boostsHolder, boostViewPrefabName, (GameObject loadedObject) => {
+                    // Named by its place in the row, as each is addressed.
+                    loadedObject.name = boostViewPrefabName + index;
                     _views.Add(loadedObject);
                     IBoostView view = loadedObject.GetComponent<IBoostView>();
                     if (view != null)
@@ -67,6 +80,13 @@ namespace Belsavel.Game.UI
 
         public void Cleanup()
         {
+            TutorialAction.BoostUsedOnSlot -= OnBoostUsedOnSlot;
+            // A boost left waiting for a tile is called off with its bar.
+            if (inLevel && _selectedIndex >= 0)
+            {
+                Singleton<BoostController>.Instance.StageBoostPendingSelection(GetBoost(_selectedIndex));
+                _selectedIndex = -1;
+            }
             foreach (GameObject viewObject in _views)
             {
                 if (viewObject != null)
@@ -98,19 +118,61 @@ namespace Belsavel.Game.UI
         /// </summary>
         public void BoostSelected(int index)
         {
-            _selectedIndex = (_selectedIndex == index) ? -1 : index;
-            if (_selectedIndex >= 0 && GetBoostAmountForBoost(index) == 0)
+            ClosePurchaseView();
+            if (inLevel)
+            {
+                SelectInLevel(index);
+            }
+            else
+            {
+                _selectedIndex = (_selectedIndex == index) ? -1 : index;
+                if (_selectedIndex >= 0 && GetBoostAmountForBoost(index) == 0)
+                {
+                    ShowPurchaseView(index);
+                }
+            }
+            RefreshViews();
+        }
+
+        /// <summary>
+        /// In a level the selected boost is the targeted one waiting for a tile: it is called off
+        /// before anything else is selected, and selecting it again ends there. A boost the player
+        /// has none of opens its purchase view; an instant one held is used at once.
+        /// </summary>
+        private void SelectInLevel(int index)
+        {
+            int waitingIndex = _selectedIndex;
+            if (waitingIndex >= 0)
+            {
+                Singleton<BoostController>.Instance.StageBoostPendingSelection(GetBoost(waitingIndex));
+                _selectedIndex = -1;
+            }
+            if (waitingIndex == index)
+            {
+                return;
+            }
+
+            IBoost boost = GetBoost(index);
+            if (GetBoostAmountForBoost(index) == 0)
             {
                 ShowPurchaseView(index);
             }
-            RefreshViews();
+            else if (boost.GetUseMethod() == UseMethod.UseMethodInstant)
+            {
+                boost.AttemptToUse();
+            }
+            else
+            {
+                Singleton<BoostController>.Instance.StageBoostPendingSelection(boost);
+                _selectedIndex = index;
+            }
         }
 
         public void PurchasePreGameBoost(int index, int quantity)
         {
             if (Singleton<BoostController>.Instance.PurchasePreGameBoost(GetBoost(index), quantity))
             {
-                ClosePurchaseView();
+                Purchased();
             }
         }
 
@@ -118,8 +180,27 @@ namespace Belsavel.Game.UI
         {
             if (Singleton<BoostController>.Instance.PurchaseBoost(GetBoost(index), quantity))
             {
-                ClosePurchaseView();
+                Purchased();
             }
+        }
+
+        /// <summary>
+        /// The boost bought is held (or, instant in a level, used): its selection is over.
+        /// </summary>
+        private void Purchased()
+        {
+            ClosePurchaseView();
+            _selectedIndex = -1;
+            RefreshViews();
+        }
+
+        /// <summary>
+        /// The targeted boost selected in the level was used on the tile touched.
+        /// </summary>
+        private void OnBoostUsedOnSlot(IBoost boost)
+        {
+            _selectedIndex = -1;
+            RefreshViews();
         }
 
         public void ShowCurrencyStore()
