@@ -253,6 +253,75 @@ namespace Belsavel.Tests
 			}
 		}
 
+		/// <summary>The friends standing on a level's node of the map.</summary>
+		static LevelsLeaderboardMapItemView[] FriendsOn(int levelId)
+		{
+			return UnityEngine.Object.FindObjectsOfType<WorldMapNode>().Single(node => node.levelId == levelId).GetComponentsInChildren<LevelsLeaderboardMapItemView>();
+		}
+
+		[Fact]
+		public void FriendsStandOnTheNodesOfTheirFurthestLevelsUntilLogout()
+		{
+			using (var game = new GameHarness()) {
+				EnterMap(game);
+				Assert.Empty(FriendsOn(2));
+				ConnectFromTheMap(game);
+				// Ada's furthest level is 3, Ben's and Chloe's 2.
+				Assert.True(PlayerLoop.RunUntil(() => FriendsOn(2).Length == 2 && FriendsOn(3).Length == 1, 5));
+				Assert.Empty(FriendsOn(1));
+
+				SettingsViewController.Present(new SettingsViewController());
+				RunUntilShown("SettingsDialog");
+				View("SettingsDialog").GetComponent<SettingsView>().OnFacebookLogoutButtonPressed();
+				Assert.True(PlayerLoop.RunUntil(() => FriendsOn(2).Length == 0 && FriendsOn(3).Length == 0, 10));
+			}
+		}
+
+		[Fact]
+		public void AppStartPromptOffersTheConnectEveryThirdStart()
+		{
+			using (var game = new GameHarness()) {
+				// No display notice offers the connect over the map.
+				game.Server.Data.Models.Remove("DisplayNotices");
+				for (int start = 1; start <= 3; start++) {
+					if (start > 1) {
+						game.Restart();
+					}
+					EnterMap(game);
+					PlayerLoop.RunSeconds(1);
+					Assert.Equal(start == 3, View("FBConnectDialog") != null);
+				}
+			}
+		}
+
+		[Fact]
+		public void AppStartPromptOnceConnectedFollowsItsTimerIntervalAndHistory()
+		{
+			using (var game = new GameHarness()) {
+				game.Server.Data.Models.Remove("DisplayNotices");
+				ConnectFromTheMap(game);
+
+				// Never shown: the timer is due. Invites are off, so lives are offered.
+				game.Restart();
+				EnterMap(game);
+				RunUntilShown(Oriented("SendLivesDialog"));
+				View(Oriented("SendLivesDialog")).GetComponent<Dialog>().Hide();
+
+				// The second connected start: neither the interval (3 starts) nor the day has come.
+				game.Restart();
+				EnterMap(game);
+				PlayerLoop.RunSeconds(1);
+				Assert.Null(View(Oriented("SendLivesDialog")));
+				Assert.Null(View(Oriented("InboxDialog")));
+
+				// The third: a request waits and the inbox was not offered lately, so the inbox.
+				game.Restart();
+				EnterMap(game);
+				RunUntilShown(Oriented("InboxDialog"));
+				Assert.Null(View(Oriented("SendLivesDialog")));
+			}
+		}
+
 		static LevelsLeaderboardView OpenLevelStart(int levelId)
 		{
 			UnityEngine.Object.FindObjectOfType<WorldMapRegionsController>().OnLevelNodeTapped(levelId);

@@ -63,6 +63,7 @@ namespace Belsavel.Game
 		private bool _gameActive;
 		private bool _mapSetUp;
 		private bool _gameSetUp;
+		private bool _appStartDialogShown;
 		private BoostsViewController _levelBoosts;
 
 		/// <summary>
@@ -375,6 +376,12 @@ namespace Belsavel.Game
 		{
 			if (_levelId > 0) {
 				_worldMapRegions.OpenLevel(_levelId, openDialog);
+			}
+			// The first time the map is up after login, the social prompt of the app's start, by
+			// its own rules.
+			if (!_appStartDialogShown) {
+				_appStartDialogShown = true;
+				AppFacebookHelper.Instance.ShowAppStartDialog();
 			}
 		}
 
