@@ -183,6 +183,11 @@ namespace PlayerStandIn
 			cell.item.transform.SetParent(cellPrefab.transform, false);
 			cell.pivot = new GameObject("Pivot").transform;
 			cell.pivot.SetParent(cellPrefab.transform, false);
+			// Tapped, held and lifted into edit mode, a new cell as well: it has no item behaviours
+			// until it is on the board. Its edit handler adds what it asks (the tap outside that
+			// leaves the mode, the design-mode handler).
+			cellPrefab.AddComponent<Belsavel.InputHandling.TappableObject>();
+			cellPrefab.AddComponent<Belsavel.CellBoard.CellEditModeHandler>();
 			Resources.Register("Cell", cellPrefab);
 
 			// The server stand-in's wall tiles, whose prefabs hold a WallBlock with no decoration

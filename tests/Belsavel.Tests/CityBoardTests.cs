@@ -12,19 +12,21 @@ namespace Belsavel.Tests
 {
 	/// <summary>
 	/// J14–J19: the city board of the Player's first scene, loaded from the server stand-in's "Board",
-	/// "Items", expansion and storage models; its jobs through the board's own classes, their change
-	/// events as the server receives them.
+	/// "Items", expansion and storage models; its jobs driven as the Player drives them (the handlers
+	/// it sends to, its holds, drags and taps), their change events as the server receives them.
 	/// </summary>
 	[Collection("Game")]
 	public class CityBoardTests
 	{
-		const int Bakery = 101, FlowerPot = 102, BigBakery = 103, Brick = 104, Window = 701, Grass = 801, Sand = 803, BrickWall = 901, WoodWall = 902;
+		const int Bakery = 101, FlowerPot = 102, BigBakery = 103, Brick = 104, Oven = 106, Window = 701, Grass = 801, Sand = 803, BrickWall = 901, WoodWall = 902;
 
 		/// <summary>Starts the game and runs until the map shows and the board holds its cells.</summary>
 		static GameHarness Start()
 		{
 			var game = new GameHarness();
 			try {
+				// A player with no notices waiting, so that no dialog covers the board.
+				game.Server.Data.Models.Remove("DisplayNotices");
 				game.RunUntilState("Map");
 				Assert.True(PlayerLoop.RunUntil(() => Object.FindObjectsOfType<Cell>().Length == 3, 10));
 			}
@@ -50,6 +52,49 @@ namespace Belsavel.Tests
 			get { return CurrencyManager.Instance.CurrencyAmount(CurrencyManager.CurrencyType.CASH); }
 		}
 
+		static GameObject Board
+		{
+			get { return GameObject.Find("Board"); }
+		}
+
+		/// <summary>What the Player's send does: the handler, then a frame.</summary>
+		static void Send(Component component, string method, params object[] arguments)
+		{
+			PlayerStandIn.Program.Send(component.gameObject, method, arguments.Select(a => a.ToString()).ToArray());
+			PlayerLoop.RunFrame();
+		}
+
+		/// <summary>The shop's (or the storage's) button for the item: the new cell, lifted for placement.</summary>
+		static Cell NewCell(int itemId)
+		{
+			Cell[] before = Object.FindObjectsOfType<Cell>();
+			Send(Board.transform, "BoardManager.EnterCellPlacementMode", itemId);
+			// Lifted, the edit menu shows.
+			PlayerLoop.RunSeconds(1);
+			return Object.FindObjectsOfType<Cell>().Except(before).Single();
+		}
+
+		/// <summary>A button of the edit menu of the item in edit mode.</summary>
+		static void Press(Component item, string button)
+		{
+			Send(item, item.GetComponent<CellEditModeHandler>().GetType().Name + ".On" + button + "ButtonPressed");
+		}
+
+		static void TapOutside()
+		{
+			PlayerStandIn.Program.Tap(GameObject.Find("Board/WaypointEnd"));
+		}
+
+		static bool InEditMode
+		{
+			get { return Belsavel.GameModes.GameMode.IsActive(typeof(EditableItemEditMode)); }
+		}
+
+		/// <summary>Where the cell stands on the board, in the server's units, as its change events say.</summary>
+		static Vector3 ServerPosition(Cell cell)
+		{
+			return cell.transform.localPosition.ClientToServerVector();
+		}
 
 		static List<IEvent> Listen(string eventName)
 		{
@@ -75,96 +120,127 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
-		public void BuyingAnItemPlacesItAndSpendsItsCost()
+		public void BoughtItemsArePlacedWhereDraggedAndAnUnaffordableOneIsRefused()
 		{
 			using (var game = Start()) {
 				var gained = Listen("GainItem");
 				var placed = Listen("PlaceItem");
-				Cell cell = null;
-				BoardCellFactory.Instance.CreateCell(Bakery, created => cell = created);
-				Assert.True(cell.AddItem());
+				Cell bakery = NewCell(Bakery);
+				Assert.True(InEditMode);
+				Vector3 recommended = bakery.transform.localPosition;
+				PlayerStandIn.Program.Drag(bakery.gameObject, new Vector3(1, 0, 4));
+				Press(bakery, "Confirm");
+				Assert.False(InEditMode);
+				Assert.True(Vector3.Distance(recommended, bakery.transform.localPosition) > 1);
 				Assert.Equal(150, Cash);
-				Assert.Equal(4, SharedBoard.Instance.Cells.Count);
-				Assert.Equal(Bakery, ((GainItemEvent)gained.Single()).ItemId);
-				Assert.Single(placed);
-				AddCellChangeEventMessage sent = game.Sent<AddCellChangeEventMessage>().Single();
-				Assert.Equal(Bakery, sent.itemId);
-				Assert.Equal(4ul, sent.cellChangeEventMessage.cellId);
+				Cell oven = NewCell(Oven);
+				Press(oven, "Confirm");
+				Assert.Equal(100, Cash);
+				Assert.Equal(5, SharedBoard.Instance.Cells.Count);
+				Assert.Equal(new[] { Bakery, Oven }, gained.Select(e => ((GainItemEvent)e).ItemId));
+				Assert.Equal(2, placed.Count);
+
+				Assert.True(CurrencyManager.Instance.SpendCurrency(90, CurrencyManager.CurrencyType.CASH));
+				Cell unaffordable = NewCell(Bakery);
+				Press(unaffordable, "Confirm");
+				Assert.True(InEditMode);
+				Assert.Null(SharedBoard.Instance.GetCellById(unaffordable.CellId));
+				Press(unaffordable, "Cancel");
+				Assert.False(InEditMode);
+				PlayerLoop.RunFrame();
+				Assert.Equal(5, Object.FindObjectsOfType<Cell>().Length);
+
+				List<AddCellChangeEventMessage> added = game.Sent<AddCellChangeEventMessage>();
+				Assert.Equal(new[] { Bakery, Oven }, added.Select(sent => sent.itemId));
+				Assert.Equal(new ulong[] { 4, 5 }, added.Select(sent => sent.cellChangeEventMessage.cellId));
+				Assert.Equal(Mathf.RoundToInt(ServerPosition(bakery).x), added[0].targetX);
+				Assert.Equal(Mathf.RoundToInt(ServerPosition(bakery).z), added[0].targetZ);
 			}
 		}
 
 		[Fact]
-		public void PlacingAStoredItemUnstoresItAndAnUnaffordableOneIsRefused()
+		public void HeldItemsAreMovedRotatedStoredAndSoldWithLoot()
 		{
 			using (var game = Start()) {
-				Cell stored = null;
-				BoardCellFactory.Instance.CreateCell(FlowerPot, created => stored = created);
-				Assert.True(stored.AddItem());
-				Assert.Equal(200, Cash);
-				Assert.Equal(0, BoardStorageManager.Instance.GetNumberInStorage(FlowerPot));
+				Cell bakery = CellOf(Bakery);
+				PlayerStandIn.Program.Hold(bakery.gameObject);
+				Assert.True(InEditMode);
+				PlayerStandIn.Program.Drag(bakery.gameObject, new Vector3(4, 0, 4));
+				TapOutside();
+				Assert.False(InEditMode);
+				Assert.True(Vector3.Distance(new Vector3(2, 0, 1), SharedBoard.Instance.GetCellById(1).BaseCell.Position) > 1);
 
-				Assert.True(CurrencyManager.Instance.SpendCurrency(180, CurrencyManager.CurrencyType.CASH));
-				Cell unaffordable = null;
-				BoardCellFactory.Instance.CreateCell(Bakery, created => unaffordable = created);
-				Assert.False(unaffordable.AddItem());
-				Assert.Equal(4, SharedBoard.Instance.Cells.Count);
-				Assert.Single(game.Sent<UnstoreCellChangeEventMessage>());
+				PlayerStandIn.Program.Hold(bakery.gameObject);
+				Send(bakery, "AppCell.RotateEditableItem");
+				TapOutside();
+				Assert.Equal(90, Mathf.RoundToInt(SharedBoard.Instance.GetCellById(1).BaseCell.Rotation.eulerAngles.y));
+
+				PlayerStandIn.Program.Hold(bakery.gameObject);
+				Press(bakery, "Store");
+				Assert.False(InEditMode);
+				Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(Bakery));
+				Assert.Null(SharedBoard.Instance.GetCellById(1));
+
+				PlayerStandIn.Program.Hold(CellOf(FlowerPot).gameObject);
+				Press(CellOf(FlowerPot), "Sell");
+				Assert.False(InEditMode);
+				// Sold for 5; the pots the loot drops may complete a quest that pays too.
+				Assert.True(Cash >= 205);
+				PlayerLoop.RunFrame();
+				Assert.Single(Object.FindObjectsOfType<Cell>());
+
+				List<MoveCellChangeEventMessage> moves = game.Sent<MoveCellChangeEventMessage>();
+				Assert.Equal(2, moves.Count);
+				Assert.Equal(90, moves[1].targetRotation);
+				Assert.Single(game.Sent<StoreCellChangeEventMessage>());
+				// The pot's sale drops its loot: the event reaches the server wrapped with it.
+				var loot = (LootChangeEventMessage)game.Server.ChangeEvents.Single(e => e.message is LootChangeEventMessage).message;
+				Assert.Equal(2ul, Assert.IsType<SellCellChangeEventMessage>(loot.wrappedChangeEventMessage.GetMessage()).cellChangeEventMessage.cellId);
+			}
+		}
+
+		[Fact]
+		public void FullStorageRefusesAnItemDiscardingMakesRoomAndAStoredItemIsPlacedFree()
+		{
+			using (var game = Start()) {
+				PlayerStandIn.Program.Hold(CellOf(Bakery).gameObject);
+				Press(CellOf(Bakery), "Store");
+				Assert.Equal(0, BoardStorageManager.Instance.GetAvailableSpaceForItem(FlowerPot));
+				PlayerStandIn.Program.Hold(CellOf(FlowerPot).gameObject);
+				Press(CellOf(FlowerPot), "Store");
+				Assert.True(InEditMode);
+				Assert.NotNull(SharedBoard.Instance.GetCellById(2));
+				TapOutside();
+				Assert.False(InEditMode);
+
+				StorageCellBehaviour shed = Object.FindObjectsOfType<StorageCellBehaviour>().Single(s => s.enabled);
+				Send(shed, "StorageCellBehaviour.DiscardItem", FlowerPot, 1);
+				Send(shed, "StorageCellBehaviour.DiscardItem", FlowerPot, 1);
+				Assert.Equal(1, BoardStorageManager.Instance.GetAvailableSpaceForItem(FlowerPot));
+
+				Cell unstored = NewCell(Bakery);
+				Press(unstored, "Confirm");
+				Assert.Equal(200, Cash);
+				Assert.Equal(0, BoardStorageManager.Instance.GetNumberInStorage(Bakery));
+				Assert.Equal(FlowerPot, game.Sent<DiscardStoredItemChangeEventMessage>().Single().itemId);
+				Assert.Equal(Bakery, game.Sent<UnstoreCellChangeEventMessage>().Single().itemId);
 				Assert.Empty(game.Sent<AddCellChangeEventMessage>());
 			}
 		}
 
 		[Fact]
-		public void PlacedItemsMoveStoreAndSell()
-		{
-			using (var game = Start()) {
-				Cell bakery = CellOf(Bakery);
-				Assert.True(bakery.UpdatePosition(new Vector3(3, 0, 3), Quaternion.identity));
-				Assert.True(Vector3.Distance(new Vector3(3, 0, 3), SharedBoard.Instance.GetCellById(1).BaseCell.Position) < 0.001f);
-
-				Assert.True(bakery.StoreEditableItem());
-				Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(Bakery));
-				Assert.Null(SharedBoard.Instance.GetCellById(1));
-
-				CellOf(FlowerPot).SellEditableItem();
-				Assert.Equal(205, Cash);
-				PlayerLoop.RunFrame();
-				Assert.Single(Object.FindObjectsOfType<Cell>());
-
-				Assert.Single(game.Sent<MoveCellChangeEventMessage>());
-				Assert.Single(game.Sent<StoreCellChangeEventMessage>());
-				Assert.Single(game.Sent<SellCellChangeEventMessage>());
-			}
-		}
-
-		[Fact]
-		public void FullStorageRefusesAnItemAndDiscardingMakesRoom()
-		{
-			using (var game = Start()) {
-				Assert.True(CellOf(Bakery).StoreEditableItem());
-				Assert.Equal(0, BoardStorageManager.Instance.GetAvailableSpaceForItem(FlowerPot));
-				Assert.False(CellOf(FlowerPot).StoreEditableItem());
-				Assert.NotNull(SharedBoard.Instance.GetCellById(2));
-
-				StorageCellBehaviour shed = Object.FindObjectsOfType<StorageCellBehaviour>().Single(s => s.enabled);
-				Assert.True(shed.DiscardItem(FlowerPot, 1));
-				Assert.False(shed.DiscardItem(FlowerPot, 1));
-				Assert.Equal(1, BoardStorageManager.Instance.GetAvailableSpaceForItem(FlowerPot));
-				Assert.Equal(FlowerPot, game.Sent<DiscardStoredItemChangeEventMessage>().Single().itemId);
-			}
-		}
-	
-		[Fact]
 		public void GroundAndWallTilesAreRetiledAndTheOldOnesStored()
 		{
 			using (var game = Start()) {
-				BoardCellFactory.Instance.EnterGroundEditModeWithId(Sand);
+				Send(Board.transform, "BoardManager.EnterGroundEditMode", Sand);
 				PlayerStandIn.Program.Tap(Object.FindObjectsOfType<GroundBlock>().First(block => block.TileID == Grass).gameObject);
 				PlayerLoop.RunFrame();
 				Assert.Equal(195, Cash);
 				Assert.Equal(1, SharedBoard.Instance.Ground.groundBlocks[0].groundTiles.Count(tile => tile == Sand));
 				Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(Grass));
+				Send(GameObject.Find("GameModeManager").transform, "GameModeManager.DisableCurrentGameMode");
 
-				EventManager.BroadcastEvent(new EnterWallEditModeEvent(WoodWall));
+				Send(Board.transform, "BoardWallFeature.EnterWallEditMode", WoodWall);
 				PlayerStandIn.Program.Tap(Object.FindObjectsOfType<WallBlock>().First(block => block.TileId == BrickWall).gameObject);
 				PlayerLoop.RunFrame();
 				Assert.Equal(190, Cash);
@@ -181,20 +257,28 @@ namespace Belsavel.Tests
 		{
 			using (var game = Start()) {
 				PlayerLoop.RunSeconds(1);
-				WallDecoBlock bought = null;
-				EventManager.BroadcastEvent(new InstantiateWallDecoItemEvent(Window, created => bought = created));
-				Assert.True(PlayerLoop.RunUntil(() => bought != null, 5));
-				bought.transform.position = new Vector3(0, 0, 1);
-				bought.transform.rotation = Quaternion.Euler(0, 90, 0);
-				Assert.True(bought.AddItem());
+				WallDecoBlock loaded = Object.FindObjectsOfType<WallDecoBlock>().Single(deco => deco.ItemId == Window);
+				Send(Board.transform, "BoardWallFeature.EnterWallDecoPlacementMode", Window);
+				WallDecoBlock bought = Object.FindObjectsOfType<WallDecoBlock>().Single(deco => deco != loaded);
+				// Onto the free wall at the board's left edge (x -0.5, z 1).
+				PlayerStandIn.Program.Drag(bought.gameObject, new Vector3(0.2f, 0, 1.5f));
+				Press(bought, "Confirm");
+				Assert.False(InEditMode);
 				Assert.Equal(190, Cash);
+				Assert.Same(bought, bought.Wall.decorBlock);
 
-				WallDecoBlock loaded = Object.FindObjectsOfType<WallDecoBlock>().Single(deco => deco.ItemId == Window && deco != bought);
-				loaded.transform.position = new Vector3(1, 0, 0);
-				Assert.True(loaded.CommitPosition());
-				Assert.True(loaded.StoreEditableItem());
+				WallBlock first = loaded.Wall;
+				PlayerStandIn.Program.Hold(loaded.gameObject);
+				// Onto the free wall at the board's near edge (x 1, z -0.5).
+				PlayerStandIn.Program.Drag(loaded.gameObject, new Vector3(1.5f, 0, 0.2f));
+				TapOutside();
+				Assert.NotSame(first, loaded.Wall);
+				PlayerStandIn.Program.Hold(loaded.gameObject);
+				Press(loaded, "Store");
 				Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(Window));
-				bought.SellEditableItem();
+				PlayerStandIn.Program.Hold(bought.gameObject);
+				Press(bought, "Sell");
+				Assert.False(InEditMode);
 				Assert.Equal(192, Cash);
 
 				Assert.Single(game.Sent<AddWallDecoChangeEventMessage>());
@@ -265,5 +349,5 @@ namespace Belsavel.Tests
 				Assert.Equal(new[] { 2 }, bought.quantities);
 			}
 		}
-}
+	}
 }

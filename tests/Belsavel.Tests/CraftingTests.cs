@@ -143,14 +143,20 @@ namespace Belsavel.Tests
 		public void MillUnderConstructionIsSpedUpWithFavor()
 		{
 			using (var game = Start()) {
-				Cell mill = Place(Mill);
+				// Bought from the shop's button and placed by the edit menu's confirm, as the Player does.
+				Cell[] before = Object.FindObjectsOfType<Cell>();
+				PlayerStandIn.Program.Send(GameObject.Find("Board"), "BoardManager.EnterCellPlacementMode", Mill.ToString());
+				Cell mill = Object.FindObjectsOfType<Cell>().Except(before).Single();
+				// Lifted, the edit menu shows.
+				PlayerLoop.RunSeconds(1);
+				PlayerStandIn.Program.Send(mill.gameObject, "CellEditModeHandler.OnConfirmButtonPressed");
+				PlayerLoop.RunFrame();
 				Assert.Equal("item_construction", mill.CellItemPrefabName(Mill));
 				Assert.Null(mill.GetComponent<CraftCellBehaviour>());
-				CellBuildingBehaviour building = mill.GetComponent<CellBuildingBehaviour>();
-				int cost = building.FertilizeCost;
+				int cost = mill.GetComponent<CellBuildingBehaviour>().FertilizeCost;
 				Assert.InRange(cost, 1, 10);
 
-				Assert.True(building.FertilizeBuilding());
+				PlayerStandIn.Program.Send(mill.gameObject, "CellBuildingBehaviour.FertilizeBuilding");
 				PlayerLoop.RunFrame();
 				Assert.Equal(25 - cost, Favor);
 				Assert.Null(mill.GetComponent<CellBuildingBehaviour>());

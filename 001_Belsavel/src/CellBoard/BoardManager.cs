@@ -445,6 +445,16 @@ namespace Belsavel.CellBoard
             groundEditModeHandler.EnterGroundEditMode();
         }
 
+        /// <summary>
+        /// The shop's or the storage's item button (their views are not in the project): a new
+        /// cell of the item at a free spot, lifted into edit mode for placement. Its edit menu's
+        /// confirm adds it, bought or taken from storage.
+        /// </summary>
+        public void EnterCellPlacementMode(int itemId)
+        {
+            BoardCellFactory.Instance.CreateCell(itemId, cell => cell.GetComponent<CellEditModeHandler>().EnterEditMode());
+        }
+
         public void CreateCell(int itemId, System.Action<Cell> creationCallback)
         {
             // Created at the origin with no rotation, then moved to a recommended free spot before

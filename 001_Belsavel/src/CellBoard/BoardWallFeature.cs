@@ -112,6 +112,15 @@ namespace Belsavel.CellBoard {
 		}
 		
 		/// <summary>
+		/// The shop's or the storage's wall decoration button (their views are not in the project):
+		/// a new decoration of the item, in edit mode to be dragged onto a wall; its edit menu's
+		/// confirm adds it there.
+		/// </summary>
+		public void EnterWallDecoPlacementMode(int itemId) {
+			EventManager.BroadcastEvent(new InstantiateWallDecoItemEvent(itemId, block => block.GetComponent<WallDecoEditModeHandler>().EnterEditMode()));
+		}
+
+		/// <summary>
 		/// Enters the wall edit mode for a given itemId
 		/// </summary>
 		/// <param name="itemId">Item identifier.</param>

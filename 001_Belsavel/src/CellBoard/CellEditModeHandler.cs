@@ -193,5 +193,62 @@ namespace Belsavel.CellBoard
         }
         
         protected virtual string[] DragAlongLayerMaskNames { get { return new string[] {"Ground"}; } }
+
+        #region Edit menu
+
+        /// <summary>
+        /// The edit menu's confirm button (the menu's view is not in the project): an item not yet
+        /// in the world is added where it stands, then edit mode is left as a tap outside leaves
+        /// it. Nothing happens where the item may not stand or the add is refused.
+        /// </summary>
+        public void OnConfirmButtonPressed()
+        {
+            if (!_item.IsItemPlacementValid()) { return; }
+            if (!_item.IsPlacedInWorld() && !_item.AddItem()) { return; }
+            LeaveEditMode();
+        }
+
+        /// <summary>
+        /// The edit menu's cancel button: an item not yet in the world is removed, and edit mode left.
+        /// </summary>
+        public void OnCancelButtonPressed()
+        {
+            if (!_item.IsPlacedInWorld())
+            {
+                _item.RemoveItem();
+            }
+            LeaveEditMode();
+        }
+
+        /// <summary>
+        /// The edit menu's store button: once the item is in storage, edit mode is left.
+        /// </summary>
+        public void OnStoreButtonPressed()
+        {
+            if (_item.CanStoreEditableItem() && _item.StoreEditableItem())
+            {
+                LeaveEditMode();
+            }
+        }
+
+        /// <summary>
+        /// The edit menu's sell button: the item is sold and edit mode left.
+        /// </summary>
+        public void OnSellButtonPressed()
+        {
+            if (!_item.CanSellEditableItem()) { return; }
+            _item.SellEditableItem();
+            LeaveEditMode();
+        }
+
+        /// <summary>
+        /// In the frame of the action, while this handler still hears the mode's leave events.
+        /// </summary>
+        private void LeaveEditMode()
+        {
+            Singleton<GameModeManager>.Instance.DisableGameMode(typeof(EditableItemEditMode));
+        }
+
+        #endregion
     }
 }

@@ -9,6 +9,7 @@ namespace Belsavel.InputHandling
 /// Lets the pointer drag its object. The object follows the point that TargetPosition gives for
 /// the pointer; "OnDragStarted", "OnDragUpdated" and "OnDragEnded" are sent to the object, with
 /// this component as argument, as the drag begins, moves and ends. The base class moves nothing.
+/// The touch that drags an object no longer moves the camera (it is invalidated for TouchInput).
 /// </summary>
 public class DraggableObject : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler {
 	private bool _dragging;
@@ -22,6 +23,7 @@ public class DraggableObject : MonoBehaviour, IBeginDragHandler, IDragHandler, I
 		Vector3 point;
 		_grabOffset = TargetPosition(eventData.position, out point) ? transform.position - point : Vector3.zero;
 		_dragging = true;
+		TouchInput.Instance.InvalidateCurrentTouch();
 		gameObject.SendMessage("OnDragStarted", this, SendMessageOptions.DontRequireReceiver);
 	}
 
