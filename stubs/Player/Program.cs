@@ -209,7 +209,8 @@ namespace PlayerStandIn
 			Belsavel.CellBoard.BoardExpansionFeature expansions = board.AddComponent<Belsavel.CellBoard.BoardExpansionFeature>();
 			expansions.expansionSignPrefabName = "ExpansionSign";
 			expansions.featureModelType = new TypeReferences.ClassTypeReference(typeof(Belsavel.CellBoard.BoardExpansionFeatureModel));
-			expansions.expansionBehaviourType = new TypeReferences.ClassTypeReference(typeof(Belsavel.Expansion.ExpansionBehaviour));
+			expansions.expansionBehaviourType = new TypeReferences.ClassTypeReference(typeof(Belsavel.Game.AppExpansionBehaviour));
+			Resources.Register("ExpansionStateMachine", new RuntimeAnimatorController("ExpansionStateMachine", DeclareExpansionStates));
 			board.AddComponent<Belsavel.CellBoard.BoardPathfinder>();
 			board.AddComponent<Belsavel.CellBoard.CellRegistry>();
 			board.AddComponent<Belsavel.CellBoard.BoardStorageManager>();
@@ -221,6 +222,20 @@ namespace PlayerStandIn
 			// their walk, on free ground.
 			CreateWaypoint(board, Belsavel.CellBoard.NPCs.NPCWaypointType.Start, Vector3.zero);
 			CreateWaypoint(board, Belsavel.CellBoard.NPCs.NPCWaypointType.End, new Vector3(0, 0, 5));
+		}
+
+		/// <summary>
+		/// The expansion signs' animator controller (not in the project either): Idle, Expanding
+		/// and Cleanup, moved between by the parameters that ExpansionBehaviour sets
+		/// (ExpansionUnlocked once started, ExpansionTimerFinished once over).
+		/// </summary>
+		static void DeclareExpansionStates(Animator animator)
+		{
+			animator.AddState("Idle");
+			animator.AddState("Expanding", ScriptableObject.CreateInstance<Belsavel.Expansion.ExpansionExpandingState>());
+			animator.AddState("Cleanup", ScriptableObject.CreateInstance<Belsavel.Expansion.ExpansionCleanupState>());
+			animator.AddTransition("Idle", "Expanding", "ExpansionUnlocked");
+			animator.AddTransition("Expanding", "Cleanup", "ExpansionTimerFinished");
 		}
 
 		/// <summary>A waypoint of the board's scene: its kind is set, as the inspector's is, before it wakes and registers.</summary>

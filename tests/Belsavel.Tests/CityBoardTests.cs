@@ -289,28 +289,32 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
-		public void ExpansionStartsIsSpedUpAndFinishedGrowingTheBoard()
+		public void ExpansionIsPaidSpedUpAndFinishedByItsStatesGrowingTheBoard()
 		{
 			using (var game = Start()) {
 				Belsavel.Expansion.ExpansionBehaviour sign = null;
 				Assert.True(PlayerLoop.RunUntil(() => (sign = Object.FindObjectOfType<Belsavel.Expansion.ExpansionBehaviour>()) != null, 5));
-				Assert.True(sign.StartExpansion());
+				Assert.True(CurrencyManager.Instance.SpendCurrency(101, CurrencyManager.CurrencyType.CASH));
+				Send(sign, "AppExpansionBehaviour.StartExpansion");
+				Assert.False(Singleton<UserInfo>.Instance.HasUnlockedItem("expansion1"));
+				Assert.True(sign.IsIdle());
+				CurrencyManager.Instance.AddCurrency(101, CurrencyManager.CurrencyType.CASH);
+
+				Send(sign, "AppExpansionBehaviour.StartExpansion");
 				Assert.True(Singleton<UserInfo>.Instance.HasUnlockedItem("expansion1"));
-				Assert.False(sign.IsExpansionTimerFinished);
-				Assert.False(sign.StartExpansion());
+				Assert.Equal(100, Cash);
+				PlayerLoop.RunFrame();
+				Assert.True(sign.IsExpanding());
 
 				int cost = sign.FertilizeCost;
 				Assert.InRange(cost, 1, 10);
-				Assert.True(sign.ExpansionFertilize());
+				Send(sign, "AppExpansionBehaviour.ExpansionFertilize");
 				Assert.Equal(25 - cost, Favor);
-				Assert.False(sign.ExpansionFertilize());
-
-				Object.FindObjectOfType<BoardExpansionFeature>().FinishUserExpansion(1);
 				PlayerLoop.RunSeconds(1);
 				Assert.Null(Object.FindObjectOfType<Belsavel.Expansion.ExpansionBehaviour>());
 				Assert.Equal(8, Mathf.RoundToInt(BoardManager.Instance.grid.bounds.height));
 
-				Assert.Single(game.Sent<Belsavel.CellBoard.ChangeEvents.AddExpansionChangeEventMessage>());
+				Assert.False(Assert.Single(game.Sent<Belsavel.CellBoard.ChangeEvents.AddExpansionChangeEventMessage>()).withFavor);
 				Assert.Single(game.Sent<Belsavel.CellBoard.ChangeEvents.FertilizeExpansionChangeEventMessage>());
 			}
 		}

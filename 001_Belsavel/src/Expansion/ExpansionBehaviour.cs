@@ -139,6 +139,13 @@ public class ExpansionBehaviour : MonoBehaviour
         
         return true;
     }
+    /// <summary>
+    /// Hands the expansion, once over, to the listener, which adds it to the board.
+    /// </summary>
+    public void FinishExpansion()
+    {
+        _listener.FinishUserExpansion(_expansionId, 0);
+    }
     public void FinishExpansionTimer()
     {
         _animator.SetBool("ExpansionTimerFinished", true);

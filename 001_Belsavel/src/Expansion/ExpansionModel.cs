@@ -98,7 +98,6 @@ public class ExpansionModel
     /// </summary>
     public virtual void StartUserExpansion()
     {
-        AddUserExpansion();
     }
 
     protected void AddUserExpansion()
