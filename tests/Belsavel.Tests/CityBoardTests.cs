@@ -319,34 +319,27 @@ namespace Belsavel.Tests
 			}
 		}
 
-		/// <summary>The upgrade screen's answer: a cell upgrades to the next item of its chain.</summary>
-		class NextLevelUpgrade : Belsavel.Items.ICellBoardItemUpgradeDataSource
-		{
-			public bool CanUpgrade(Cell cell) { return Singleton<Belsavel.Items.ItemUpgradeManager>.Instance.NextLevelItem(cell.ItemId) != null; }
-			public int UpgradedItemId(Cell cell) { return Singleton<Belsavel.Items.ItemUpgradeManager>.Instance.NextLevelItem(cell.ItemId).BaseItem.itemId; }
-		}
-
 		[Fact]
-		public void UpgradeBuysTheMissingPartsUsesThemAndSwapsTheItem()
+		public void UpgradeWaitsForItsPartsBuysThemUsesThemAndSwapsTheItem()
 		{
 			using (var game = Start()) {
-				var upgrade = new Belsavel.Items.ItemUpgradeModel(Bakery);
-				Assert.Equal(BigBakery, upgrade.UpgradedItem.BaseItem.itemId);
-				Assert.True(upgrade.NeedsParts);
-				Assert.Equal(4, upgrade.BuyAllCost);
-				Assert.True(upgrade.BuyAllParts());
+				var upgraded = Listen("UpgradeItem");
+				Cell bakery = CellOf(Bakery);
+				Send(bakery, "AppCell.OnUpgradePressed");
+				Assert.Equal(Bakery, bakery.ItemId);
+
+				Send(bakery, "AppCell.OnBuyUpgradePartsPressed");
 				Assert.Equal(21, Favor);
 				Assert.Equal(2, BoardStorageManager.Instance.GetNumberInStorage(Brick));
-				Assert.False(upgrade.NeedsParts);
-				Assert.True(upgrade.UseAllParts());
-				Assert.Equal(0, BoardStorageManager.Instance.GetNumberInStorage(Brick));
-				Assert.False(upgrade.UseAllParts());
+				Send(bakery, "AppCell.OnBuyUpgradePartsPressed");
+				Assert.Equal(21, Favor);
 
-				var upgraded = Listen("UpgradeItem");
-				Assert.True(CellOf(Bakery).Upgrade(new NextLevelUpgrade(), null));
+				Send(bakery, "AppCell.OnUpgradePressed");
+				Assert.Equal(0, BoardStorageManager.Instance.GetNumberInStorage(Brick));
 				Assert.Equal(BigBakery, SharedBoard.Instance.GetCellById(1).BaseCell.itemId);
 				Assert.Single(upgraded);
-				Assert.False(CellOf(BigBakery).Upgrade(new NextLevelUpgrade(), null));
+				Send(bakery, "AppCell.OnUpgradePressed");
+				Assert.Equal(BigBakery, bakery.ItemId);
 
 				BuyAllItemsChangeEventMessage bought = game.Sent<BuyAllItemsChangeEventMessage>().Single();
 				Assert.Equal(new[] { Brick }, bought.itemIds);

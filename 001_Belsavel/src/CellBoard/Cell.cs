@@ -763,6 +763,33 @@ namespace Belsavel.CellBoard
 
             return true;
         }
+
+        /// <summary>
+        /// The upgrade screen's buy button (the screen's view is not in the project): the parts
+        /// the next level still lacks, bought with favor.
+        /// </summary>
+        public void OnBuyUpgradePartsPressed()
+        {
+            var upgradeModel = new ItemUpgradeModel(ItemId);
+            if (upgradeModel.NeedsParts)
+            {
+                upgradeModel.BuyAllParts();
+            }
+        }
+
+        /// <summary>
+        /// The upgrade screen's upgrade button: with every part at hand, the parts are used up and
+        /// the cell becomes the next level.
+        /// </summary>
+        public void OnUpgradePressed()
+        {
+            var upgradeModel = new ItemUpgradeModel(ItemId);
+            var upgradeDataSource = new ItemUpgradeDataSource();
+            if (upgradeModel.NeedsParts || !upgradeDataSource.CanUpgrade(this)) { return; }
+
+            upgradeModel.UseAllParts();
+            Upgrade(upgradeDataSource, null);
+        }
         
         #endregion
     }
