@@ -168,7 +168,10 @@ namespace Belsavel.Tests
 				PlayerStandIn.Program.Drag(bakery.gameObject, new Vector3(4, 0, 4));
 				TapOutside();
 				Assert.False(InEditMode);
-				Assert.True(Vector3.Distance(new Vector3(2, 0, 1), SharedBoard.Instance.GetCellById(1).BaseCell.Position) > 1);
+				CellMessage moved = SharedBoard.Instance.GetCellById(1).BaseCell;
+				Assert.True(Vector3.Distance(new Vector3(2, 0, 1), moved.Position) > 1);
+				// Named after where it now stands, as the Player finds it.
+				Assert.Equal(string.Format("Bakery ({0},{1})", moved.ServerX, moved.ServerZ), bakery.name);
 
 				PlayerStandIn.Program.Hold(bakery.gameObject);
 				Send(bakery, "AppCell.RotateEditableItem");

@@ -342,12 +342,13 @@ namespace Belsavel.CellBoard
             Vector3 modelSpaceCellPosition = _datasource.GetCellPositionInModelSpace(this);
             transform.localPosition = modelSpaceCellPosition;
             UpdatePivot();
-            SetObjectName();
 
             if (_listener != null)
             {
                 _listener.CellMovedToPosition(this, modelSpaceCellPosition, transform.rotation);
             }
+            // Named after the position the listener has just stored.
+            SetObjectName();
 
             CellTransformChanged(this, prevPosition, prevRotation);
 
