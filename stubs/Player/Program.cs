@@ -165,7 +165,7 @@ namespace PlayerStandIn
 		/// <summary>
 		/// The city board's scene objects, which nothing in the game creates or loads (its scene is
 		/// not in the project): the board features at the origin, set up as their inspector fields
-		/// would be before they wake. Its cell prefab: the game's Cell (AppCell) with its box collider, item and pivot.
+		/// would be before they wake. Its cell prefab: the game's Cell (AppCell) with its box collider, item, pivot and tap and edit handlers.
 		/// </summary>
 		static void CreateBoardScene()
 		{
