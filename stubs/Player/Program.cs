@@ -169,7 +169,7 @@ namespace PlayerStandIn
 		/// <summary>
 		/// The city board's scene objects, which nothing in the game creates or loads (its scene is
 		/// not in the project): the board features at the origin, set up as their inspector fields
-		/// would be before they wake. Its cell prefab: the game's Cell (AppCell) with its box collider, item and pivot.
+		/// would be before they wake. Its cell prefab: the game's Cell (AppCell) with its box collider, item, pivot and tap and edit handlers.
 		/// </summary>
 		static void CreateBoardScene()
 		{
@@ -187,6 +187,11 @@ namespace PlayerStandIn
 			cell.item.transform.SetParent(cellPrefab.transform, false);
 			cell.pivot = new GameObject("Pivot").transform;
 			cell.pivot.SetParent(cellPrefab.transform, false);
+			// Tapped, held and lifted into edit mode, a new cell as well: it has no item behaviours
+			// until it is on the board. Its edit handler adds what it asks (the tap outside that
+			// leaves the mode, the design-mode handler).
+			cellPrefab.AddComponent<Belsavel.InputHandling.TappableObject>();
+			cellPrefab.AddComponent<Belsavel.CellBoard.CellEditModeHandler>();
 			Resources.Register("Cell", cellPrefab);
 
 			// The server stand-in's wall tiles, whose prefabs hold a WallBlock with no decoration
@@ -208,7 +213,8 @@ namespace PlayerStandIn
 			Belsavel.CellBoard.BoardExpansionFeature expansions = board.AddComponent<Belsavel.CellBoard.BoardExpansionFeature>();
 			expansions.expansionSignPrefabName = "ExpansionSign";
 			expansions.featureModelType = new TypeReferences.ClassTypeReference(typeof(Belsavel.CellBoard.BoardExpansionFeatureModel));
-			expansions.expansionBehaviourType = new TypeReferences.ClassTypeReference(typeof(Belsavel.Expansion.ExpansionBehaviour));
+			expansions.expansionBehaviourType = new TypeReferences.ClassTypeReference(typeof(Belsavel.Game.AppExpansionBehaviour));
+			Resources.Register("ExpansionStateMachine", new RuntimeAnimatorController("ExpansionStateMachine", DeclareExpansionStates));
 			board.AddComponent<Belsavel.CellBoard.BoardPathfinder>();
 			board.AddComponent<Belsavel.CellBoard.CellRegistry>();
 			board.AddComponent<Belsavel.CellBoard.BoardStorageManager>();
@@ -220,6 +226,20 @@ namespace PlayerStandIn
 			// their walk, on free ground.
 			CreateWaypoint(board, Belsavel.CellBoard.NPCs.NPCWaypointType.Start, Vector3.zero);
 			CreateWaypoint(board, Belsavel.CellBoard.NPCs.NPCWaypointType.End, new Vector3(0, 0, 5));
+		}
+
+		/// <summary>
+		/// The expansion signs' animator controller (not in the project either): Idle, Expanding
+		/// and Cleanup, moved between by the parameters that ExpansionBehaviour sets
+		/// (ExpansionUnlocked once started, ExpansionTimerFinished once over).
+		/// </summary>
+		static void DeclareExpansionStates(Animator animator)
+		{
+			animator.AddState("Idle");
+			animator.AddState("Expanding", ScriptableObject.CreateInstance<Belsavel.Expansion.ExpansionExpandingState>());
+			animator.AddState("Cleanup", ScriptableObject.CreateInstance<Belsavel.Expansion.ExpansionCleanupState>());
+			animator.AddTransition("Idle", "Expanding", "ExpansionUnlocked");
+			animator.AddTransition("Expanding", "Cleanup", "ExpansionTimerFinished");
 		}
 
 		/// <summary>A waypoint of the board's scene: its kind is set, as the inspector's is, before it wakes and registers.</summary>

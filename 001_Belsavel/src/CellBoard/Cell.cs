@@ -342,12 +342,13 @@ namespace Belsavel.CellBoard
             Vector3 modelSpaceCellPosition = _datasource.GetCellPositionInModelSpace(this);
             transform.localPosition = modelSpaceCellPosition;
             UpdatePivot();
-            SetObjectName();
 
             if (_listener != null)
             {
                 _listener.CellMovedToPosition(this, modelSpaceCellPosition, transform.rotation);
             }
+            // Named after the position the listener has just stored.
+            SetObjectName();
 
             CellTransformChanged(this, prevPosition, prevRotation);
 
@@ -762,6 +763,33 @@ namespace Belsavel.CellBoard
             EventManager.BroadcastEvent(new UpgradeItemEvent(CellInfo.BaseCell.itemId));
 
             return true;
+        }
+
+        /// <summary>
+        /// The upgrade screen's buy button (the screen's view is not in the project): the parts
+        /// the next level still lacks, bought with favor.
+        /// </summary>
+        public void OnBuyUpgradePartsPressed()
+        {
+            var upgradeModel = new ItemUpgradeModel(ItemId);
+            if (upgradeModel.NeedsParts)
+            {
+                upgradeModel.BuyAllParts();
+            }
+        }
+
+        /// <summary>
+        /// The upgrade screen's upgrade button: with every part at hand, the parts are used up and
+        /// the cell becomes the next level.
+        /// </summary>
+        public void OnUpgradePressed()
+        {
+            var upgradeModel = new ItemUpgradeModel(ItemId);
+            var upgradeDataSource = new ItemUpgradeDataSource();
+            if (upgradeModel.NeedsParts || !upgradeDataSource.CanUpgrade(this)) { return; }
+
+            upgradeModel.UseAllParts();
+            Upgrade(upgradeDataSource, null);
         }
         
         #endregion
