@@ -234,6 +234,8 @@ namespace Belsavel.Tests
 		public void BoostBoughtInTheBarFiresOnTheTappedTileAnInstantOneAtOnce()
 		{
 			using (var game = new GameHarness()) {
+				// A recipe the blaster's cascades can't complete, so the level stays in play.
+				ServerLevel(game, 1).appLevel.goal.recipe.amounts[0].amount = 99;
 				PlayLevel(game, 1);
 				BoostController boosts = Singleton<BoostController>.Instance;
 				int gems = Singleton<UserInfo>.Instance.FavorAmount;

@@ -28,19 +28,21 @@ namespace Belsavel.Tests
 		public void PerformanceDataGoesOutWithTheNextChangeEvents()
 		{
 			using (var game = new GameHarness()) {
+				// Tracking is on from the second start, whose cached constants say so before login.
 				ServerConstants(game).performanceTrackingEnabled = true;
 				game.RunUntilState("Map");
+				game.Restart();
+				game.RunUntilState("Map");
 				PlayerLoop.RunSeconds(6);
-				Assert.True(PerformanceTracker.PerfTracker.StartTrackingKey("TEST"));
-				PlayerLoop.RunSeconds(1);
-				Assert.True(PerformanceTracker.PerfTracker.EndTrackingKey("TEST"));
 				int before = game.Server.ChangeEvents.Count;
-				Singleton<UserInfo>.Instance.MusicSoundEnabled = false;
+				Program.Run("send MainCanvas/WorldMapRootView WorldMapView.OnSettingsButtonPressed");
+				PlayerLoop.RunSeconds(1);
+				Program.Run("tap MainCanvas/SettingsDialog/_musicToggle");
 				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Count >= before + 2, 25));
 				var perf = game.Server.ChangeEvents.Skip(before).Select(e => e.message).OfType<PerformanceTrackingChangeEventMessage>().Single();
 				Assert.True(perf.fpsSample.fpsAvg > 0);
 				Assert.True(perf.fpsSample.fpsBucketCounts.Sum() >= 1);
-				Assert.Equal("TEST", Assert.Single(perf.loadTimes).identifier);
+				Assert.Equal(SharedTrackingKeys.kStartupTrackingKey, Assert.Single(perf.loadTimes).identifier);
 			}
 		}
 
@@ -49,9 +51,11 @@ namespace Belsavel.Tests
 		{
 			using (var game = new GameHarness()) {
 				game.RunUntilState("Map");
-				Assert.False(PerformanceTracker.PerfTracker.StartTrackingKey("TEST"));
+				PlayerLoop.RunSeconds(6);
 				int before = game.Server.ChangeEvents.Count;
-				Singleton<UserInfo>.Instance.MusicSoundEnabled = false;
+				Program.Run("send MainCanvas/WorldMapRootView WorldMapView.OnSettingsButtonPressed");
+				PlayerLoop.RunSeconds(1);
+				Program.Run("tap MainCanvas/SettingsDialog/_musicToggle");
 				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Count >= before + 1, 25));
 				PlayerLoop.RunSeconds(1);
 				Assert.DoesNotContain(game.Server.ChangeEvents, e => e.message is PerformanceTrackingChangeEventMessage);
