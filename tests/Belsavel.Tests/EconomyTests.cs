@@ -99,11 +99,14 @@ namespace Belsavel.Tests
 			using (var game = new GameHarness()) {
 				Player(game).favorAmount = 5;
 				Player(game).energy = 1;
-				StartOnMap(game);
+				Player(game).energyLastCheckpoint = (int)TimeUtils.UnixTime;
+				WorldMapView header = StartOnMap(game);
 
-				// A refill costs 12 gems: with 5 the gem store opens instead, cheapest package first.
-				int refilled = 0;
-				Assert.False(ItemManager.BuyItem(900, 1, () => refilled++));
+				// A refill costs 12 gems: with 5 the energy store's buy opens the gem store instead,
+				// cheapest package first.
+				header.OnEnergyButtonPressed();
+				RunUntilShown("EnergyAskFriendDialog");
+				View("EnergyAskFriendDialog").GetComponent<EnergyStoreView>().ConfirmPurchase();
 				CurrencyItemView[] rows = StoreRows();
 				Assert.Equal(new[] { "$0.99", "$0.99", "$1.99", "$4.99" }, rows.Select(row => Text(row, "_currentPrice")));
 				Assert.Equal(5, Gems());
@@ -113,7 +116,7 @@ namespace Belsavel.Tests
 				Close("GemsPurchasedDialog");
 
 				// 5 + 50 bought, less 12 for the refill, which is granted once.
-				Assert.Equal(1, refilled);
+				Assert.Equal(5, EnergyManager.Instance.Energy());
 				Assert.Equal(43, Gems());
 				Assert.Contains("processProtobufAndroidMarketTransactions", game.Server.Calls);
 				Singleton<ChangeEventController>.Instance.FlushChangeEvents();
