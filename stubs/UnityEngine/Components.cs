@@ -393,9 +393,9 @@ namespace UnityEngine
 			return m_AssetNames == null || Array.Exists(m_AssetNames, n => string.Equals(System.IO.Path.GetFileNameWithoutExtension(n), System.IO.Path.GetFileNameWithoutExtension(name), StringComparison.OrdinalIgnoreCase));
 		}
 
-		public Object LoadAsset(string name) { return Holds(name) ? Resources.Load(name) : null; }
-		public Object LoadAsset(string name, Type type) { return Holds(name) ? Resources.Load(name, type) : null; }
-		public T LoadAsset<T>(string name) where T : Object { return Holds(name) ? Resources.Load<T>(name) : null; }
+		public Object LoadAsset(string name) { return Holds(name) ? Resources.Load(Resources.RegisteredName(name)) : null; }
+		public Object LoadAsset(string name, Type type) { return Holds(name) ? Resources.Load(Resources.RegisteredName(name), type) : null; }
+		public T LoadAsset<T>(string name) where T : Object { return Holds(name) ? Resources.Load<T>(Resources.RegisteredName(name)) : null; }
 		public AssetBundleRequest LoadAssetAsync(string name) { return new AssetBundleRequest(LoadAsset(name)); }
 		public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type)); }
 		public string[] GetAllAssetNames() { return m_AssetNames ?? new string[0]; }

@@ -268,6 +268,13 @@ namespace UnityEngine
 		}
 
 		internal static bool IsRegistered(Object asset) { return s_Registered.ContainsValue(asset); }
+
+		/// <summary>A bundle's asset is found by its name with or without the extension: the registered one of the two.</summary>
+		internal static string RegisteredName(string path)
+		{
+			string bare = Path.ChangeExtension(path, null);
+			return !s_Registered.ContainsKey(path) && s_Registered.ContainsKey(bare) ? bare : path;
+		}
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		public static Object Load(string path, Type systemTypeInstance)

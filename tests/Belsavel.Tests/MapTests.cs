@@ -71,6 +71,19 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
+		public void ThePageTailLeadsToPageTwoWithTheDownloadedRegionsNodes()
+		{
+			using (var game = new GameHarness()) {
+				EnterMap(game);
+				// Region 3 comes in the region_03 bundle that the content packages download.
+				Program.Run("tap \"WorldMap(Clone)/_tableView/_content/RegionHolder_0/WorldMapPageEndTail(Clone)\"");
+				Assert.True(PlayerLoop.RunUntil(() => Object.FindObjectsOfType<WorldMapNode>().Length == 3, 10));
+				Assert.Equal(new[] { 7, 8, 9 }, Object.FindObjectsOfType<WorldMapNode>().Select(node => node.levelId).OrderBy(id => id));
+				Assert.Equal("WorldMapRegion03(Clone)", Node(7).transform.parent.name);
+			}
+		}
+
+		[Fact]
 		public void UnlockedLevelsVignetteShowsAndATapPlaysItsStory()
 		{
 			using (var game = new GameHarness()) {
