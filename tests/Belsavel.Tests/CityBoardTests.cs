@@ -347,6 +347,9 @@ namespace Belsavel.Tests
 				BuyAllItemsChangeEventMessage bought = game.Sent<BuyAllItemsChangeEventMessage>().Single();
 				Assert.Equal(new[] { Brick }, bought.itemIds);
 				Assert.Equal(new[] { 2 }, bought.quantities);
+				// One upgrade reaches the server: the cell and its new item.
+				UpgradeCellChangeEventMessage upgrade = game.Sent<UpgradeCellChangeEventMessage>().Single();
+				Assert.Equal((1ul, BigBakery), (upgrade.cellChangeEventMessage.cellId, upgrade.itemId));
 			}
 		}
 	}

@@ -15,7 +15,7 @@ namespace Belsavel.CellBoard
     /// Builds the board view from the shared board model, keeps the grid occupancy in step with
     /// cells, reports cell loading progress, and records board changes as change events.
     /// </summary>
-    public class BoardManager : BoardFeature, ICellDataSource, ICellListener, IProgressNotifier
+    public class BoardManager : BoardFeature, ICellDataSource, ICellListener, ICellBoardItemUpgradeDelegate, IProgressNotifier
     {
         //prefabs
         public GameObject cellPrefab;
@@ -331,6 +331,18 @@ namespace Belsavel.CellBoard
             RemoveCell(cell);
 
             return true;
+        }
+
+        public void CellItemWillUpgrade(Cell cell)
+        {
+        }
+
+        /// <summary>
+        /// The cell holds the next item of its chain: the upgrade is queued for the server.
+        /// </summary>
+        public void CellItemUpgraded(Cell cell)
+        {
+            ChangeEventController.Instance.AddChangeEvent(new UpgradeCellChangeEventMessage(cell.CellId, cell.ItemId));
         }
 
         public virtual bool CanAddCell(Cell cell)

@@ -789,7 +789,7 @@ namespace Belsavel.CellBoard
             if (upgradeModel.NeedsParts || !upgradeDataSource.CanUpgrade(this)) { return; }
 
             upgradeModel.UseAllParts();
-            Upgrade(upgradeDataSource, null);
+            Upgrade(upgradeDataSource, _listener as ICellBoardItemUpgradeDelegate);
         }
         
         #endregion

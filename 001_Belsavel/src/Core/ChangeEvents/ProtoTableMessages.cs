@@ -157,11 +157,6 @@ namespace Belsavel.Core.ChangeEvents
 	}
 
 	[Serializable, ProtoContract]
-	public class UpgradeCellChangeEventMessage : ProtobufMessage
-	{
-	}
-
-	[Serializable, ProtoContract]
 	public class UsedSpaceTrackingChangeEventMessage : ProtobufMessage
 	{
 	}
