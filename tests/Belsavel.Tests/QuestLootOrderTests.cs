@@ -95,16 +95,37 @@ namespace Belsavel.Tests
 
 		#region J23 loot
 
+		/// <summary>A held cell sold through its edit menu, as the Player does.</summary>
+		static void Sell(Cell cell)
+		{
+			PlayerStandIn.Program.Hold(cell.gameObject);
+			PlayerStandIn.Program.Send(cell.gameObject, "CellEditModeHandler.OnSellButtonPressed");
+			PlayerLoop.RunFrame();
+		}
+
+		static GameObject Bubble
+		{
+			get { return GameObject.Find("MainCanvas/Doober"); }
+		}
+
 		[Fact]
-		public void SellingAPotRollsItsLootGrantsItAndWrapsTheEvent()
+		public void ASoldPotsLootShowsAsBubblesAppliedWhenTappedOrExpiredAndWrapsTheEvent()
 		{
 			using (var game = new GameHarness()) {
+				// No notices over the board, which would keep its touches.
+				game.Server.Data.Models.Remove("DisplayNotices");
 				game.RunUntilState("Map");
 				RunUntilBoardLoaded();
 				int pots = Stored(102);
 				int windows = Stored(701);
 
-				Cell.GetCellWithCellId(2).SellEditableItem();
+				Sell(Cell.GetCellWithCellId(2));
+				// Shown, not yet applied; a tap on a bubble collects them all.
+				Assert.NotNull(Bubble);
+				Assert.Equal((pots, windows), (Stored(102), Stored(701)));
+				PlayerStandIn.Program.Send(Bubble, "InteractiveRewardView.OnClick");
+				PlayerLoop.RunFrame();
+				Assert.Null(Bubble);
 
 				var loot = Assert.Single(Sent<LootChangeEventMessage>(game, 1));
 				var sell = Assert.IsType<SellCellChangeEventMessage>(loot.wrappedChangeEventMessage.GetMessage());
@@ -117,6 +138,22 @@ namespace Belsavel.Tests
 				Assert.Equal(2, drops.Count);
 				Assert.Equal(pots + (drops.ContainsKey(11) ? 1 : 0) + (drops.ContainsKey(32) ? 2 : 0), Stored(102));
 				Assert.Equal(windows + (drops.ContainsKey(31) ? 1 : 0), Stored(701));
+
+				// A stored pot placed and sold again: its rare drop at least is shown, and applies
+				// itself once its bubble has been up 10 s.
+				PlayerStandIn.Program.Send(GameObject.Find("Board"), "BoardManager.EnterCellPlacementMode", "102");
+				PlayerLoop.RunSeconds(1);
+				Cell placed = Object.FindObjectsOfType<Cell>().Single(cell => cell.ItemId == 102);
+				PlayerStandIn.Program.Send(placed.gameObject, "CellEditModeHandler.OnConfirmButtonPressed");
+				PlayerLoop.RunFrame();
+				int before = Stored(102) + Stored(701);
+				Sell(placed);
+				Assert.NotNull(Bubble);
+				PlayerLoop.RunSeconds(9);
+				Assert.NotNull(Bubble);
+				PlayerLoop.RunSeconds(1.5f);
+				Assert.Null(Bubble);
+				Assert.True(Stored(102) + Stored(701) > before);
 			}
 		}
 

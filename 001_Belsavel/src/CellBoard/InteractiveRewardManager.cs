@@ -34,7 +34,7 @@ namespace Belsavel.CellBoard
 			}
 		}
 
-		private void AddReward(IReward reward, GameObject gameObject) {
+		public void AddReward(IReward reward, GameObject gameObject) {
 			InteractiveRewardViewController controller = new InteractiveRewardViewController(gameObject.transform, reward, kDooberDuration);
 			InteractiveRewardViewController.Present(controller);
 		}

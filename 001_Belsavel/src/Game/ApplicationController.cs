@@ -204,8 +204,6 @@ namespace Belsavel.Game
 			Singleton<Belsavel.Items.ScheduledItemGrantsByLevelManager>.Instance.enabled = true;
 			// The order board's slots and actions, over the two order models above.
 			Singleton<Belsavel.OrderBoard.OrderBoardManager>.Instance.enabled = true;
-			// The reward bubbles' manager, which collects them all.
-			Singleton<Belsavel.CellBoard.InteractiveRewardManager>.Instance.enabled = true;
 
 			_gameContextController.LoadOfflineCache();
 		}
