@@ -90,6 +90,7 @@ namespace PlayerStandIn
 			Resources.Register("CitizenStateMachine", new RuntimeAnimatorController("CitizenStateMachine", DeclareNPCStates));
 			RegisterPuzzleScenery();
 			RegisterBoostViews();
+			RegisterSettingsDialog();
 
 			GameServer server = null;
 			string apiUrl = AppConfig.Instance.ApiConnectUrl;
@@ -298,6 +299,23 @@ namespace PlayerStandIn
 			RegisterView<BoostView>("PuzzleBoostView");
 			RegisterView<BoostPurchaseView>("BoostPreGamePurchaseView").preGamePurchase = true;
 			RegisterView<BoostPurchaseView>("BoostInGamePurchaseView");
+		}
+
+		/// <summary>
+		/// The settings dialog's prefab: its toggles click on and off when touched and its buttons
+		/// click, with the clips set as its inspector would set them.
+		/// </summary>
+		static void RegisterSettingsDialog()
+		{
+			SettingsView settings = RegisterView<SettingsView>("SettingsDialog");
+			foreach (UnityEngine.UI.Toggle toggle in settings.GetComponentsInChildren<UnityEngine.UI.Toggle>(true)) {
+				Belsavel.Audio.AudioToggleClick click = toggle.gameObject.AddComponent<Belsavel.Audio.AudioToggleClick>();
+				click.ToggleOnSFX = "sfx_toggle_on.wav";
+				click.ToggleOffSFX = "sfx_toggle_off.wav";
+			}
+			foreach (UnityEngine.UI.Button button in settings.GetComponentsInChildren<UnityEngine.UI.Button>(true)) {
+				button.gameObject.AddComponent<Belsavel.Audio.AudioButtonClick>().AudioFileName = "sfx_button_click.wav";
+			}
 		}
 
 		/// <summary>The blank placeholder of the name, asked for the view (which it then carries).</summary>

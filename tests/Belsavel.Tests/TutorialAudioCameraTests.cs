@@ -180,9 +180,9 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
-		public void MapMusicLoopsAndAButtonClicks()
+		public void MapMusicLoopsAndTheSettingsButtonsClick()
 		{
-			RegisterClips("bg_worldmap", "sfx_click");
+			RegisterClips("bg_worldmap", "sfx_button_click");
 			using (var game = new GameHarness()) {
 				game.RunUntilState("Map");
 				Assert.True(PlayerLoop.RunUntil(() => Node("music_source") != null && Node("music_source").isPlaying, 5), "no map music");
@@ -191,10 +191,9 @@ namespace Belsavel.Tests
 				Assert.True(music.loop);
 				Assert.Equal(1f, music.volume);
 
-				var button = new GameObject("button", typeof(Button)).AddComponent<AudioButtonClick>();
-				button.AudioFileName = "sfx_click";
-				Program.Tap(button.gameObject);
-				Assert.True(PlayerLoop.RunUntil(() => Node("source_sfx_click") != null && Node("source_sfx_click").isPlaying, 5), "no click");
+				OpenSettings();
+				Program.Tap(Part("_faqButton"));
+				Assert.True(PlayerLoop.RunUntil(() => Node("source_sfx_button_click.wav") != null && Node("source_sfx_button_click.wav").isPlaying, 5), "no click");
 			}
 		}
 
@@ -217,20 +216,18 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
-		public void ToggleClicksOnlyForTouchesAndRepeatsAreSpaced()
+		public void SettingsTogglesClickOnlyForTouchesAndRepeatsAreSpaced()
 		{
-			RegisterClips("sfx_on", "sfx_off", "sfx_pop");
+			RegisterClips("sfx_toggle_on", "sfx_toggle_off", "sfx_pop");
 			using (var game = new GameHarness()) {
 				game.RunUntilState("Map");
-				var toggle = new GameObject("toggle", typeof(Toggle)).AddComponent<AudioToggleClick>();
-				toggle.ToggleOnSFX = "sfx_on";
-				toggle.ToggleOffSFX = "sfx_off";
-				toggle.GetComponent<Toggle>().SetIsOn(true);
+				// The dialog switches its toggles on from the settings as it opens: silently.
+				OpenSettings();
+				Assert.True(Part("_hintsToggle").GetComponent<Toggle>().isOn);
+				Assert.Null(Node("source_sfx_toggle_on.wav"));
+				Program.Tap(Part("_hintsToggle"));
 				PlayerLoop.RunSeconds(0.5f);
-				Assert.Null(Node("source_sfx_on"));
-				Program.Tap(toggle.gameObject);
-				PlayerLoop.RunSeconds(0.5f);
-				Assert.NotNull(Node("source_sfx_off"));
+				Assert.NotNull(Node("source_sfx_toggle_off.wav"));
 
 				int Pops() { return AudioController.Instance.transform.Cast<Transform>().Count(t => t.name == "source_sfx_pop"); }
 				AudioController.Instance.PlaySFXNoOverlap("sfx_pop", 10);

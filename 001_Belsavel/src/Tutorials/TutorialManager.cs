@@ -168,8 +168,8 @@ namespace Belsavel.Tutorials
 		
 		public void DebugSkipCurrentTutorial()
 		{
-			// The tutorial is stopped without the skip or complete handlers running, so its saved
-			// progress stays as Started.
+			// Stopping raises the tutorial's skip handler, so its saved progress becomes Skipped and
+			// the skip is sent to the server.
 			_currentTutorial.Stop();
 			_currentTutorial = new NullTutorial();
 		}
