@@ -35,7 +35,8 @@ namespace Belsavel.Tests
 		static List<T> Sent<T>(GameHarness game, int count)
 		{
 			Singleton<ChangeEventController>.Instance.FlushChangeEvents();
-			System.Func<List<T>> received = () => game.Server.ChangeEvents.Select(e => e.message).OfType<T>().ToList();
+			// A copy: the server adds to its list on its own thread while the frames run.
+			System.Func<List<T>> received = () => game.Server.ChangeEvents.ToArray().Select(e => e.message).OfType<T>().ToList();
 			Assert.True(PlayerLoop.RunUntil(() => received().Count >= count, 25), received().Count + " " + typeof(T).Name);
 			return received();
 		}
@@ -112,8 +113,6 @@ namespace Belsavel.Tests
 		public void ASoldPotsLootShowsAsBubblesAppliedWhenTappedOrExpiredAndWrapsTheEvent()
 		{
 			using (var game = new GameHarness()) {
-				// No notices over the board, which would keep its touches.
-				game.Server.Data.Models.Remove("DisplayNotices");
 				game.RunUntilState("Map");
 				RunUntilBoardLoaded();
 				int pots = Stored(102);
