@@ -89,12 +89,12 @@ namespace Belsavel.Audio
                 _source.loop = _loop;
             }
 
-            // Changing the file stops playback but keeps the old cached clip.
+            // Changing the file stops playback and clears the old cached clip.
             if ( _audioFileName != audioName )
             {
                 _audioFileName = audioName;
 
-                Stop ();
+                StopAndFlush ();
             }
 
             if ( false == Unmanaged )
@@ -220,7 +220,7 @@ namespace Belsavel.Audio
                 return;
             }
 
-            if ( false == _shouldPlay )
+            if ( false == _shouldPlay || clip == null )
             {
                 return;
             }
