@@ -93,6 +93,7 @@ namespace Belsavel.CellBoard {
 			foreach(GroundBlockMessage groundBlock in Model.Ground.groundBlocks) {
 				InstantiateGroundBlock(groundBlock);
 			}
+			if(_numTilesToLoad == 0) ProgressComplete(this);
 
 
 		}
@@ -111,9 +112,10 @@ namespace Belsavel.CellBoard {
 
 		private void InstantiateGroundBlock(GroundBlockMessage groundBlock) {
 			if (!CanInstantiateGroundBlock (groundBlock)) {
-				// Skipped tiles still count toward progress so the load can finish. If every block
-				// is skipped, however, ProgressComplete is never raised from here.
+				// Skipped tiles still count toward progress so the load can finish, and completion
+				// is raised here when they are the last ones counted.
 				_numLoadedTiles += groundBlock.NumTilesX * groundBlock.NumTilesZ;
+				if(_numTilesToLoad > 0 && _numLoadedTiles == _numTilesToLoad) ProgressComplete(this);
 				return;
 			}
 			
