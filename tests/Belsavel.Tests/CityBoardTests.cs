@@ -128,6 +128,8 @@ namespace Belsavel.Tests
 				Cell bakery = NewCell(Bakery);
 				Assert.True(InEditMode);
 				Vector3 recommended = bakery.transform.localPosition;
+				// Put beside the board's Bakery (2,0,1), the nearest free spot, not left at the origin.
+				Assert.InRange(Vector3.Distance(new Vector3(2, 0, 1), new Vector3(recommended.x, 0, recommended.z)), 0.5f, 1.5f);
 				PlayerStandIn.Program.Drag(bakery.gameObject, new Vector3(1, 0, 4));
 				Press(bakery, "Confirm");
 				Assert.False(InEditMode);

@@ -380,33 +380,27 @@ namespace Belsavel.CellBoard
             while (checkPoint.x < grid.bounds.width && checkPoint.z < grid.bounds.height && checkPoint.x >=0 && checkPoint.z >= 0)
             {
                 // This is the point closest to the recommended point
-                if (IsCellPlacementValid(cell)) break;
+                if (cell.UpdatePosition(center, cell.transform.rotation)) break;
                 
-                // Each candidate moves the cell itself, so the cell is left at the last position
-                // tried.
+                // A candidate that is not free snaps the cell back to its stored position, so
+                // UpdatePosition's answer decides, not the cell's place after it.
                 checkPoint = center + xDirection;
-                cell.UpdatePosition(checkPoint, cell.transform.rotation);
-                if (IsCellPlacementValid(cell)) break;
+                if (cell.UpdatePosition(checkPoint, cell.transform.rotation)) break;
                 
                 checkPoint = center + zDirection;
-                cell.UpdatePosition(checkPoint, cell.transform.rotation);
-                if (IsCellPlacementValid(cell)) break;
+                if (cell.UpdatePosition(checkPoint, cell.transform.rotation)) break;
                 
                 checkPoint = center + xDirection + zDirection;
-                cell.UpdatePosition(checkPoint, cell.transform.rotation);
-                if (IsCellPlacementValid(cell)) break;
+                if (cell.UpdatePosition(checkPoint, cell.transform.rotation)) break;
 
                 checkPoint = center + negXDirection;
-                cell.UpdatePosition(checkPoint, cell.transform.rotation);
-                if (IsCellPlacementValid(cell)) break;
+                if (cell.UpdatePosition(checkPoint, cell.transform.rotation)) break;
                 
                 checkPoint = center + negZDirection;
-                cell.UpdatePosition(checkPoint, cell.transform.rotation);
-                if (IsCellPlacementValid(cell)) break;
+                if (cell.UpdatePosition(checkPoint, cell.transform.rotation)) break;
                 
                 checkPoint = center + negXDirection + negZDirection;
-                cell.UpdatePosition(checkPoint, cell.transform.rotation);
-                if (IsCellPlacementValid(cell)) break;
+                if (cell.UpdatePosition(checkPoint, cell.transform.rotation)) break;
 
                 center = checkPoint;
             }
