@@ -150,8 +150,8 @@ namespace Belsavel.CellBoard {
 			_walls[X_INDEX] = new WallBlock[Mathf.RoundToInt(Model.BoundingRect.width)];
 			_walls[Z_INDEX] = new WallBlock[Mathf.RoundToInt(Model.BoundingRect.height)];
 			// Set before any instantiation so the completion check has its target.
-			// _numLoadedWallTiles is never reset here, so on a reload it keeps counting up from
-			// the previous total.
+			// _numLoadedWallTiles is reset here, so each reload counts up from zero.
+			_numLoadedWallTiles = 0;
 			_numWallTilesToLoad = Model.Walls.walls.Count;
 			foreach(WallMessage wallMessage in Model.Walls.walls) {
                 // Values are copied into locals so the callback keeps the values for this tile.
