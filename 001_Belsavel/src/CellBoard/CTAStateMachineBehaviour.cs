@@ -19,8 +19,16 @@ namespace Belsavel.CellBoard
 			}
 
 			// create new child to be ready for cta addition (will be replaced by the cta when loaded)
-			var child = animator.transform.AddChild("CTA");
-			_cta = child.gameObject.GetOrAddComponent<CTABehaviour>();
+			// reuse the child from an earlier entry if it still exists
+			if (_cta == null)
+			{
+				var child = animator.transform.AddChild("CTA");
+				_cta = child.gameObject.GetOrAddComponent<CTABehaviour>();
+			}
+			else
+			{
+				_cta.transform.localPosition = Vector3.zero;
+			}
 			_cta.ShowCTAForState(ctaStateName);
 
             if (shouldLookForAnchor)
