@@ -53,6 +53,7 @@ namespace Belsavel.CellBoard
             }
             else
             {
+                SetupFinishBuildingState();
                 FinalizeBuilding();
             }
 
