@@ -48,10 +48,12 @@ public class DooberController
         // so on.
         while (_doobers.Count > 0)
         {
-            IDoober d = _doobers[0];
+            IDoober d = collectFromTop ? _doobers[_doobers.Count - 1] : _doobers[0];
             targetDelay += dooberCollectionDelay;
+            _doobers.Remove(d);
             d.CollectionDelay = targetDelay;
-            Collect(d);
+            d.OnCollect();
+            RefreshVisibility();
         }
     }
     
