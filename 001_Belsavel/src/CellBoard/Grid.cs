@@ -70,8 +70,8 @@ namespace Belsavel.CellBoard {
 			_objectsOnGrid = new Dictionary<IGridObject, List<GridSlot>>();
 			
 			// Construct all slots
-			for (int z = Mathf.RoundToInt(bounds.min.y); z < sizeZ; z++) {
-				for (int x = Mathf.RoundToInt(bounds.min.x); x < sizeX; x++) {
+			for (int z = 0; z < sizeZ; z++) {
+				for (int x = 0; x < sizeX; x++) {
 					// create slot and add to grid of slots
 					Vector3 position = new Vector3(x, 0, z);
 					// Slot (x, z) sits at local position (x, 0, z), one unit apart, matching
@@ -95,9 +95,9 @@ namespace Belsavel.CellBoard {
 			GridSlot[,] newSlots = new GridSlot[sizeZ, sizeX];
 
 			// Construct all slots
-			for (int z = Mathf.RoundToInt(bounds.min.y); z < sizeZ; z++) {
+			for (int z = 0; z < sizeZ; z++) {
 				// x is advanced inside both branches of the body.
-				for (int x = Mathf.RoundToInt(bounds.min.x); x < sizeX;) {
+				for (int x = 0; x < sizeX;) {
 					
 					if (x < NumSlotsX && z < NumSlotsZ) {
 						newSlots[z,x] = _slots[z,x];
@@ -165,7 +165,9 @@ namespace Belsavel.CellBoard {
 		public void ObjectRemovedFromGrid(IGridObject gridObject) {
 			if (_objectsOnGrid.ContainsKey(gridObject)) {
 				foreach(var slot in _objectsOnGrid[gridObject]) {
-					slot.objectInSlot = null;
+					if (slot.objectInSlot == gridObject) {
+						slot.objectInSlot = null;
+					}
 				}
 			}
 		}
