@@ -32,9 +32,8 @@ public class GroundEditModeHandler : MonoBehaviour, ISelectionMode {
     }
     void OnDestroy()
     {
-        // The saved mask is reapplied only when it already equals the current one, so the camera
-        // mask is never changed if it differs.
-        if (CameraController.GetLayerMask() == _prevMasks)
+        // The saved mask is reapplied only while the camera is still limited to the ground mask.
+        if (CameraController.GetLayerMask() == _masks.Value)
         {
             CameraController.SetLayerMask(_prevMasks);
         }
