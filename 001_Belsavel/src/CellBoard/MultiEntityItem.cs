@@ -86,7 +86,7 @@ public class MultiEntityItem : MonoBehaviour
             // example "entity_7".
             GameObject entityInPrefab = cellItem.gameObject.FindRecursively("entity_" + entityId);
 
-            if (entityInPrefab != null)
+            if (entityInPrefab != null && instance != null)
             {
                 // Copy BoxCollider from reference in prefab
                 var collider = entityInPrefab.GetComponent<Collider>();
