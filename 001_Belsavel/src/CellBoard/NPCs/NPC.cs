@@ -90,8 +90,8 @@ namespace Belsavel.CellBoard.NPCs
             }
 
             /// <summary>
-            /// Releases both waypoints but leaves the fields set, so a second Clear sends the same
-            /// notices again.
+            /// Releases both waypoints and resets the fields, so a second Clear sends no further
+            /// notices.
             /// </summary>
             public void Clear()
             {
@@ -100,6 +100,9 @@ namespace Belsavel.CellBoard.NPCs
 
                 if(_currentWaypoint != null)
                     _currentWaypoint.OnNPCLeftMe(_npc);
+
+                _nextWaypoint = null;
+                _currentWaypoint = null;
             }
         }
 
