@@ -44,7 +44,7 @@ namespace Belsavel.CellBoard.NPCs
 
         /// <summary>
         /// Creates a new GameObject at its parent's origin with identity rotation, adds a waypoint
-        /// and registers it. Awake also registers it, and the set ignores the second add.
+        /// and registers it. Awake registers it under the default type first, so that entry is removed before the type is set.
         /// </summary>
         public static NPCWaypoint MakeWaypointOfType(NPCWaypointType waypointType, string name, Transform parent)
         {
@@ -54,6 +54,7 @@ namespace Belsavel.CellBoard.NPCs
             go.transform.localPosition = Vector3.zero;
 
             NPCWaypoint waypoint = go.AddComponent<NPCWaypoint>();
+            NPCWaypointManager.UnregisterWaypoint(waypoint);
             waypoint.waypointType = waypointType;
 
             NPCWaypointManager.RegisterWaypoint(waypoint);
