@@ -141,12 +141,13 @@ namespace Belsavel.CellBoard.NPCs
 
 		private void OnDestinationReached()
 		{
-            // The callback runs before Reset, so a new NavigateAlongPath started inside it is
-            // wiped by the Reset.
-            if(_callback != null)
-                _callback();
-
+            // Reset runs before the callback, so a new NavigateAlongPath started inside it is
+            // kept.
+            Action callback = _callback;
             Reset();
+
+            if(callback != null)
+                callback();
 		}
         
 		private void Reset()
