@@ -38,6 +38,9 @@ namespace Belsavel.CellBoard {
 		}
 
 		void OnDestroy() {
+			if (_storageModel == null) {
+				return;
+			}
 			_storageModel.OnStorageUpdated -= OnStorageUpdated;
 			_storageModelUnsubscriber.Dispose();
 		}
@@ -46,6 +49,9 @@ namespace Belsavel.CellBoard {
 			HandleSetup();
 			// HandleSetup must run first, because LoadStorageModel uses the StorageType it sets.
 			_storageModel = LoadStorageModel();
+			if (_storageModel == null) {
+				return;
+			}
 			_storageModelUnsubscriber = _storageModel.RegisterStorage();
 			_storageModel.OnStorageUpdated += OnStorageUpdated;
 		}
@@ -70,6 +76,9 @@ namespace Belsavel.CellBoard {
 		}
 
 		protected virtual StorageModel LoadStorageModel() {
+			if (Cell.item == null) {
+				return null;
+			}
 			return new StorageModel(StorageType, Cell.CellId, Cell.item.ItemId);
 		}
 
