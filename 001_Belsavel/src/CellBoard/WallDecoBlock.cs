@@ -60,16 +60,7 @@ namespace Belsavel.CellBoard
             _itemId = inItemId;
             _wallDecorationMessage = wallDecoMessage;
 
-            // get the message data
-            _message = CellBoardItemList.Instance.LoadById(_itemId).CellBoardItem;
-
             _dataSource = dataSource;
-
-            // get the width and the height
-            ICellBoardItemMessage itemMessage = CellBoardItemList.Instance.LoadById(_itemId);
-            _size = itemMessage.CellBoardItem.Size;
-            // The inverted size serves the unrotated case; Size picks one by rotation.
-            _invertedSize = new IntVector2(_size.y, _size.x);
 
             ICellBoardItemMessage cellBoardItem = CellBoardItemList.Instance.LoadById(_itemId);
             gameObject.name = string.Format("Decoration {0}", _itemId);
@@ -80,6 +71,15 @@ namespace Belsavel.CellBoard
             {
                 return;
             }
+
+            // get the message data
+            _message = cellBoardItem.CellBoardItem;
+
+            // get the width and the height
+            ICellBoardItemMessage itemMessage = CellBoardItemList.Instance.LoadById(_itemId);
+            _size = itemMessage.CellBoardItem.Size;
+            // The inverted size serves the unrotated case; Size picks one by rotation.
+            _invertedSize = new IntVector2(_size.y, _size.x);
 
             AttachBehaviours(cellBoardItem);
             gameObject.GetOrAddComponent<WallDecoEventManager>();
