@@ -33,9 +33,9 @@ public class WallEditModeHandler : MonoBehaviour, ISelectionMode {
     }
     void OnDestroy()
     {
-        // The saved mask is reapplied only when it already equals the current one, so the camera
-        // mask is never changed if it differs.
-        if (CameraController.GetLayerMask() == _prevMasks)
+        // The saved mask is reapplied only when the camera mask is still limited to walls, so a
+        // mask changed elsewhere is left as it is.
+        if (CameraController.GetLayerMask() == _masks.Value)
         {
             CameraController.SetLayerMask(_prevMasks);
         }
