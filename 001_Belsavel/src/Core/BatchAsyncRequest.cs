@@ -94,7 +94,7 @@ namespace Belsavel.Core
 
         public object Current
         {
-            get { return this; }
+            get { return null; }
         }
 
         public bool MoveNext()
