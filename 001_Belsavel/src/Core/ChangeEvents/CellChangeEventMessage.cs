@@ -46,11 +46,14 @@ namespace Belsavel.Core.ChangeEvents
             if(itemLoot.secondaryItemId > 0)
             {
                 // Replacing a field with a new value sometimes doesn't retain the increment effect of the other field so we need to ignore this check in these cases. Currently we don't have a way how to determine this after a replace event, but normally secondaryItemId of a cell should be untouched and always populated if it config file states that the base item always has them as well.
-                if(cell.CellInfo.BaseCell.secondaryItemId > 0  && itemLoot.secondaryItemId != cell.CellInfo.BaseCell.secondaryItemId)
+                if(cell.CellInfo.BaseCell.secondaryItemId > 0)
                 {
-                    return false;
+                    if(itemLoot.secondaryItemId != cell.CellInfo.BaseCell.secondaryItemId)
+                    {
+                        return false;
+                    }
                 }
-                if(cell.CellInfo.BaseCell.craftId > 0  && itemLoot.secondaryItemId != cell.CellInfo.BaseCell.craftId)
+                else if(cell.CellInfo.BaseCell.craftId > 0  && itemLoot.secondaryItemId != cell.CellInfo.BaseCell.craftId)
                 {
                     return false;
                 }
