@@ -15,5 +15,12 @@ namespace Belsavel.Core.GameContext
 
         [ProtoMember(1), S8ServerDefaultValue(0)]
         public bool isHintsEnabled;
+
+        [ProtoBeforeDeserialization]
+        private void ResetToWireDefaults()
+        {
+            // An omitted field on the wire means the zero default.
+            isHintsEnabled = false;
+        }
     }
 }
