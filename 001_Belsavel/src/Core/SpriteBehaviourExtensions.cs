@@ -240,6 +240,12 @@ namespace Belsavel.Core
 			this.StartSpriteLoad();
 		}
 
+		void OnDisable()
+		{
+			// Coroutines stop when the object is deactivated, so loading restarts once it is active again.
+			_isLoading = false;
+		}
+
 		public void LoadButtonSpritesWhenActive(string pressedSpriteName, string disabledSpriteName)
 		{
 			_buttonPressedSpriteName = pressedSpriteName;
