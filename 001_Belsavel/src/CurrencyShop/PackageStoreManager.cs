@@ -134,6 +134,9 @@ namespace Belsavel.CurrencyShop
             if(messageProducts.IsEmpty())
             {
                 _storeProducts = new StoreProduct[0];
+                ProductListRequestSuccess(_storeProducts);
+                ProductListRequestSuccess = (obj) => {};
+                ProductListRequestError = () => {};
             }
             else if(!Singleton<SharedConstants>.Instance.IsAvailable())
             {
