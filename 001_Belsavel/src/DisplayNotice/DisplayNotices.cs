@@ -19,7 +19,7 @@ namespace Belsavel.DisplayNotice
                     return new List<object>();
                 }
 
-                return Data.displayNotices;
+                return Data.displayNotices ?? new List<object>();
             }
         }
     }
