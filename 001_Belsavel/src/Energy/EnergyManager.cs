@@ -60,7 +60,7 @@ namespace Belsavel.Energy
         {
             // Clamped to at least 1, so an uncapped max of 0 still counts as a target of 1 here.
             int relMaxEnergy = Mathf.Max(MaxEnergy(), 1);
-            int deltaEnergy = relMaxEnergy - Data.UserInfo.energy;
+            int deltaEnergy = relMaxEnergy - Energy();
 
             if (deltaEnergy <= 0)
             {
@@ -151,7 +151,10 @@ namespace Belsavel.Energy
 
             var newCheckpoint = TimeUtils.CalculateNewCheckpoint(currentCheckpoint, timeBetweenChecks, increment, relMaxEnergy, now);
             // Capped here as well, so regeneration never lifts energy past max.
-            newCheckpoint.value = Mathf.Min(newCheckpoint.value, relMaxEnergy);
+            if (relMaxEnergy > 0)
+            {
+                newCheckpoint.value = Mathf.Min(newCheckpoint.value, relMaxEnergy);
+            }
 
             // The checkpoint time always moves forward, even at max, so time spent full does not
             // count later.
