@@ -63,6 +63,7 @@ namespace Belsavel.Game
 		public void StartAnimation( Vector3 endPosition , float animationDuration )
 		{
 			_animating = true;
+			_bezierParameter = 0f;
 			_endPosition = endPosition;
 			_animationDuration = animationDuration;
 			_endTime = Time.time + animationDuration;
