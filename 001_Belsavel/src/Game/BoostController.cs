@@ -125,7 +125,9 @@ namespace Belsavel.Game
 						break;
 				}
 				// A bonusType outside these cases leaves boost null at this point.
-				boost.Item = item;
+				if (boost != null) {
+					boost.Item = item;
+				}
 			}
 			return boost;
 		}
