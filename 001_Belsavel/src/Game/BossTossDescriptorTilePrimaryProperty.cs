@@ -1,5 +1,6 @@
 using UnityEngine;
 using Belsavel.Core;
+using Belsavel.Core.Protobuf;
 
 namespace Belsavel.Game
 {
@@ -71,8 +72,10 @@ public class BossTossDescriptorTilePrimaryProperty : IBossTossDescriptor
 
 	public void ApplyToSlot(TileSlot slot)
 	{
-		// Every slot this descriptor is applied to gets the same property instance.
-		slot.TileObject.PrimaryProperty = _property;
+		// Every slot this descriptor is applied to gets its own property, made from a copy of the
+		// message, which holds the property's state (a breakable's layers left).
+		TilePrimaryPropertyMessage copy = ProtobufMessage.Deserialize<TilePrimaryPropertyMessage>(_property.MessageCopy().Serialize());
+		slot.TileObject.PrimaryProperty = TilePrimaryPropertyFactory.PropertyForMessage(copy);
 	}
 
 	public bool IsValidSlot(AppBoardController boardController, TileSlot slot)
