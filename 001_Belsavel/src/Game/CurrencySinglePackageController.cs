@@ -74,8 +74,9 @@ namespace Belsavel.Game
                             cheapestPackage = product;
                         }
                     }
-                    // An empty product list leaves cheapestPackage null, and FavorPackage is then
-                    // built from null.
+                    // An empty product list leaves cheapestPackage null, and no package is then
+                    // built, so the controller stays not ready.
+                    if (cheapestPackage == null) return;
                     this._package = new FavorPackage(cheapestPackage);
                     // The package is only ready now, after the request returns; views waiting on
                     // it reconfigure themselves.
@@ -132,7 +133,8 @@ namespace Belsavel.Game
 
         private void ShowView()
 		{
-            MainCanvasSnapshotter.PauseAndDisplay();
+            // A dialog that hides at once, the request having failed, freezes no background.
+            if (!_iapRequestFailed) MainCanvasSnapshotter.PauseAndDisplay();
 			ViewManagerRegistry.MainViewManager.Create(prefabName, (dialog) =>
             {
 				_dialog = dialog;
@@ -140,6 +142,7 @@ namespace Belsavel.Game
                 // game is not paused.
                 if (_iapRequestFailed)
                 {
+                    dialog.SubscribeToViewEvents(this);
                     _dialog.Hide();
                     return;
                 }
