@@ -83,8 +83,11 @@ namespace Belsavel.Game
 
         private void RemoveListeners()
         {
-            // Assumes SetupBoosts ran, otherwise the boosts controller is null here.
-            Singleton<BoostController>.Instance.OnBoostsUpdatedEvent -= _boostsViewController.OnBoostsUpdatedCallback;
+            // The boosts controller is null here if SetupBoosts has not run.
+            if (_boostsViewController != null)
+            {
+                Singleton<BoostController>.Instance.OnBoostsUpdatedEvent -= _boostsViewController.OnBoostsUpdatedCallback;
+            }
             Singleton<DeviceOrientationEventManager>.Instance.DeviceOrientationChanged -= OnDeviceOrientationChanged;
         }
 
