@@ -319,7 +319,7 @@ namespace Belsavel.Tests
 				// the level's life. Replay starts the level again.
 				int energy = Singleton<EnergyManager>.Instance.Energy();
 				SwapUntilShown("LevelLoseUpsellDialog", 5);
-				PlayerLoop.RunSeconds(0.5f);
+				// At once, before the dialog's penguin animation has loaded.
 				View("LevelLoseUpsellDialog").GetComponent<LevelLoseUpsellView>().GiveUpButtonPressed();
 				RunUntilShown("LevelLoseDialog");
 				Assert.Equal(energy - 1, Singleton<EnergyManager>.Instance.Energy());

@@ -74,7 +74,8 @@ namespace Belsavel.Game.UI
 
 		public void BoostButtonPressed() {
 			_particles.SetActive(false);
-			_penguinPostGameLosePrefab.GetComponent<Animator>().SetTrigger("PenguinPostGameLoseAccept");
+			if (_penguinPostGameLosePrefab != null)
+				_penguinPostGameLosePrefab.GetComponent<Animator>().SetTrigger("PenguinPostGameLoseAccept");
 			// Lets the accept animation play for 2 s before buying moves.
 			StartCoroutine(AddMovesWithDelay(_characterAnimationAcceptPostDelay));
 		}
@@ -86,7 +87,8 @@ namespace Belsavel.Game.UI
 		}
 
 		public void GiveUpButtonPressed() {
-			_penguinPostGameLosePrefab.GetComponent<Animator>().SetTrigger("PenguinPostGameLoseDecline");
+			if (_penguinPostGameLosePrefab != null)
+				_penguinPostGameLosePrefab.GetComponent<Animator>().SetTrigger("PenguinPostGameLoseDecline");
 			StartCoroutine(LoseLevelWithDelay(_characterAnimationDeclinePostDelay));
 		}
 
