@@ -1009,10 +1009,14 @@ namespace Belsavel.Game
             
             if (IsValidPageId(pageId) && IsValidPageId(_currentPageId))
             {
-                // Moving forward lands on the first (bottom) level of the new page. Moving back
-                // lands on its last (top) level, which is the end nearest the page just left.
+                // Unless a level on the new page is already pending, moving forward lands on the
+                // first (bottom) level of the new page. Moving back lands on its last (top) level,
+                // which is the end nearest the page just left.
                 bool isForward = GetPageIndex(pageId) > GetPageIndex(_currentPageId);
-                _pendingLevelId = (isForward == false) ? GetLastLevelId(pageId) : GetFirstLevelId(pageId);
+                if (!IsValidLevelId(_pendingLevelId) || GetLevelPageId(_pendingLevelId) != pageId)
+                {
+                    _pendingLevelId = (isForward == false) ? GetLastLevelId(pageId) : GetFirstLevelId(pageId);
+                }
 				_currentPageId = pageId;
             } 
             else if (!IsValidPageId(_currentPageId))
