@@ -124,11 +124,12 @@ namespace Belsavel.Game
 
         /// <summary>
         /// Loads each animation asynchronously. With several animation names, each one's callback
-        /// runs the placeholder and unlock steps, but OnUnlock fires the callback only the first
-        /// time.
+        /// runs the placeholder and unlock steps (when autoplaying, only the first to load does),
+        /// but OnUnlock fires the callback only the first time.
         /// </summary>
         void SetupAnimations(bool autoplay)
         {
+            bool unlockEffectStarted = false;
             for (int i = 0; i < _message.animationNames.Count; ++i)
             {
                 PrefabLoader.InstantiateOnObject(gameObject, _message.animationNames[i], (GameObject animation) => 
@@ -138,6 +139,8 @@ namespace Belsavel.Game
                         animation.OffsetRenderersSortingOrderInRange(_sortingOrder, int.MinValue, int.MaxValue);
                         if (autoplay)
                         {
+                            if (unlockEffectStarted) return;
+                            unlockEffectStarted = true;
                             string assetId = AssetRegistry.Instance.GetAssetName("WORLD_MAP_SCENE_UNLOCK");
                             PrefabLoader.InstantiateOnObject(gameObject, assetId, (GameObject loadedObject) => 
                             {
