@@ -89,8 +89,8 @@ namespace Belsavel.GlobalCraftQueue
         public bool CanQueueMakeCraft(int craftId)
         {
             // Array.IndexOf throws when crafts is null, which is how protobuf leaves an empty
-            // repeated field, so a queue with no crafts throws here.
-            return System.Array.IndexOf(crafts, craftId) > -1;
+            // repeated field, so a queue with no crafts returns false here.
+            return crafts != null && System.Array.IndexOf(crafts, craftId) > -1;
         }
     }
 }
