@@ -60,6 +60,9 @@ public class TouchInput : Singleton<TouchInput> {
 	Vector2 _simulatedLastTouchPosition = new Vector2(0, 0);
 
 	bool _initialTouchValid = true;
+	// Whether the current touch passed the validators when it began; one invalidated later has
+	// had its begin, so it still gets its end.
+	bool _touchBeganValid = true;
 
 	ITouchHandler _touchHandler = null;
 	ITouchHandler TouchHandler {
@@ -147,6 +150,7 @@ public class TouchInput : Singleton<TouchInput> {
 			else {
 				_initialTouchValid = false;
 			}
+			_touchBeganValid = _initialTouchValid;
 			
 			// Fires even for rejected touches, using whatever data the event object holds; when
 			// the touch was rejected that is the previous frame's values.
@@ -182,7 +186,9 @@ public class TouchInput : Singleton<TouchInput> {
 			// The delta has just been reset, so end events carry zero movement and the last
 			// tracked position as both positions.
 			_touchEventData.SetValues(_simulatedLastTouchPosition, _simulatedLastTouchPosition, _simulatedTouchDelta);
-			TouchEnd(_touchEventData);
+			if (_touchBeganValid) {
+				TouchEnd(_touchEventData);
+			}
 			UnvalidatedTouchEnd(_touchEventData);
 			
 			_simulatedTouchPhase = TouchPhase.Ended;
