@@ -69,10 +69,13 @@ namespace Belsavel.Items
 			if( !grantsPerSchedule.data.TryGetValue( thresholdId, out grantPerThreshold ) )
 			{
 				grantPerThreshold = new UserScheduledItemGrantPerThresholdMessage();
-				// The list is created here because AddItemGrant appends to it without a null
-				// check.
+				// The list is created here because AddItemGrant appends to it.
 				grantPerThreshold.itemQuantities = new List<ItemQuantityMessage>();
 				grantsPerSchedule.data.Add( thresholdId, grantPerThreshold );
+			}
+			if( grantPerThreshold.itemQuantities == null )
+			{
+				grantPerThreshold.itemQuantities = new List<ItemQuantityMessage>();
 			}
 
 			// Retrieve quantity pair for the item. If null, create new item/quantity pair. Increment/create item/quantity as needed.
