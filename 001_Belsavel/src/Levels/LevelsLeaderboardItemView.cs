@@ -28,13 +28,11 @@ namespace Belsavel.Levels
         private LevelsLeaderboardItemController _controller;
 
         /// <summary>
-        /// Unsubscribes under the same condition as the subscription in Configure.
+        /// Unsubscribes whatever the gift button's state: it may be destroyed before this row.
         /// </summary>
         void OnDestroy() 
         {
-            if(_giftButton != null){
-                FBGiftingModel.SocialChanged -= OnSocialChanged;
-            }
+            FBGiftingModel.SocialChanged -= OnSocialChanged;
             StopAllCoroutines();
         }
 
@@ -69,8 +67,9 @@ namespace Belsavel.Levels
 
             if(_giftButton != null){
                 _giftButton.gameObject.SetActive(!_controller.CantSendGift());
-                // The handler is added on every Configure call, so configuring a reused row
-                // several times adds it several times.
+                // The handler is removed before it is added, so configuring a reused row
+                // several times leaves it subscribed once.
+                FBGiftingModel.SocialChanged -= OnSocialChanged;
                 FBGiftingModel.SocialChanged += OnSocialChanged;
             }
         }
