@@ -133,6 +133,7 @@ namespace Belsavel.Loot
 					if ( lootPool == null )
 					{
 						// error no reward found
+						rewardMessage = null;
 					}
 					else
 					{
@@ -164,7 +165,7 @@ namespace Belsavel.Loot
 				
 				// Roll counters are updated against the last pool reached in the chain, and only
 				// its drop is added.
-				if ( !foundCycle )
+				if ( !foundCycle && lootPool != null && selectedLootDrop != null )
 				{
 					UpdateNumRollsAfterLootPoolDrop(lootPool, selectedLootDrop.BaseLootDrop().id);
 					outLootDrops.Add( selectedLootDrop );
