@@ -99,7 +99,7 @@ namespace Belsavel.UI {
 			/*
 			 * Second, update the first *all_elements_count* elements.
 			 */
-			for (int i = 0; i < Content.childCount; ++i) {
+			for (int i = 0; i < Content.childCount && i < elementsAllocatedCount; ++i) {
 				// Example: start 8, 10 elements, i 3 gives index 1.
 				int elementIndex = (startingIndex + i) % DataProvider.GetElementsCount();
 				GameObject existingElement = Content.GetChild(i).gameObject;
@@ -117,8 +117,8 @@ namespace Belsavel.UI {
 			 * If there are still room, create enough to fill out.
 			 */
 			for (int i = Content.childCount; i < elementsAllocatedCount; ++i) {
-				string elementName = DataProvider.GetElementName(i);
 				int index = (startingIndex + i) % DataProvider.GetElementsCount();
+				string elementName = DataProvider.GetElementName(index);
 
 				// Loading may complete asynchronously, so the index is captured per iteration and
 				// the counter is shared across callbacks.
