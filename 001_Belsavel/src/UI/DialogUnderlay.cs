@@ -16,6 +16,7 @@ namespace Belsavel.UI
 		[SerializeField]
 		bool _shouldUnderlayBottomDialog;
 		int _dialogUnderlayCount;
+		static readonly HashSet<ViewManager> _pendingCreations = new HashSet<ViewManager>();
 
 		public static void UpdateUnderlay(ViewManager parentViewManager, bool isRemovingDialog)
 		{
@@ -25,10 +26,17 @@ namespace Belsavel.UI
 
 			if (underlay == null)
 			{
+				// A creation already in progress positions the underlay from the state current
+				// when it completes, so no second one is started.
+				if (!_pendingCreations.Add(parentViewManager))
+				{
+					return;
+				}
 				// Creation is asynchronous through the callback, so the underlay is positioned
 				// only once the created object exists.
 				parentViewManager.Create(_underlayName, (GameObject underlayObj) =>
 				{
+					_pendingCreations.Remove(parentViewManager);
 					underlay = underlayObj.GetComponent<DialogUnderlay>();
 					underlay.UpdateUnderlay(parentViewManager);
 				});
