@@ -55,15 +55,16 @@ namespace Belsavel.UI
         {
             ViewManagerRegistry.MainViewManager.Create<Popup>(_prefabName, (popup) => {
                 _flyingObject = popup.GetRequiredComponent<FlyingUIObject>();
+                UnityEngine.Transform parentSpace = _flyingObject.transform.parent;
                 
                 if (_startTransform != null) {
                     // Transform positions are read only at creation, so a target that moves later
                     // is not followed during the flight.
-                    _startPosition = _flyingObject.transform.InverseTransformPoint(_startTransform.position);
+                    _startPosition = parentSpace != null ? parentSpace.InverseTransformPoint(_startTransform.position) : _startTransform.position;
                 }
                 
                 if (_targetTransform != null) {
-                    _targetPosition = _flyingObject.transform.InverseTransformPoint(_targetTransform.position);
+                    _targetPosition = parentSpace != null ? parentSpace.InverseTransformPoint(_targetTransform.position) : _targetTransform.position;
                 }
                 
                 _flyingObject.Configure(new FlyingUIObjectConfig() {
