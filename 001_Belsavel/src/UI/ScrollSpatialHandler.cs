@@ -26,11 +26,17 @@ namespace Belsavel.UI {
 						// Normalized position is the element's offset over the scrollable range
 						// (content size minus viewport size). Example: offset 200, content 1000,
 						// viewport 600 gives 0.5. When content fits the viewport the divisor is
-						// zero or negative, and the clamp below pins the result.
+						// zero or negative, and the result is pinned below.
 						horizontalPosition = elementOffsetMin.x / (content.rect.width - containerRectTransform.rect.width);
+						if ( float.IsNaN(horizontalPosition) ) {
+							horizontalPosition = 0.0f;
+						}
 						// Vertical normalized position runs from 1 at the top to 0 at the bottom,
 						// so the downward offset is flipped.
 						verticalPosition = 1.0f - ( -elementTransform.offsetMax.y / (content.rect.height - containerRectTransform.rect.height) );
+						if ( float.IsNaN(verticalPosition) ) {
+							verticalPosition = 1.0f;
+						}
 					}
 				}
 			}
