@@ -29,6 +29,7 @@ namespace Belsavel.Core.Protobuf {
                     ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                     Belsavel.Core.ChangeEvents.ChangeEventMessage readBase = Read(baseMessage, reader);
                     ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                    value.@ChangeEventMessage = readBase;
                 }
                 else {
                     // The locals are only temporaries. Fields 4 and 5 share "number" because each
