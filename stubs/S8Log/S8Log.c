@@ -1,5 +1,5 @@
 /*
- * Stand-in for the native logging library "S8Log" that 001_Belsavel/src/S8Log (Category.cs, S8Logger.cs)
+ * Stand-in for the native logging library "S8Log" that Belsavel/src/S8Log (Category.cs, S8Logger.cs)
  * imports with DllImport. Written from those declarations and their callers only; built by S8Log.targets.
  *
  * Marshalling as declared (default cdecl on this platform): string -> const char * (UTF-8),
