@@ -180,11 +180,11 @@ namespace Belsavel.CellBoard
                                   into results
                                   where filterCondition(results.cellMessage)
                                   select results;
-            var results2 =
+            var matchingCells =
                 from fr in filteredResults
                 select fr.cellMessage;
 
-            return results2.ToArray();
+            return matchingCells.ToArray();
         }
 
         public Vector3 Position

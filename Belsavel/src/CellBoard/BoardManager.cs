@@ -213,7 +213,7 @@ namespace Belsavel.CellBoard
 
         private GameObject InstantiateBoardElement(GameObject prefab)
         {
-            GameObject instance = Instantiate(prefab) as GameObject;
+            GameObject instance = Instantiate(prefab);
             // Every board element is parented under the current view, so a reload destroys it with
             // the view.
             instance.transform.parent = _boardView.transform;
@@ -564,10 +564,10 @@ namespace Belsavel.CellBoard
             // Dispatch event if this was a new purchase
             if (isNewPurchase && ! cell.IsUnderConstruction())
             {
-                EventManager.BroadcastEvent(new GainItemEvent((int) cell.item.ItemId, 1));
+                EventManager.BroadcastEvent(new GainItemEvent(cell.item.ItemId, 1));
             }
 
-            EventManager.BroadcastEvent(new PlaceItemEvent((int) cell.item.ItemId));
+            EventManager.BroadcastEvent(new PlaceItemEvent(cell.item.ItemId));
             
             return true;
         }

@@ -171,10 +171,10 @@ namespace Belsavel.CellBoard
 
         IEnumerator CheckForSuccessfulLift(System.Action callback)
         {
-            var _arrowWatch = new System.Diagnostics.Stopwatch();
-            _arrowWatch.Start();
+            var liftWatch = new System.Diagnostics.Stopwatch();
+            liftWatch.Start();
             // A Stopwatch measures real time, so the delay is unaffected by Time.timeScale.
-            while (_arrowWatch.ElapsedMilliseconds < kTapAndHoldLiftDelayMs)
+            while (liftWatch.ElapsedMilliseconds < kTapAndHoldLiftDelayMs)
             {
                 // Just wait
                 yield return new WaitForSeconds(kLiftProgressInterval);

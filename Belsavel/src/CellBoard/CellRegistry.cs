@@ -37,7 +37,7 @@ namespace Belsavel.CellBoard
 
                         GameObject singleton = root.transform.AddChild(kSingletonName);
 
-                        _instance = singleton.AddComponent<CellRegistry>() as CellRegistry;
+                        _instance = singleton.AddComponent<CellRegistry>();
                     }
                 }
 

@@ -71,7 +71,7 @@ namespace Belsavel.CellBoard {
 		/// </summary>
 		public virtual int UpgradeCapacity {
 			get {
-				return 1000000;
+				return BoardStorageManager.kMaxStorageCapacity;
 			}
 		}
 

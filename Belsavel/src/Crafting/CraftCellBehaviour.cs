@@ -19,10 +19,7 @@ namespace Belsavel.Crafting
 		
 		protected static int kIdleState = Animator.StringToHash("Base Layer.Idle");
 		protected static int kCraftingState = Animator.StringToHash("Base Layer.Crafting");
-		/// <summary>
-		/// The field name differs from the state it matches, which is ReadyToHarvest.
-		/// </summary>
-		protected static int kReadyToCollectHarvestState = Animator.StringToHash("Base Layer.ReadyToHarvest");
+		protected static int kReadyToHarvestState = Animator.StringToHash("Base Layer.ReadyToHarvest");
 		protected static int kReadyToCollectState = Animator.StringToHash("Base Layer.ReadyToCollect");
 
 		public Cell Cell { get; protected set; }
@@ -121,7 +118,7 @@ namespace Belsavel.Crafting
 		}
 
 		public bool IsReadyToHarvest() {
-			return IsCurrentState(kReadyToCollectHarvestState);
+			return IsCurrentState(kReadyToHarvestState);
 		}
 		
 		public virtual bool StartCraft(int craftId) {

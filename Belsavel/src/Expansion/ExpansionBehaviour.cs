@@ -78,7 +78,7 @@ public class ExpansionBehaviour : MonoBehaviour
         _animator = gameObject.GetOrAddComponent<Animator>();
         // Each expansion gets its own copy of the controller, so the state machine behaviours
         // inside it belong to this expansion only.
-        _animator.runtimeAnimatorController = (RuntimeAnimatorController)Instantiate(Resources.Load<RuntimeAnimatorController>(AnimatorControllerName));
+        _animator.runtimeAnimatorController = Instantiate(Resources.Load<RuntimeAnimatorController>(AnimatorControllerName));
         ExpansionStateMachineBehaviour[] behaviours = _animator.GetBehaviours<ExpansionStateMachineBehaviour>();
         foreach (var behaviour in behaviours)
         {

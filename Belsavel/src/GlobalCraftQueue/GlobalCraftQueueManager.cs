@@ -72,7 +72,7 @@ namespace Belsavel.GlobalCraftQueue
             var currentTimeSpentBuildingUpToSlot = now - userGlobalCraftQueue.startTime;
 
             // Clamped at 0 so an overdue slot reads as finished and never negative.
-            return System.Math.Max((long)result - currentTimeSpentBuildingUpToSlot, 0);
+            return System.Math.Max(result - currentTimeSpentBuildingUpToSlot, 0);
         }
 
         public bool CanEnqueueGlobalCraft(int craftQueueId, int craftId)
@@ -271,7 +271,7 @@ namespace Belsavel.GlobalCraftQueue
                 return false;
 
             // Only the front craft can be stored, so only slot 0 is checked.
-            var queueState = userGlobalCraftQueue.queueCrafts[0];
+            var queueState = userGlobalCraftQueue.queueCrafts[kFirstSlot];
             var craft = Singleton<CraftList>.Instance.LoadById(queueState.craftId);
             if (craft == null)
                 return false;
@@ -279,7 +279,7 @@ namespace Belsavel.GlobalCraftQueue
             // An unfinished front craft can still be stored once its build time has elapsed.
             if (!queueState.IsInFinishedState())
             {
-                var secondsRemainingForQueue = TimeRemainingUntilSlotFinishes(craftQueueId, 0, TimeUtils.Now);
+                var secondsRemainingForQueue = TimeRemainingUntilSlotFinishes(craftQueueId, kFirstSlot, TimeUtils.Now);
                 if (secondsRemainingForQueue > 0)
                     return false;
             }
@@ -304,12 +304,12 @@ namespace Belsavel.GlobalCraftQueue
 
             var userGlobalCraftQueue = Singleton<UserGlobalCraftQueueList>.Instance.LoadByCraftQueueId(craftQueueId);
 
-            var craftId = userGlobalCraftQueue.queueCrafts[0].craftId;
+            var craftId = userGlobalCraftQueue.queueCrafts[kFirstSlot].craftId;
             var craft = Singleton<CraftList>.Instance[craftId];
             var product = craft.BaseCraft.product;
             
             // update the start time for the craft queue
-            if (!userGlobalCraftQueue.queueCrafts[0].IsInFinishedState())
+            if (!userGlobalCraftQueue.queueCrafts[kFirstSlot].IsInFinishedState())
             {
                 // Moving startTime forward by the removed craft's maturity keeps the following
                 // crafts' progress after the dequeue. Example: startTime 1000 and maturity 60 give

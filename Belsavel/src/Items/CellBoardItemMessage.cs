@@ -78,11 +78,11 @@ namespace Belsavel.Items
 		}
 
 		/// <summary>
-		/// Flags are bit masks in one int: 4, 8 and 8388608 select separate bits.
+		/// Flags are bit masks in one int (ItemFlags), each selecting a separate bit.
 		/// </summary>
-		public bool IsLoot { get { return BitManipulationUtils.GetBitValueForFlag( flags, 4 ); } set { flags = BitManipulationUtils.SetBitValueForFlag( flags, 4, value ); } }
-		public bool IsStorable { get { return BitManipulationUtils.GetBitValueForFlag( flags, 8 ); } set { flags = BitManipulationUtils.SetBitValueForFlag( flags, 8, value ); } }
-		public bool IsNonSellable { get { return BitManipulationUtils.GetBitValueForFlag( flags, 8388608 ); } set { flags = BitManipulationUtils.SetBitValueForFlag( flags, 8388608, value ); } }
+		public bool IsLoot { get { return BitManipulationUtils.GetBitValueForFlag( flags, ItemFlags.FLAG_LOOT ); } set { flags = BitManipulationUtils.SetBitValueForFlag( flags, ItemFlags.FLAG_LOOT, value ); } }
+		public bool IsStorable { get { return BitManipulationUtils.GetBitValueForFlag( flags, ItemFlags.FLAG_STORABLE ); } set { flags = BitManipulationUtils.SetBitValueForFlag( flags, ItemFlags.FLAG_STORABLE, value ); } }
+		public bool IsNonSellable { get { return BitManipulationUtils.GetBitValueForFlag( flags, ItemFlags.FLAG_NONSELLABLE ); } set { flags = BitManipulationUtils.SetBitValueForFlag( flags, ItemFlags.FLAG_NONSELLABLE, value ); } }
 		/// <summary>
 		/// A zero presaleCost means no sale price was set, so the item is not on sale.
 		/// </summary>

@@ -81,9 +81,7 @@ namespace Belsavel.Items
 				{
 					int nextItemId = nextItem.BaseItem.itemId;
 					ItemUpgradeInfo info = new ItemUpgradeInfo();
-					// Despite its name, baseItem holds the immediate predecessor, not the chain
-					// root.
-					info.baseItem = previousItem;
+					info.previousItem = previousItem;
 					// Level counts the predecessor's tier: the first upgrade stores 1, so
 					// ItemLevel gives 2.
 					info.level = level;
@@ -133,7 +131,7 @@ namespace Belsavel.Items
 
 			if( info != null )
 			{
-				return info.baseItem;
+				return info.previousItem;
 			}
 
 			return null;
@@ -158,7 +156,7 @@ namespace Belsavel.Items
 			// if item is already base tier...no info for it.
 			while( info != null )
 			{
-				baseItem = info.baseItem;
+				baseItem = info.previousItem;
 				// Follows predecessors to the root: tier 3 goes to tier 2, then tier 1 which has
 				// no info.
 				info = _itemToBaseMap.GetValueOrDefault<int, ItemUpgradeInfo>( baseItem.BaseItem.itemId );
@@ -202,7 +200,7 @@ namespace Belsavel.Items
 		}
 
 		public class ItemUpgradeInfo {
-			public ICellBoardItemMessage baseItem;
+			public ICellBoardItemMessage previousItem;
 			public int level;
 		}
 	}

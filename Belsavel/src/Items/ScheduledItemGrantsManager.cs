@@ -40,7 +40,7 @@ namespace Belsavel.Items
         protected virtual void HandleOnDestroy() {}
 
         private void HandleOnGameContextUpdated(Dictionary<string, object> updatedKeys) {
-            if (updatedKeys.ContainsKey("ItemGrantSchedules") || updatedKeys.ContainsKey("UserScheduledItemGrant")) {
+            if (updatedKeys.ContainsKey(ItemGrantSchedules.ITEM_GRANT_SCHEDULES_GAME_CONTEXT_MODEL_KEY) || updatedKeys.ContainsKey(UserScheduledItemGrantList.USER_SCHEDULED_ITEM_GRANT_GAME_CONTEXT_MODEL_KEY)) {
                 RecalculateItemsToGrant();
             }
         }

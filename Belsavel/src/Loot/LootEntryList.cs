@@ -40,7 +40,7 @@ namespace Belsavel.Loot
         /// <summary>
         /// Gets a shared list containing all the loot entries. This object should be treated as read-only.
         /// </summary>
-        public ICollection LootPools
+        public ICollection LootEntries
         {
             get { return this.Data.data.Values; }
         }

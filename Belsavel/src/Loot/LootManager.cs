@@ -50,7 +50,7 @@ namespace Belsavel.Loot
 			return lootDropIdToCountMap;
 		}
 		
-		public void SelectLootForLootEntries(List<string> lootEntryKeys, string hashStringPrefix, List<ILootDropMessage> outLootDropIds)
+		public void SelectLootForLootEntries(List<string> lootEntryKeys, string hashStringPrefix, List<ILootDropMessage> outLootDrops)
 		{
 			// Sorts the caller's list in place, since no copy is made; the sort fixes the slot
 			// order so the same keys always give the same rolls.
@@ -65,7 +65,7 @@ namespace Belsavel.Loot
 				string slotHashString = hashStringPrefix + slotIndex;
 				slotIndex++;
 				
-				SelectLootForLootEntry(lootEntryKey, slotHashString, outLootDropIds);
+				SelectLootForLootEntry(lootEntryKey, slotHashString, outLootDrops);
 			}
 		}
 		

@@ -436,8 +436,7 @@ namespace Belsavel.Quests
 
         public void UpdateProgressAndCompleteIfNeeded()
         {
-            bool completeIfPossible = UpdateProgress();
-            if (completeIfPossible)
+            if (UpdateProgress())
             {
                 OnTaskProgressed();
             }

@@ -105,11 +105,11 @@ namespace Belsavel.CellBoard.NPCs
                 return new NPCWaypoint[0];
             }
 
-            var Id = _waypoints[type].Select(wp => new { wp, distance = Vector3.Distance(wp.transform.position, fromPosition) })
+            var sortedWaypoints = _waypoints[type].Select(wp => new { wp, distance = Vector3.Distance(wp.transform.position, fromPosition) })
                                      .OrderBy(a => a.distance)
                                      .Select(a => a.wp);
 
-            return Id.ToArray();
+            return sortedWaypoints.ToArray();
         }
     }
 }

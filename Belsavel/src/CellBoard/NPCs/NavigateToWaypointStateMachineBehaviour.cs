@@ -46,10 +46,10 @@ namespace Belsavel.CellBoard.NPCs
             }
 
             // No action needed when a path is found; only arrival and failure matter.
-            Action<NPCWaypoint> onWaypointReached = delegate (NPCWaypoint waypoint) {};
+            Action<NPCWaypoint> onPathFound = delegate (NPCWaypoint waypoint) {};
 
             NPC.NavigateToFirstPathableWaypoint(waypoints, 
-                                                onWaypointReached, 
+                                                onPathFound, 
                                                 HandleNoPathFoundToDestination, 
                                                 HandleArrivedToDestination);
         }
@@ -62,9 +62,7 @@ namespace Belsavel.CellBoard.NPCs
 
         protected virtual void HandleNoPathFoundToDestination()
         {
-            // Uses the same trigger name as
-            // NPCNavigationListenerStateMachineBehaviour.kNoPathToDestinationParameter.
-            _animator.SetTrigger("NoPathToDestination");
+            _animator.SetTrigger(NPCNavigationListenerStateMachineBehaviour.kNoPathToDestinationParameter);
         }
 
         /// <summary>
