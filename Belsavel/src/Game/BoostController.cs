@@ -43,7 +43,7 @@ namespace Belsavel.Game
 		private AppBoardController BoardController {
 			get { 
 				if (_boardController == null) {
-					_boardController = GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>();
+					_boardController = GameObject.FindGameObjectWithTag(AppGameController.BOARD_CONTROLLER_TAG).GetComponent<AppBoardController>();
 				}
 				return _boardController;
 			}

@@ -177,7 +177,7 @@ namespace Belsavel.Game
 		{
 			// The row count is capped by maxRowsToDisplay; with 30 entries and a cap of 20, only
 			// the 20 newest are shown.
-			return Math.Min(_Data.Count, (int)maxRowsToDisplay);
+			return Math.Min(_Data.Count, maxRowsToDisplay);
 		}
 		
 		Vector2 ITableViewDataSource.GetSizeForCellInTableView(TableViewBase tableView, int index)

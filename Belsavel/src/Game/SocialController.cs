@@ -130,12 +130,11 @@ namespace Belsavel.Game
 				return;
 			}
 			
-			SocialRowView view = rowView;
 			SocialRowController controller = new SocialRowController();
 			controller.parentController = this;
 			controller.profile = _Data[index];
 			controller.index = index;
-			view.Configure(controller);
+			rowView.Configure(controller);
 			// The checkbox is restored from the stored selection because reused or reloaded cells
 			// do not keep their own state.
 			rowView.ToggleCheckbox(_selectedIndices.Contains(index));

@@ -66,10 +66,10 @@ namespace Belsavel.Game
 				FBLoginViewController.Present(bc, presentationType);
 				break;
 			case SocialDialogType.Inbox:
-				InboxController buc = new InboxController();
+				InboxController inboxController = new InboxController();
 				// Caps the inbox rows at the configured maximum.
-				buc.maxRowsToDisplay = AppConstants.Instance.FacebookDialogConstants.maxInboxMessages;
-				InboxController.Present(buc, presentationType);
+				inboxController.maxRowsToDisplay = AppConstants.Instance.FacebookDialogConstants.maxInboxMessages;
+				InboxController.Present(inboxController, presentationType);
 				break;
 			case SocialDialogType.Invite:
 				InviteIntroDialogController.Present(new InviteIntroDialogController(), presentationType);

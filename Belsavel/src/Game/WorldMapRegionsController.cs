@@ -455,8 +455,7 @@ namespace Belsavel.Game
 			// the third region (the top one). Index 3 gives 0, which is the first region (the
 			// bottom one).
 			int reversedIndex = numberOfCells - index;
-			int regionId = GetRegionId(reversedIndex - RegionCountPadding);
-			return regionId;
+			return GetRegionId(reversedIndex - RegionCountPadding);
 		}
 		/// <summary>
 		/// Called when device orientation changes.
@@ -712,10 +711,10 @@ namespace Belsavel.Game
 		{
             // The first entry of the furthest-levels list is taken as the restart level. With no
             // progress, the first known level is used instead.
-            List<int> longestLiveShotOrder = Singleton<PuzzleLevelDataDictionary>.Instance.FurthestLevels(Singleton<PuzzleLevelProgressDictionary>.Instance);
-			if (longestLiveShotOrder.Count > 0) 
+            List<int> furthestLevels = Singleton<PuzzleLevelDataDictionary>.Instance.FurthestLevels(Singleton<PuzzleLevelProgressDictionary>.Instance);
+			if (furthestLevels.Count > 0) 
 			{
-				return longestLiveShotOrder[0];				
+				return furthestLevels[0];				
 			}
 			
 			return LevelIds[0];
@@ -1375,11 +1374,11 @@ namespace Belsavel.Game
 		
 		private WorldMapNode WorldMapNodeFromLevelId(int levelId)
 		{
-			foreach (WorldMapNode nerObj in _tableView.GetComponentsInChildren<WorldMapNode>())
+			foreach (WorldMapNode node in _tableView.GetComponentsInChildren<WorldMapNode>())
 			{
-				if (nerObj.levelId == levelId) 
+				if (node.levelId == levelId) 
 				{
-					return nerObj;
+					return node;
 				}
 			}
 			return null;

@@ -182,7 +182,7 @@ namespace Belsavel.Game
                     if (canvas != null)
                     {
                         canvas.overrideSorting = true;
-                        canvas.sortingLayerName = "WorldMapRegion";
+                        canvas.sortingLayerName = WorldMapRegionsController.SORTING_LAYER_NAME;
                         canvas.sortingOrder += _sortingOrder;
                     }
                     
