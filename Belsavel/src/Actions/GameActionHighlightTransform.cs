@@ -23,7 +23,7 @@ namespace Belsavel.Actions
         /// The parameters are optional with defaults: dismiss on any touch, a duration of 0,
         /// pointing down and a zero offset.
         /// </summary>
-        public GameActionHighlightTransform(Transform transform, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(true)]bool dissmissOnAnyTouch, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(0.0f)]float duration, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(Direction.Down)]Direction direction, [System.Runtime.InteropServices.Optional]Vector3 offset)
+        public GameActionHighlightTransform(Transform transform, bool dissmissOnAnyTouch = true, float duration = 0.0f, Direction direction = Direction.Down, Vector3 offset = default(Vector3))
         {
             _transform = transform;
             _bounceDuration = duration;

@@ -71,15 +71,15 @@ public class CameraInputHandler : MonoBehaviour , IScrollHandler {
 	public void HandleTouchMove(TouchInput.TouchEventData eventData)
 	{
 		Vector3 pos = GetProjectedMouseChange(eventData.LastTouchPosition, eventData.TouchPosition);	
-		float holdDistance = TouchUtils.GetPinchDistanceChange(0,1); 
-		holdDistance /= this._screenResolutionMultipiler;
+		float pinchDistanceChange = TouchUtils.GetPinchDistanceChange(0,1); 
+		pinchDistanceChange /= this._screenResolutionMultipiler;
 		
 		
 		// A nonzero pinch change means two fingers are down; then the touch zooms and the drag is
 		// ignored.
-		if (holdDistance != 0.0f)
+		if (pinchDistanceChange != 0.0f)
 		{
-			_cameraController.ZoomCameraTarget(holdDistance, TouchUtils.GetPinchCenter(0, 1));
+			_cameraController.ZoomCameraTarget(pinchDistanceChange, TouchUtils.GetPinchCenter(0, 1));
 		}
 		else
 		{

@@ -48,8 +48,7 @@ public class CameraStateCenter : CameraStateBehaviour {
 
 	public override void MoveCameraTarget(Vector3 deltaMovementVector)
 	{
-		var controller = Controller;
-		var previous = controller.ChangeState(_previousState);
+		var previous = Controller.ChangeState(_previousState);
 		if (previous != this)
 		{
 			previous.MoveCameraTarget(deltaMovementVector);
@@ -58,8 +57,7 @@ public class CameraStateCenter : CameraStateBehaviour {
 
 	public override void ZoomCameraTarget(float deltaMagnitudeDiff, Vector2 zoomCenter)
 	{
-		var controller = Controller;
-		var previous = controller.ChangeState(_previousState);
+		var previous = Controller.ChangeState(_previousState);
 		if (previous != this)
 		{
 			previous.ZoomCameraTarget(deltaMagnitudeDiff, zoomCenter);

@@ -34,7 +34,7 @@ namespace Belsavel.Game
 			_controller = controller;
 			// The profile picture downloads in a coroutine on this row, so it depends on the row's
 			// GameObject staying active.
-			StartCoroutine(FacebookHelper.Instance.DownloadProfileImageForFbuid(_controller.fbuid, "large", _image));
+			StartCoroutine(FacebookHelper.Instance.DownloadProfileImageForFbuid(_controller.fbuid, FacebookImageSizeConstants.kFacebookImageSizeLarge, _image));
 			
 			if (_controller.isRequest) {
 				// senderName fills the {0} slot of the localized format string.

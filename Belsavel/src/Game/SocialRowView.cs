@@ -31,7 +31,7 @@ namespace Belsavel.Game
 			_controller = controller;
 			_nameText.text = controller.profile.Fullname;
 			// The picture downloads in a coroutine on this row.
-			StartCoroutine(FacebookHelper.Instance.DownloadProfileImageForFbuid(controller.profile.Fbuid, "large", _image));
+			StartCoroutine(FacebookHelper.Instance.DownloadProfileImageForFbuid(controller.profile.Fbuid, FacebookImageSizeConstants.kFacebookImageSizeLarge, _image));
 		}
 
 		/// <summary>

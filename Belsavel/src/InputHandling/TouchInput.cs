@@ -85,9 +85,9 @@ public class TouchInput : Singleton<TouchInput> {
 		// Validators set in the inspector win; the object's own validators are gathered only when
 		// that list is empty.
 		if(touchValidators.Count == 0) {
-			var touches = gameObject.GetComponents<TouchValidator>();
-			foreach(var touch in touches) {
-				touchValidators.Add(touch);
+			var validators = gameObject.GetComponents<TouchValidator>();
+			foreach(var validator in validators) {
+				touchValidators.Add(validator);
 			}
 		}
 	}
@@ -117,9 +117,9 @@ public class TouchInput : Singleton<TouchInput> {
 	private bool IsTouchValid {
 		get  {
 			var point = TouchPosition;
-			foreach(var touch in touchValidators) {
+			foreach(var validator in touchValidators) {
 				// Disabled validators are skipped; one refusal rejects the touch.
-				if(touch.isActiveAndEnabled && !touch.IsTouchValid(point)) {
+				if(validator.isActiveAndEnabled && !validator.IsTouchValid(point)) {
         			return false;
 				}
 			}

@@ -41,15 +41,15 @@ namespace Belsavel.Levels
                     LevelsLeaderboardFriendMapMessage friendScoreMap = this.Data.LeaderboardMessage.friends;
                     if(friendScoreMap != null) {
                         foreach(var pair in friendScoreMap.data) {
-                            var friendOfFriend = pair.Value as ILevelsLeaderboardFriendMessage;
+                            var friendEntry = pair.Value as ILevelsLeaderboardFriendMessage;
                             // Entries that are not friend messages are skipped, so they never show
                             // up under any level.
-                            if(friendOfFriend == null) continue;
+                            if(friendEntry == null) continue;
 
-                            List<string> fbuidList = _friendFurthestLevelProgress.GetValueOrDefault(friendOfFriend.FriendMessage.furthestLevel);
+                            List<string> fbuidList = _friendFurthestLevelProgress.GetValueOrDefault(friendEntry.FriendMessage.furthestLevel);
                             if(fbuidList == null) {
                                 fbuidList = new List<string>();
-                                _friendFurthestLevelProgress.Add(friendOfFriend.FriendMessage.furthestLevel, fbuidList);
+                                _friendFurthestLevelProgress.Add(friendEntry.FriendMessage.furthestLevel, fbuidList);
                             }
                             // The map key is the friend id. Friends that share a furthest level
                             // end up in the same list, in the map's enumeration order.

@@ -60,7 +60,7 @@ namespace Belsavel.Levels
             if(!string.IsNullOrEmpty(controller.fbuid)) { 
                 StartCoroutine(Singleton<FacebookHelper>.Instance.DownloadProfileImageForFbuid(
                         controller.fbuid,
-                        "large", 
+                        FacebookImageSizeConstants.kFacebookImageSizeLarge, 
                         _image,
                         null));
             }

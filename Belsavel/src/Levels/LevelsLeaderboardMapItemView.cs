@@ -41,7 +41,7 @@ namespace Belsavel.Levels
         {
             yield return StartCoroutine(Singleton<FacebookHelper>.Instance.DownloadProfileSpriteForFbuid(
             fbuid,
-            "large", 
+            FacebookImageSizeConstants.kFacebookImageSizeLarge, 
             sprite,
             defaultImage));
 

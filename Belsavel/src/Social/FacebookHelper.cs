@@ -73,7 +73,7 @@ namespace Belsavel.Social
                 FB.AccessToken = "local:" + FB.UserId;
             }
 
-            var userProfile = new UserProfile(FB.UserId, FB.UserId, FB.UserId, "", GraphProfilePictureUrlForFbuid(FB.UserId, "square"), "");
+            var userProfile = new UserProfile(FB.UserId, FB.UserId, FB.UserId, "", GraphProfilePictureUrlForFbuid(FB.UserId, FacebookImageSizeConstants.kFacebookImageSizeSquare), "");
             if (loginSuccess != null)
             {
                 loginSuccess(new FBUserProfile(userProfile));

@@ -12,8 +12,7 @@ namespace Belsavel.Social
 	{
 		public override void Initialize()
 		{
-			PlayGamesClientConfiguration.Builder b = new PlayGamesClientConfiguration.Builder();
-			PlayGamesClientConfiguration config = b.Build();
+			PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder().Build();
 			// The configuration is installed before Activate so the platform starts with it.
 			PlayGamesPlatform.InitializeInstance(config);
 

@@ -127,15 +127,15 @@ namespace Belsavel.Tutorials
 
 		public void InitGameContextModel(GameContextController gcController)
 		{
-			GameObject tutorialProgressMap = transform.AddChild ("TutorialList");
-			this._tutorialListModel = tutorialProgressMap.AddComponent<TutorialListModel> ();
+			GameObject tutorialListObject = transform.AddChild ("TutorialList");
+			this._tutorialListModel = tutorialListObject.AddComponent<TutorialListModel> ();
 			_tutorialListModel.propertyName = "Tutorials";
 			_tutorialListModel.optional = true;
 			_tutorialListModel.cacheType = CacheDataType.System;
 			_tutorialListModel.InitGameContextModel (gcController);
 
-			GameObject tutorialListMap = transform.AddChild ("TutorialUserProgress");
-			_userProgressMapModel = tutorialListMap.AddComponent<UserProgressMapModel> ();
+			GameObject userProgressObject = transform.AddChild ("TutorialUserProgress");
+			_userProgressMapModel = userProgressObject.AddComponent<UserProgressMapModel> ();
 			_userProgressMapModel.propertyName = "TutorialProgress";
 			_userProgressMapModel.optional = true;
 			_userProgressMapModel.cacheType = CacheDataType.System;

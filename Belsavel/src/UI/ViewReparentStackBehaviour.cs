@@ -140,8 +140,7 @@ namespace Belsavel.UI
             var scale = ParentCanvas.transform.localScale;
             // The world-space delta is divided by the canvas scale to get canvas units; for
             // example, a 2-unit move at scale 0.5 gives 4.
-            var moveDelta = new UnityEngine.Vector2((newPosition.x - _previousPosition.x) * 1 / scale.x, (newPosition.y - _previousPosition.y) * 1 / scale.y);
-            return moveDelta;
+            return new UnityEngine.Vector2((newPosition.x - _previousPosition.x) * 1 / scale.x, (newPosition.y - _previousPosition.y) * 1 / scale.y);
         }
 
         private void StorePreviousPosition()

@@ -40,7 +40,7 @@ namespace Belsavel.Core.GameContext
         /// <summary>
         /// Built on every read, not stored; the URL always follows the current fbuid.
         /// </summary>
-        public string PictureLink { get { return FacebookHelper.Instance.GraphProfilePictureUrlForFbuid(Fbuid, "square"); } }
+        public string PictureLink { get { return FacebookHelper.Instance.GraphProfilePictureUrlForFbuid(Fbuid, FacebookImageSizeConstants.kFacebookImageSizeSquare); } }
         public int Level { get { return level; } }
 #endregion
     }
