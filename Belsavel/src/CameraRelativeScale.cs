@@ -17,7 +17,6 @@ public class CameraRelativeScale : MonoBehaviour
 		float diff = camPlane.GetDistanceToPoint(this.transform.position);
 		// Example: objectScale 0.1 at depth 30 gives scale 3; with a limit of 20 it stays at 2.
 		float newscale = objectScale * ((hasZoomLimit) ? Mathf.Min(zoomLimit, diff) : diff);
-		Vector3 newvecscale = new Vector3(newscale, newscale, newscale);
-		this.transform.localScale = newvecscale;
+		this.transform.localScale = new Vector3(newscale, newscale, newscale);
 	}
 }

@@ -252,8 +252,7 @@ namespace Belsavel.Core
         public static bool HasSeen(string identifier, SeenFlagType type)
         {
             // A key that was never set reads as 0, so an unknown identifier counts as unseen.
-            int r = PlayerPrefs.GetInt(type.ToString() + identifier);
-            return r == 0 ? false : true; 
+            return PlayerPrefs.GetInt(type.ToString() + identifier) == 0 ? false : true; 
         }
 
         public static void MarkSeen(string identifier, SeenFlagType type, bool hasSeen = true)

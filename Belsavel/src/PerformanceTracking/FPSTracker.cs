@@ -223,7 +223,7 @@ namespace Belsavel.PerformanceTracking
             float frameRateAvgOld = _frameRateAverage;
             // Running mean: avg += (x - avg) / n. Example: an avg of 30 with x = 40 and n = 2
             // gives 35.
-            _frameRateAverage += (((float)(frameRate - _frameRateAverage)) / (float)_samplesTaken);
+            _frameRateAverage += (frameRate - _frameRateAverage) / _samplesTaken;
 
             // Algorithm for making a running standard deviation
             _frameRateVarianceSum += (frameRate - frameRateAvgOld) * (frameRate - _frameRateAverage);

@@ -274,7 +274,7 @@ namespace Belsavel.S8Log
             // this will delete any individual category logging
             if (this._logPref.HasRootPriority()) {
                 Category.GetRoot().Priority = this._logPref.RootPriority;
-                SetNonRootCategoryPriorities(800); // disable all non-root categories
+                SetNonRootCategoryPriorities((int)PriorityLevel.NOTSET); // disable all non-root categories
             } else {
                 foreach(KeyValuePair<string, TrackingPreferenceDetailsMessage> entry in this._logPref.data) {
                     string categoryKey = entry.Key;

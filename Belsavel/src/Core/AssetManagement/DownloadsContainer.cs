@@ -49,7 +49,7 @@ namespace Belsavel.Core.AssetManagement
 
         public bool StartNextDownload()
         {
-            bool downloadCanceled = false;
+            bool downloadStarted = false;
 
             // Always fill up all active slots as available
             while ( _activeDownloads.Count < MaxActiveDownloads && _pendingDownloads.Count > 0 )
@@ -58,11 +58,11 @@ namespace Belsavel.Core.AssetManagement
 
                 StartCoroutine ( ProcessDownload ( nextDownload ) );
 
-                downloadCanceled = true;
+                downloadStarted = true;
             }
 
             // True when at least one download was started by this call.
-            return downloadCanceled;
+            return downloadStarted;
         }
 
         private IEnumerator ProcessDownload( Download download )

@@ -258,8 +258,8 @@ namespace Belsavel.Core.ChangeEvents
         public void HandleAPIRequestError(IAPIRequest request, ResponseMessage response)
         {
             // IsBlockingCall -- only blocking calls will pass along change events
-            var isBlockingCall = response.ErrorMessage.errorType == ErrorMessage.ErrorType.CallResultError && request.RequestMessage.IsBlockingCall;
-            if (isBlockingCall)
+            var isSyncError = response.ErrorMessage.errorType == ErrorMessage.ErrorType.CallResultError && request.RequestMessage.IsBlockingCall;
+            if (isSyncError)
             {
                 // sync error
                 var gameContextMessage = ProtobufMessage.Deserialize<GameContextMessage>(response.gameContext);
@@ -422,8 +422,8 @@ namespace Belsavel.Core.ChangeEvents
         public void DebugForceSyncError()
         {
             // There is no way to trigger an intentional sync error, so a change event that is known to fail on the server is used
-            SkipQuestTaskChangeEventMessage readOfflineCache = new SkipQuestTaskChangeEventMessage(-1, -1, -1);
-            this.AddChangeEvent(readOfflineCache);
+            SkipQuestTaskChangeEventMessage failingChangeEvent = new SkipQuestTaskChangeEventMessage(-1, -1, -1);
+            this.AddChangeEvent(failingChangeEvent);
 
             DebugSubmitChangeEvents();
         }

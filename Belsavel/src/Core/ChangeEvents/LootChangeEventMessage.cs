@@ -22,12 +22,11 @@ namespace Belsavel.Core.ChangeEvents
         {}
 
         /// <summary>
-        /// The message must also implement ISerializableByteArray, or the cast throws.
         /// ChangeEventMessage is new and empty, and lootDropIds stays unset.
         /// </summary>
         public LootChangeEventMessage(IChangeEvent message)
         {
-            wrappedChangeEventMessage = new SelfDescribingProtobufMessage((ISerializableByteArray)message);
+            wrappedChangeEventMessage = new SelfDescribingProtobufMessage(message);
             this.ChangeEventMessage = new ChangeEventMessage();
         }
     }

@@ -31,9 +31,6 @@ namespace Belsavel.Core.GameContext
     [ProtoMember(7)]
     public int itemQuantity;
 
-    /// <summary>
-    /// An int; the shown code gives no unit for this value.
-    /// </summary>
     [ProtoMember(8)]
     public int receivedTime;
 

@@ -5,7 +5,7 @@ using ProtoBuf;
 namespace Belsavel.Core.GameContext
 {
   /// <summary>
-  /// Parallel to idToUserLevelMap; the shown code does not tie the two together.
+  /// Parallel to idToUserLevelMap.
   /// </summary>
   [Serializable, ProtoContract]
   public class InstalledBinaryListMessage : ProtobufMessage

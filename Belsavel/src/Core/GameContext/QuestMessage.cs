@@ -44,7 +44,7 @@ namespace Belsavel.Core.GameContext
     public string title;
 
     /// <summary>
-    /// parentIds and orParentIds are separate lists; the shown code does not apply either rule.
+    /// parentIds and orParentIds are separate lists.
     /// </summary>
     [ProtoMember(3)]
     public int[] parentIds;
@@ -167,7 +167,7 @@ namespace Belsavel.Core.GameContext
     public int[] childIds;
 
     /// <summary>
-    /// A bit field whose meanings are not defined in this file.
+    /// A bit field.
     /// </summary>
     [ProtoMember(40)]
     public int flags;

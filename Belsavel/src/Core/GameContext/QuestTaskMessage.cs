@@ -29,7 +29,7 @@ namespace Belsavel.Core.GameContext
     public int taskType;
 
     /// <summary>
-    /// A task may list several criteria; the shown code does not say how they combine.
+    /// A task may list several criteria.
     /// </summary>
     [ProtoMember(7)]
     public QuestCriterionMessage[] criteria;
@@ -40,9 +40,6 @@ namespace Belsavel.Core.GameContext
     [ProtoMember(9)]
     public bool canAskFriends;
 
-    /// <summary>
-    /// The shown code does not say how delta and value combine.
-    /// </summary>
     [ProtoMember(10)]
     public int delta;
 
