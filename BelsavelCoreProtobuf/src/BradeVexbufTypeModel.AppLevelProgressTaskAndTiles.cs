@@ -13,10 +13,10 @@ namespace Belsavel.Core.Protobuf
     {
         /// <summary>
         /// Reads an AppLevelMessage field by field until the reader reports no more headers,
-        /// merging into alm when one is passed in. A null alm is created only when the first field
+        /// merging into appLevelMessage when one is passed in. A null appLevelMessage is created only when the first field
         /// is seen, or at the end if there were none, so the result is never null.
         /// </summary>
-        private static AppLevelMessage Read(AppLevelMessage alm, ProtoReader protoReader)
+        private static AppLevelMessage Read(AppLevelMessage appLevelMessage, ProtoReader protoReader)
         {
             int key;
             // ReadFieldHeader returns zero or less at the end of the current sub-item or stream,
@@ -31,15 +31,15 @@ namespace Belsavel.Core.Protobuf
                     // Each branch creates the instance lazily. NoteObject registers it with the
                     // reader so that reference tracking sees the same object that is later filled
                     // in.
-                    if (alm == null)
+                    if (appLevelMessage == null)
                     {
                         AppLevelMessage instance = new AppLevelMessage();
                         ProtoReader.NoteObject(instance, protoReader);
-                        alm = instance;
+                        appLevelMessage = instance;
                     }
                     // The existing sub-message is passed to Read so that a repeated field 1 merges
                     // into it instead of replacing it.
-                    EditorLevelMessage editorLevelMessage = alm.editorLevelMessage;
+                    EditorLevelMessage editorLevelMessage = appLevelMessage.editorLevelMessage;
                     // StartSubItem and EndSubItem must bracket the nested Read. EndSubItem checks
                     // that the nested reader stopped exactly at the sub-item's end.
                     item = ProtoReader.StartSubItem(protoReader);
@@ -48,60 +48,60 @@ namespace Belsavel.Core.Protobuf
                     // A null result leaves the current value untouched; only a non-null result is
                     // stored back.
                     if (readEditorLevel != null)
-                        alm.editorLevelMessage = readEditorLevel;
+                        appLevelMessage.editorLevelMessage = readEditorLevel;
                     continue;
                 }
                 if (key == 2)
                 {
-                    if (alm == null)
+                    if (appLevelMessage == null)
                     {
                         AppLevelMessage instance = new AppLevelMessage();
                         ProtoReader.NoteObject(instance, protoReader);
-                        alm = instance;
+                        appLevelMessage = instance;
                     }
-                    LevelGoalMessage goal = alm.goal;
+                    LevelGoalMessage goal = appLevelMessage.goal;
                     item = ProtoReader.StartSubItem(protoReader);
                     LevelGoalMessage levelGoalMessage = Read(goal, protoReader);
                     ProtoReader.EndSubItem(item, protoReader);
                     if (levelGoalMessage != null)
-                        alm.goal = levelGoalMessage;
+                        appLevelMessage.goal = levelGoalMessage;
                     continue;
                 }
                 if (key == 3)
                 {
-                    if (alm == null)
+                    if (appLevelMessage == null)
                     {
                         AppLevelMessage instance = new AppLevelMessage();
                         ProtoReader.NoteObject(instance, protoReader);
-                        alm = instance;
+                        appLevelMessage = instance;
                     }
                     num = protoReader.ReadInt32();
-                    alm.resourceAmount = num;
+                    appLevelMessage.resourceAmount = num;
                     continue;
                 }
                 if (key == 4)
                 {
-                    if (alm == null)
+                    if (appLevelMessage == null)
                     {
                         AppLevelMessage instance = new AppLevelMessage();
                         ProtoReader.NoteObject(instance, protoReader);
-                        alm = instance;
+                        appLevelMessage = instance;
                     }
                     num = protoReader.ReadInt32();
-                    alm.minMatches = num;
+                    appLevelMessage.minMatches = num;
                     continue;
                 }
                 if (key == 5)
                 {
-                    if (alm == null)
+                    if (appLevelMessage == null)
                     {
                         AppLevelMessage instance = new AppLevelMessage();
                         ProtoReader.NoteObject(instance, protoReader);
-                        alm = instance;
+                        appLevelMessage = instance;
                     }
                     // intList remembers the list that was present before reading, so the code
                     // below can tell whether a new list had to be created.
-                    List<int> targetScores = alm.targetScores;
+                    List<int> targetScores = appLevelMessage.targetScores;
                     List<int> intList = targetScores;
                     if (targetScores == null)
                         targetScores = new List<int>();
@@ -130,36 +130,36 @@ namespace Belsavel.Core.Protobuf
                     // already been appended to in place.
                     intList = intList == targetScores ? null : targetScores;
                     if (intList != null)
-                        alm.targetScores = intList;
+                        appLevelMessage.targetScores = intList;
                     continue;
                 }
                 if (key == 6)
                 {
-                    if (alm == null)
+                    if (appLevelMessage == null)
                     {
                         AppLevelMessage instance = new AppLevelMessage();
                         ProtoReader.NoteObject(instance, protoReader);
-                        alm = instance;
+                        appLevelMessage = instance;
                     }
-                    TileAttributeDictionaryMessage attributeDictionary = alm.tileAttributes;
+                    TileAttributeDictionaryMessage attributeDictionary = appLevelMessage.tileAttributes;
                     item = ProtoReader.StartSubItem(protoReader);
                     TileAttributeDictionaryMessage attributeDictionaryMessage = Read(attributeDictionary, protoReader);
                     ProtoReader.EndSubItem(item, protoReader);
                     if (attributeDictionaryMessage != null)
-                        alm.tileAttributes = attributeDictionaryMessage;
+                        appLevelMessage.tileAttributes = attributeDictionaryMessage;
                     continue;
                 }
                 if (key == 7)
                 {
-                    if (alm == null)
+                    if (appLevelMessage == null)
                     {
                         AppLevelMessage instance = new AppLevelMessage();
                         ProtoReader.NoteObject(instance, protoReader);
-                        alm = instance;
+                        appLevelMessage = instance;
                     }
                     // Repeated sub-messages are never packed, so there is only the
                     // one-header-per-element loop here.
-                    List<AppTileSlotMessage> slots = alm.slots;
+                    List<AppTileSlotMessage> slots = appLevelMessage.slots;
                     List<AppTileSlotMessage> appTileSlotMessageList = slots;
                     if (slots == null)
                         slots = new List<AppTileSlotMessage>();
@@ -177,18 +177,18 @@ namespace Belsavel.Core.Protobuf
                     while (protoReader.TryReadFieldHeader(num));
                     appTileSlotMessageList = appTileSlotMessageList == slots ? null : slots;
                     if (appTileSlotMessageList != null)
-                        alm.slots = appTileSlotMessageList;
+                        appLevelMessage.slots = appTileSlotMessageList;
                     continue;
                 }
                 if (key == 8)
                 {
-                    if (alm == null)
+                    if (appLevelMessage == null)
                     {
                         AppLevelMessage instance = new AppLevelMessage();
                         ProtoReader.NoteObject(instance, protoReader);
-                        alm = instance;
+                        appLevelMessage = instance;
                     }
-                    List<ConveyorBeltMessage> conveyorBelts = alm.conveyorBelts;
+                    List<ConveyorBeltMessage> conveyorBelts = appLevelMessage.conveyorBelts;
                     List<ConveyorBeltMessage> conveyorBeltMessageList = conveyorBelts;
                     if (conveyorBelts == null)
                         conveyorBelts = new List<ConveyorBeltMessage>();
@@ -203,18 +203,18 @@ namespace Belsavel.Core.Protobuf
                     while (protoReader.TryReadFieldHeader(num));
                     conveyorBeltMessageList = conveyorBeltMessageList == conveyorBelts ? null : conveyorBelts;
                     if (conveyorBeltMessageList != null)
-                        alm.conveyorBelts = conveyorBeltMessageList;
+                        appLevelMessage.conveyorBelts = conveyorBeltMessageList;
                     continue;
                 }
                 if (key == 9)
                 {
-                    if (alm == null)
+                    if (appLevelMessage == null)
                     {
                         AppLevelMessage instance = new AppLevelMessage();
                         ProtoReader.NoteObject(instance, protoReader);
-                        alm = instance;
+                        appLevelMessage = instance;
                     }
-                    List<ChainLockMessage> chainLocks = alm.chainLocks;
+                    List<ChainLockMessage> chainLocks = appLevelMessage.chainLocks;
                     List<ChainLockMessage> chainLockMessageList = chainLocks;
                     if (chainLocks == null)
                         chainLocks = new List<ChainLockMessage>();
@@ -229,43 +229,43 @@ namespace Belsavel.Core.Protobuf
                     while (protoReader.TryReadFieldHeader(num));
                     chainLockMessageList = chainLockMessageList == chainLocks ? null : chainLocks;
                     if (chainLockMessageList != null)
-                        alm.chainLocks = chainLockMessageList;
+                        appLevelMessage.chainLocks = chainLockMessageList;
                     continue;
                 }
                 if (key == 11)
                 {
-                    if (alm == null)
+                    if (appLevelMessage == null)
                     {
                         AppLevelMessage instance = new AppLevelMessage();
                         ProtoReader.NoteObject(instance, protoReader);
-                        alm = instance;
+                        appLevelMessage = instance;
                     }
-                    SplitterAttributeMessage splitterAttributes = alm.splitterAttributes;
+                    SplitterAttributeMessage splitterAttributes = appLevelMessage.splitterAttributes;
                     item = ProtoReader.StartSubItem(protoReader);
                     SplitterAttributeMessage attributeMessage = Read(splitterAttributes, protoReader);
                     ProtoReader.EndSubItem(item, protoReader);
                     if (attributeMessage != null)
-                        alm.splitterAttributes = attributeMessage;
+                        appLevelMessage.splitterAttributes = attributeMessage;
                     continue;
                 }
                 // Unknown field numbers still force creation of the instance before SkipField
                 // discards their value. A message made only of unknown fields therefore reads back
                 // as an empty instance, not null.
-                if (alm == null)
+                if (appLevelMessage == null)
                 {
                     AppLevelMessage instance = new AppLevelMessage();
                     ProtoReader.NoteObject(instance, protoReader);
-                    alm = instance;
+                    appLevelMessage = instance;
                 }
                 protoReader.SkipField();
             }
-            if (alm == null)
+            if (appLevelMessage == null)
             {
                 AppLevelMessage instance = new AppLevelMessage();
                 ProtoReader.NoteObject(instance, protoReader);
-                alm = instance;
+                appLevelMessage = instance;
             }
-            return alm;
+            return appLevelMessage;
         }
 
         /// <summary>
