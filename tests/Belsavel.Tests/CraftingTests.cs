@@ -91,7 +91,7 @@ namespace Belsavel.Tests
 				CraftCellBehaviour oven = StartWithOven(game);
 				Assert.True(oven.IsIdle());
 
-				Press(oven, "StartCraft", "1");
+				Press(oven, "StartCraft", BreadCraft.ToString());
 				Assert.Equal(190, Cash);
 				Assert.True(oven.IsCrafting());
 
@@ -122,7 +122,7 @@ namespace Belsavel.Tests
 		{
 			using (var game = new GameHarness()) {
 				CraftCellBehaviour oven = StartWithOven(game, 2);
-				Press(oven, "StartCraft", "1");
+				Press(oven, "StartCraft", BreadCraft.ToString());
 				Assert.True(oven.FertilizeCost > 2);
 				Press(oven, "Fertilize");
 				PlayerLoop.RunFrame();
@@ -136,15 +136,15 @@ namespace Belsavel.Tests
 		public void KitchenQueueEnqueuesUnlocksASlotSpeedsUpAndStores()
 		{
 			using (var game = Start()) {
-				PressKitchen("OnEnqueueButtonPressed", "1", "1");
+				PressKitchen("OnEnqueueButtonPressed", "1", BreadCraft.ToString());
 				Assert.Equal(190, Cash);
 				// The one slot is taken: a second craft is refused.
-				PressKitchen("OnEnqueueButtonPressed", "1", "1");
+				PressKitchen("OnEnqueueButtonPressed", "1", BreadCraft.ToString());
 				Assert.Equal(190, Cash);
 
 				PressKitchen("OnUnlockSlotButtonPressed", "1");
 				Assert.Equal(20, Favor);
-				PressKitchen("OnEnqueueButtonPressed", "1", "1");
+				PressKitchen("OnEnqueueButtonPressed", "1", BreadCraft.ToString());
 				Assert.Equal(180, Cash);
 
 				int cost = GlobalCraftQueueManagerFactory.GetGlobalCraftQueueManager().GetFertilizeCost(1, 0, TimeUtils.Now);
@@ -166,8 +166,8 @@ namespace Belsavel.Tests
 		public void KitchenRefusesCraftsItCannotMakeUnfinishedStoresAndSlotsPastItsMaximumOrMeans()
 		{
 			using (var game = Start()) {
-				PressKitchen("OnEnqueueButtonPressed", "1", "2");
-				PressKitchen("OnEnqueueButtonPressed", "1", "1");
+				PressKitchen("OnEnqueueButtonPressed", "1", CakeCraft.ToString());
+				PressKitchen("OnEnqueueButtonPressed", "1", BreadCraft.ToString());
 				PressKitchen("OnStoreButtonPressed", "1");
 
 				IGlobalCraftQueueManager kitchen = GlobalCraftQueueManagerFactory.GetGlobalCraftQueueManager();
@@ -221,12 +221,12 @@ namespace Belsavel.Tests
 		{
 			using (var game = new GameHarness()) {
 				CraftCellBehaviour oven = StartWithOven(game);
-				Press(oven, "StartCraft", "2");
+				Press(oven, "StartCraft", CakeCraft.ToString());
 				Assert.Equal(200, Cash);
 				Assert.True(oven.IsIdle());
 
-				Press(oven, "StartCraft", "1");
-				Press(oven, "StartCraft", "1");
+				Press(oven, "StartCraft", BreadCraft.ToString());
+				Press(oven, "StartCraft", BreadCraft.ToString());
 				Assert.Equal(190, Cash);
 
 				// A tap on the crafting oven before the bread's minute is up harvests nothing.
@@ -243,7 +243,7 @@ namespace Belsavel.Tests
 		{
 			using (var game = new GameHarness()) {
 				CraftCellBehaviour oven = StartWithOven(game);
-				Press(oven, "StartCraft", "1");
+				Press(oven, "StartCraft", BreadCraft.ToString());
 				Press(oven, "Fertilize");
 				PlayerLoop.RunFrame();
 				PlayerStandIn.Program.Tap(oven.gameObject);
