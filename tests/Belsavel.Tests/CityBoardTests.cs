@@ -161,6 +161,21 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
+		public void NewItemStartsBesideTheNearestCellOfItsCategoryWhateverItsSubcategory()
+		{
+			using (var game = new GameHarness()) {
+				game.Server.Data.Models.Remove("DisplayNotices");
+				// The board's Bakery in another subcategory than a Big Bakery at the board's centre.
+				((Belsavel.Game.AppItemMessage)((Belsavel.Items.ItemDictionaryMessage)game.Server.Data.Models["Items"]).data[Bakery]).cellBoardItem.subCategory = 1;
+				((BoardMessage)game.Server.Data.Models["Board"]).cells.Add(new CellMessage { cellId = 4, itemId = BigBakery, Position = CellBoardExtensions.ServerToClientVector(360, 0, 360) });
+				game.RunUntilState("Map");
+				Assert.True(PlayerLoop.RunUntil(() => Object.FindObjectsOfType<Cell>().Length == 4, 10));
+				Vector3 bakery = NewCell(Bakery).transform.localPosition;
+				Assert.True(Vector3.Distance(bakery, CellOf(BigBakery).transform.localPosition) < Vector3.Distance(bakery, CellRegistry.Instance.GetCellById(1).transform.localPosition));
+			}
+		}
+
+		[Fact]
 		public void HeldItemsAreMovedRotatedStoredAndSoldWithLoot()
 		{
 			using (var game = Start()) {

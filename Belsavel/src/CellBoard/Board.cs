@@ -77,10 +77,7 @@ namespace Belsavel.CellBoard
 
 
         /// <summary>
-        /// A zero category or subcategory acts as a wildcard. The lambda assigns to the captured
-        /// parameters, so the first cell with a loaded item fixes them for every later call of the
-        /// same filter. Example: FilterByCategory(0) first sees an item of category 3, then matches
-        /// only category 3 from then on.
+        /// A zero category or subcategory acts as a wildcard, for each cell on its own.
         /// </summary>
         public static Func<TCellMessage, bool> FilterByCategory(int category, int subcategory = 0)
         {
@@ -92,15 +89,17 @@ namespace Belsavel.CellBoard
                 {
                     return false;
                 }
-                if (category == 0)
+                int matchCategory = category;
+                int matchSubcategory = subcategory;
+                if (matchCategory == 0)
                 {
-                    category = item.CellBoardItem.category;
+                    matchCategory = item.CellBoardItem.category;
                 }
-                if (subcategory == 0)
+                if (matchSubcategory == 0)
                 {
-                    subcategory = item.CellBoardItem.subCategory;
+                    matchSubcategory = item.CellBoardItem.subCategory;
                 }
-                return item.CellBoardItem.category == category && subcategory == item.CellBoardItem.subCategory;
+                return item.CellBoardItem.category == matchCategory && matchSubcategory == item.CellBoardItem.subCategory;
             });
             return filterCondition;
         }
