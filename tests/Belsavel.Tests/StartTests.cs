@@ -131,6 +131,22 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
+		public void EventsAddedAfterTheServerMovedAheadAreCachedUnderTheirOwnVersions()
+		{
+			using (var game = new GameHarness()) {
+				game.RunUntilState("Map");
+				// The player's other device has had two events applied; the next reply says so.
+				game.Server.Data.ChangeEventVersion += 2;
+				Singleton<StormAPI>.Instance.PerformRequest(new ApplyChangesMessage());
+				Assert.True(PlayerLoop.RunUntil(() => Events.ChangeEvents.NextChangeEventVersion == 13, 10));
+				Singleton<UserInfo>.Instance.MusicSoundEnabled = false;
+				game.Restart();
+				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Count == 1, 60));
+				Assert.Equal(13u, game.Server.ChangeEvents[0].version);
+			}
+		}
+
+		[Fact]
 		public void RefusedEventsRaiseASyncErrorAndResetTheQueue()
 		{
 			using (var game = new GameHarness()) {

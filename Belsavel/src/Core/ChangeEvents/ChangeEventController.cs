@@ -194,8 +194,9 @@ namespace Belsavel.Core.ChangeEvents
             }
 
             // Pending events come first, then unsent ones, so the file keeps version order.
-            // AddEventsFromQueue restamps them consecutively from the pending base.
-            var allChanges = new ChangeEventQueue(this.PendingChangeEvents.BaseChangeEventVersion);
+            // AddEventsFromQueue restamps them consecutively from the base of the first queue that
+            // holds events (an empty pending queue may still have an older base).
+            var allChanges = new ChangeEventQueue(this.PendingChangeEvents.IsEmpty ? this.ChangeEvents.BaseChangeEventVersion : this.PendingChangeEvents.BaseChangeEventVersion);
             allChanges.AddEventsFromQueue(this.PendingChangeEvents);
             allChanges.AddEventsFromQueue(this.ChangeEvents);
 
