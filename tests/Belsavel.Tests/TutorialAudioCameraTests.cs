@@ -81,6 +81,22 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
+		public void TutorialProgressIsSavedForAPlayerWhoHasNoneYet()
+		{
+			using (var game = new GameHarness()) {
+				game.Server.Data.Models.Remove("TutorialProgress");
+				game.RunUntilState("Map");
+				SendTutorials("PlayTutorial", "1");
+				CloseTutorialDialog();
+				CloseTutorialDialog();
+				CloseTutorialDialog();
+				Assert.True(Reported<TutorialCompletedChangeEventMessage>(game));
+				Assert.Equal(new[] { 10, 20, 30 }, ProgressSteps(game));
+				Assert.False(TutorialManager.Instance.PlayTutorial(1));
+			}
+		}
+
+		[Fact]
 		public void TutorialResumesAfterARestartFromTheLastCheckpointReached()
 		{
 			using (var game = new GameHarness()) {

@@ -33,7 +33,7 @@ namespace Belsavel.Core
         /// The entry's message, as TData; null until the entry has arrived or if it has another
         /// type.
         /// </summary>
-        public TData Data { get; private set; }
+        public TData Data { get; protected set; }
 
         public virtual bool IsAvailable()
         {

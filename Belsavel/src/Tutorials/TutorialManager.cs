@@ -240,7 +240,11 @@ namespace Belsavel.Tutorials
 			
 			private void SaveProgress(UserTutorialProgressMessage progressMessage)
 			{
-				// Assumes Data and Data.data exist, unlike LoadById, which checks for them.
+				// The progress entry is optional: without one from the server, the first save starts it.
+				if (Data == null)
+				{
+					Data = new UserTutorialProgressDictionaryMessage ();
+				}
 				Data.data [progressMessage.tutorialId] = progressMessage;
 			}
 			
