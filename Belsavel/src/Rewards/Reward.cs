@@ -354,9 +354,11 @@ namespace Belsavel.Rewards {
 		}
 
 		public string DisplaySpriteName() {
-			// This lookup is not null-checked; an unknown craft id fails here, unlike in Apply and
-			// DisplayText.
-			int resultantItemId = CraftList.Instance.LoadById(_craftId).BaseCraft.product.itemId;
+			ICraftMessage craft = CraftList.Instance.LoadById(_craftId);
+			if (craft == null) {
+				return string.Empty;
+			}
+			int resultantItemId = craft.BaseCraft.product.itemId;
 
 			ICellBoardItemMessage cellBoardItem = CellBoardItemList.Instance.LoadById(resultantItemId);
 
