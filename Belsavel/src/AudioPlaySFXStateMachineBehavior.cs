@@ -16,11 +16,4 @@ public class AudioPlaySFXStateMachineBehavior : StateMachineBehaviour
             AudioController.Instance.PlaySFX(clipName, 1.0f, 0.0f);
         }
     }
-
-    public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-    {
-        // Clearing the name on exit means the clip plays only on the first entry into this state;
-        // later entries find an empty name and stay silent.
-        clipName = null;
-    }
 }
