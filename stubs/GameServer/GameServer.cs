@@ -4,6 +4,7 @@
 // (POST to the API URL with "?messageType=<full class name>" and the message's protobuf bytes) with
 // the game's own message classes and answers with a ResponseMessage as the client reads it.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
@@ -78,12 +79,13 @@ namespace GameServerStandIn
 		/// <summary>
 		/// The methods called, in order of arrival.
 		/// </summary>
-		public readonly List<string> Calls = new List<string>();
+		public readonly ConcurrentQueue<string> Calls = new ConcurrentQueue<string>();
 
 		/// <summary>
-		/// The change events applied for the player, in version order.
+		/// The change events applied for the player, in version order. Queues, as the server's
+		/// thread adds to them while the game's frames read them.
 		/// </summary>
-		public readonly List<ReceivedChangeEvent> ChangeEvents = new List<ReceivedChangeEvent>();
+		public readonly ConcurrentQueue<ReceivedChangeEvent> ChangeEvents = new ConcurrentQueue<ReceivedChangeEvent>();
 
 		/// <summary>
 		/// When set, the next request carrying change events is refused with this logical error.
@@ -236,7 +238,7 @@ namespace GameServerStandIn
 			request.Deserialize(body);
 			RequestMessage header = request.RequestMessage;
 			string method = header.method;
-			Calls.Add(method);
+			Calls.Enqueue(method);
 
 			if (method != "login" && SessionToken != null && header.st != SessionToken) {
 				Log(method + ": session token " + (header.st ?? "(none)") + " is not the current one");
@@ -405,7 +407,7 @@ namespace GameServerStandIn
 				// sees what it did.
 				ApplyToFacebookModels(changeEvent);
 				ApplyToTutorialProgress(changeEvent);
-				ChangeEvents.Add(new ReceivedChangeEvent { version = version, messageType = wrapped.messageType, message = changeEvent });
+				ChangeEvents.Enqueue(new ReceivedChangeEvent { version = version, messageType = wrapped.messageType, message = changeEvent });
 				Data.ChangeEventVersion = version;
 				Log(method + ": change event v" + version + " " + wrapped.messageType + Contents(changeEvent));
 			}

@@ -35,8 +35,7 @@ namespace Belsavel.Tests
 		static List<T> Sent<T>(GameHarness game, int count)
 		{
 			Singleton<ChangeEventController>.Instance.FlushChangeEvents();
-			// A copy: the server adds to its list on its own thread while the frames run.
-			System.Func<List<T>> received = () => game.Server.ChangeEvents.ToArray().Select(e => e.message).OfType<T>().ToList();
+			System.Func<List<T>> received = () => game.Server.ChangeEvents.Select(e => e.message).OfType<T>().ToList();
 			Assert.True(PlayerLoop.RunUntil(() => received().Count >= count, 25), received().Count + " " + typeof(T).Name);
 			return received();
 		}

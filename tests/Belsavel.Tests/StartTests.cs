@@ -74,7 +74,7 @@ namespace Belsavel.Tests
 				Singleton<UserInfo>.Instance.MusicSoundEnabled = false;
 				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Count == 1, 25));
 				PlayerLoop.RunSeconds(1);
-				Assert.IsType<SoundSettingsChangeEventMessage>(game.Server.ChangeEvents[0].message);
+				Assert.IsType<SoundSettingsChangeEventMessage>(game.Server.ChangeEvents.First().message);
 				Assert.Equal(11u, game.Server.Data.ChangeEventVersion);
 				Assert.True(Events.ChangeEvents.IsEmpty);
 				Assert.True(Events.PendingChangeEvents.IsEmpty);
@@ -90,7 +90,7 @@ namespace Belsavel.Tests
 				game.Restart();
 				Assert.True(File.Exists(Path.Combine(game.DataPath, "changeEvents.pb")));
 				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Count == 1, 60));
-				Assert.False(((SoundSettingsChangeEventMessage)game.Server.ChangeEvents[0].message).settingsMessage.isMusicSoundEnabled);
+				Assert.False(((SoundSettingsChangeEventMessage)game.Server.ChangeEvents.First().message).settingsMessage.isMusicSoundEnabled);
 			}
 		}
 
@@ -142,7 +142,7 @@ namespace Belsavel.Tests
 				Singleton<UserInfo>.Instance.MusicSoundEnabled = false;
 				game.Restart();
 				Assert.True(PlayerLoop.RunUntil(() => game.Server.ChangeEvents.Count == 1, 60));
-				Assert.Equal(13u, game.Server.ChangeEvents[0].version);
+				Assert.Equal(13u, game.Server.ChangeEvents.First().version);
 			}
 		}
 
