@@ -82,8 +82,8 @@ namespace GameServerStandIn
 		public readonly ConcurrentQueue<string> Calls = new ConcurrentQueue<string>();
 
 		/// <summary>
-		/// The change events applied for the player, in version order. Queues, as the server's
-		/// thread adds to them while the game's frames read them.
+		/// The change events applied for the player, in version order. Like Calls, a concurrent queue:
+		/// the server's thread adds to it while the tests read it.
 		/// </summary>
 		public readonly ConcurrentQueue<ReceivedChangeEvent> ChangeEvents = new ConcurrentQueue<ReceivedChangeEvent>();
 
